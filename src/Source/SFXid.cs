@@ -1,0 +1,56 @@
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Input;
+
+
+namespace Sample
+{
+	enum SFXS{
+				SFX_ALIEN  = 0,
+				SFX_ARCTIC_FOX = 1,
+				SFX_BAT = 2,
+			SFX_BEAR = 3,
+			SFX_CAT = 4,
+			SFX_CHAMELEON = 5,
+			SFX_CHICK = 6,
+			SFX_COBRA = 7,
+			SFX_COW = 8,
+			SFX_DOG = 9,
+			SFX_EAGLE = 10,
+			SFX_ELEPHANT = 11,
+			SFX_FROG = 12,
+			SFX_HIPPO = 13,
+			SFX_LION = 14,
+			SFX_MEERKAT = 15,
+			SFX_MONKEY = 16,
+			SFX_MOUSE = 17,
+			SFX_PANDA = 18,
+			SFX_PARROT = 19,
+			SFX_PENGUIN = 20,
+			SFX_PIG = 21,
+			SFX_POLAR_BEAR = 22,
+			SFX_RHINO = 23,
+			SFX_SEAL = 24,
+			SFX_SHEEP=25,
+			SFX_WALRUS = 26,
+			SFX_WHALE = 27,
+			SFX_WOLF = 28,
+			SFX_ZEBRA = 29,
+			SFX_MENU_NAV = 30,
+			SFX_MENU_CONFIRM = 31,
+			SFX_TREASURE=32,
+			SFX_CROCODILE = 33,
+			SFX_DYNAMITE = 34,
+			SFX_EGGCRACK = 35,
+			SFX_FIREWORK = 36,
+			SFX_PADLOCK1 = 37,
+			SFX_PADLOCK2 = 38,
+			SFX_SPACESHIP_LOOP=39,
+			SFX_TRAINHOOT=40,
+			SFX_STAGECOMPLETE=41,
+			SFX_STAGEFAILED=42,
+			SFX_ZOO=43,
+			SFX_GO=44,
+			SFX_COINS=45,
+			SFX_MAX=46,};
+}
