@@ -3,11 +3,9 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 
-using LimeADAPT;
 using SCESAMPLE = global::Sce.PlayStation.Core;
 using SCEGRAPHICS = global::Sce.PlayStation.Core.Graphics;
 using SCEIMAGING = global::Sce.PlayStation.Core.Imaging;
-using SCECAMERA = global::Sce.PlayStation.Core.Camera;
 
 namespace Sample
 {

@@ -5,7 +5,6 @@ using Sce.PlayStation.Core.Environment ;
 using Sce.PlayStation.Core.Graphics ;
 using Sce.PlayStation.Core.Imaging ;
 using Sce.PlayStation.Core.Input ;
-using stdlimePS ;
 using System.IO ;
 
 

@@ -746,10 +746,10 @@ namespace Sample
 			,"SHOWMAP"
 			,"ZOO"};
 		
-		private static VERTEXBUFFER buffer1;
+		public static VERTEXBUFFER buffer1 = new VERTEXBUFFER();
 		private float CueFade;
 
-		private static int[] movements;
+		public static int[] movements = new int[]{32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64, 32, 64};
 
 		private string str;
 		private FONT MyFont;
@@ -764,29 +764,37 @@ namespace Sample
 		private short currentAnimSlots;
 	
 			/*Animation Blocks*/
-		static short[] noanim = {BLOCK0,BLOCK0,BLOCK0,BLOCK0};
-		static short[] anim0 = {BLOCK0,BLOCK2,BLOCK4,BLOCK7};
-		static short[] anim1 = {BLOCK1,BLOCK3,BLOCK5,BLOCK6};
-		static short[] anim2 = {BLOCK2,BLOCK5,BLOCK7,BLOCK0};
-		static short[] anim3 = {BLOCK3,BLOCK4,BLOCK0,BLOCK1};
-		static short[] anim4 = {BLOCK4,BLOCK7,BLOCK1,BLOCK2};
-		static short[] anim5 = {BLOCK5,BLOCK0,BLOCK2,BLOCK4};
-		static short[] anim6 = {BLOCK6,BLOCK1,BLOCK3,BLOCK5};
-		static short[] anim7 = {BLOCK7,BLOCK2,BLOCK4,BLOCK6};
-		static short[] anim8 = {BLOCK_CHAMELEON,BLOCK_CHAMELEON,BLOCK_CHAMELEON,BLOCK_CHAMELEON};
-		static short[] animEgg = {BLOCK_EGG, BLOCK_EGG};
-		static short[] animEggCracked = {BLOCK_EGG_CRACKED, BLOCK_EGG_CRACKED};
-		static short[] animDynamiteExploding = {BLOCK_DYNAMITE_EXPLODING, BLOCK_DYNAMITE_EXPLODING};
-		static short[] animDynamite = {BLOCK_DYNAMITE, BLOCK_DYNAMITE};
-		static short[] animExplosionSmoke = {BLOCK_EXPLOSION_SMOKE,BLOCK_EXPLOSION_SMOKE,BLOCK_EXPLOSION_SMOKE,BLOCK_EXPLOSION_SMOKE};
+		public static short[] noanim = new short[]{9, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+		public static short[] anim0 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim1 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim2 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim3 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim4 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim5 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim6 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim7 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] anim8 = new short[]{9, 0, 0, 1, 2, 3, 4, 5, 6, 7};
+		public static short[] animEgg = new short[]{28, 0, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 0};
+		public static short[] animEggCracked = new short[]{6, 0, 0, 0, 1, 1, 2};
+		public static short[] animDynamiteExploding = new short[]{3, 1, 1, 1};
+		public static short[] animDynamite = new short[]{6, 0, 1, 0, 1, 0, 1};
+		public static short[] animExplosionSmoke = new short[]{6, 1, 1, 1, 1, 1, 1};
 
-		private static ANIMAHJONG_LOCK[] animahjong_levelLocks;
+		public static ANIMAHJONG_LOCK[] animahjong_levelLocks = new ANIMAHJONG_LOCK[20];
 
 		/*Level Description Strings*/
-		private static string[] levelDescr_1_1 = {
-		  "Welcome to Animal Shuffle, the task in levels 1-1 to 1-7 is to shuffle the animals in the grid into their rows and columns.",
-		  "Grab the animal by dragging a line starting on the animal through the one behind it until you get to the correct way of shuffling it."
-		};				
+		static string[] levelDescr_1_1 = {
+			"",
+			"SMALL GRID, BIG WORLD,",
+			"WE'LL START YOU OFF",
+			"SMALL AND SEE HOW YOU",
+			"GET ON.",
+			"",
+			"MATCH 3 OR MORE ANIMALS",
+			"TO SEND THEM HOME.",
+			"",
+			null
+		};
 
 		private static string[] levelDescr_1_x = {
 			"Different animals are mixed between where they should be.",		//lv1_2
@@ -798,655 +806,570 @@ namespace Sample
 			"Spotted a pair of animals in the wrong column? Use a single animal to push them out the way and make them face the right direction."			
 		};	
 					
-		private static string[] levelDescr_1_2 = {
-		  "Different animals are mixed between where they should be.",		//lv1_2
-		  "Swap the pairs of animals from one row to another to get all the animals in their correct row."
-		};	
+		static string[] levelDescr_1_2 = {
+			"",
+			"A BIT BIGGER THIS TIME,",
+			"YOU'LL BE OK.",
+			"",
+			"YOU CAN MATCH",
+			"THE CHAMELEON WITH ANY",
+			"ANIMAL TYPE AND IT'LL",
+			"GIVE YOU MORE COINS AND",
+			"TREASURE.",
+			"",
+			null
+		};
 
-		private static string[] levelDescr_1_3 = {
-		  "Different animals are mixed between where they should be.",		//lv1_2
-		  "Choose the right direction to push the animals so they end up in the correct column."
-		};	
+		static string[] levelDescr_1_3 = {
+			"",
+			"HELPERS!",
+			"BOTTOM RIGHT IS AN ICON,",
+			"PRESS THIS TO PULL UP",
+			"SOME USEFUL TOOLS TO",
+			"HELP YOU IF YOU GET",
+			"STUCK.",
+			"",
+			"",
+			null
+		};
 
 
-		private static string[] levelDescr_1_4 = {		   
-		  "There are moving animals in this level. Wherever they are in the movement cycle is where you can pick up and shuffle them."
-		};		
+		static string[] levelDescr_1_4 = {
+			"",
+			"THE FASTER YOU",
+			"REMOVE ANIMALS THE MORE",
+			"TIME IS ADDED TO THE",
+			"CLOCK.",
+			"",
+			"IF YOU RUN OUT OF TIME,",
+			"YOU CAN RETRY THE LEVEL",
+			"AND YOUR PREVIOUS SCORE",
+			"WILL BE KEPT MAKING IT",
+			"EASIER TO REACH THE",
+			"TARGET SCORE",
+			"",
+			null
+		};
 		   													
-		private static string[] levelDescr_2_1 = {
-		  "Get the pair of zebras into the correct column - only one animal is needed to push them."
-		};	
+		static string[] levelDescr_2_1 = {
+			"",
+			"IT'S HOTTING UP.",
+			"A BRIGHT NEW WORLD AWAITS.",
+			"NEW ANIMALS AND A FULL",
+			"SIZE GRID. ",
+			"",
+			"",
+			"",
+			"",
+			null
+		};
 
-		private static string[] levelDescr_2_2 = {
-		  "Get the pair of hippos into the correct column - again, only one animal is needed to push them."
-		};	
+		static string[] levelDescr_2_2 = {
+			"",
+			"LOOK OUT FOR ROCKS! YOU",
+			"CAN ONLY DROP THEM OFF",
+			"THE BOTTOM OF THE SCREEN.",
+			"",
+			"TIP: THERE'S A NEW HELPER",
+			"",
+			"",
+			"",
+			null
+		};
 			
-		private static string[] levelDescr_2_3 = {
-			"Joining pairs of animals is sometimes easier. Try splitting the white bears apart and matching them up with the worrying monkeys."
-		};	
+		static string[] levelDescr_2_3 = {
+			"",
+			"YOU START WITH 5 LIVES",
+			"IF YOU RUN OUT OF TIME",
+			"YOU LOSE A LIFE",
+			"YOU CAN BUY MORE",
+			"WITH YOUR COINS.",
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_2_4 = {
-			"Joining pairs of animals is sometimes easier. Try splitting the white bears apart and matching them up with the worrying monkeys.",
-			"You don't always have to match animals on the opposite side of a pair. The shuffle the meerkats to get some crocodiles."
-		};	
+		static string[] levelDescr_2_4 = {
+			"",
+			"ARE THOSE ROCKS",
+			"GETTING IN THE WAY?",
+			"TRY THE DESTROY HELPER.",
+			"TO CLEAR THE ANIMALS",
+			"BELOW THEM",
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_2_5 = {
-			"You don't always have to match animals on the opposite side of a pair. The shuffle the meerkats to get some crocodiles."
-		};	
+		static string[] levelDescr_2_5 = {
+			"",
+			"RUN OUT OF HELPERS",
+			"AND YOU CAN BUY MORE",
+			"WITH YOUR COINS",
+			"",
+			"",
+			"",
+			"",
+			"",
+			null
+		};
 			
-		private static string[] levelDescr_3_1 = {
-			"This level starts off with a row blocked with rocks. To move the animals you'll need to shuffle the rows round first."
-		};	
+		static string[] levelDescr_3_1 = {
+			"",
+			"EGGSTATIC, WHAT'S INSIDE",
+			"THE EGG? IT COULD BE ANY",
+			"ANIMAL, SO TRY THEM ALL",
+			"WHEN YOU MATCH THREE OF",
+			"THE CORRECT ANIMALS THE",
+			"EGG WILL HATCH.",
+			"",
+			"",
+			"",
+			null
+		};
 
-		private static string[] levelDescr_3_2 = {
-			"This level starts off with a row blocked with rocks. To move the animals you'll need to shuffle the rows round first.",
-			"Spare a thought for Basil the bear - with only a three column space he can only reach half the arctic animals."
-		};	
+		static string[] levelDescr_3_2 = {
+			"",
+			"",
+			"",
+			"",
+			null
+		};
 
-		private static string[] levelDescr_3_3 = {
-			"This level starts off with a row blocked with rocks. To move the animals you'll need to shuffle the rows round first.",
-			"Spare a thought for Basil the bear - with only a three column space he can only reach half the arctic animals.",
-			"This level has no animals of its own, but the penguins are looking for their eggs. You have to find them."
-		};	
+		static string[] levelDescr_3_3 = {
+			"",
+			"",
+			"",
+			null
+		};
 										
-		private static string[] levelDescr_4_1 = {
-			"This level starts off with a row filled with rocks. To move the animals you'll need to shuffle the rows round first.",
-			"Ronnie the rhinoceros has become stuck while shuffling some rocks. Help him out will you?",
-			"Stick in the middle of the arctic? Try picking on your friend instead!"
-		};	
+		static string[] levelDescr_4_1 = {
+			"",
+			"PRISON BREAK.",
+			"A POOR DEFENSELESS ANIMAL",
+			"IS TRAPPED, GET THE CAGE TO",
+			"THE KEY OR THE KEY TO THE",
+			"CAGE TO FREE HIM.",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_4_x = {
-		  "Ronnie the rhinoceros has become stuck while shuffling some rocks. Help him out will you?",
-		  "Stick in the middle of the arctic? Try picking on your friend instead!"
-		};	
+		static string[] levelDescr_4_x = {
+			"",
+			"",
+			"",
+			null
+		};
 		
 		
-		private static string[] levelDescr_5_x = {
-			"This level is a lot like the arctic in that you can isolate penguins and desert animals.",
-			"Dare you enter the dragon's lair?",
-			"Egg brick!",
-			"Will you finally hatch into something?",
-			"It's all about the axe on this level! It crushes rocks and boxes!"
-		};	
+		static string[] levelDescr_5_x = {
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_5_1 = {
-			"This level is a lot like the arctic in that you can isolate penguins and desert animals.",
-			"Dare you enter the dragon's lair?"
-		};	
+		static string[] levelDescr_5_1 = {
+			"",
+			"DANGER!",
+			"THERE'S OLD DYNAMITE",
+			"IN THE CAVES, USEFUL",
+			"FOR CLEARING OUT LARGE",
+			"AREAS OF ANIMALS.",
+			"MATCH 3 FOR A BIG",
+			"BANG.",
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_5_2 = {
-			"Egg brick!",
-			"Will you finally hatch into something?",
-			"It's all about the axe on this level! It crushes rocks and boxes!"
-		};	
+		static string[] levelDescr_5_2 = {
+			"",
+			"NO ANIMALS WERE HURT",
+			"IN THE MAKING OF THESE",
+			"LEVELS",
+			"",
+			"",
+			"",
+			"",
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_6_x = {
-			"Did you pick up what the helper item did a few levels back?",
-			"The Monkey and Moonie guide you through this maze of red planets.",
-			"Yellow planets take two moves to destroy.",
-			"The shifters require some extra thought. Where has your helper item gone?"
-		};	
+		static string[] levelDescr_6_x = {
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_6_1 = {
-			"Did you pick up what the helper item did a few levels back?",
-			"The Monkey and Moonie guide you through this maze of red planets."
-		};	
+		static string[] levelDescr_6_1 = {
+			"",
+			"ZERO GRAVITY RULES MAN!",
+			"",
+			"",
+			"",
+			"",
+			"",
+			"",
+			"",
+			"",
+			null
+		};
 		
-		private static string[] levelDescr_pick3 = {
-		  "Find the winning prime number combination by swapping the tiles in each row and column."
-		};		
+		static string[] levelDescr_pick3 = {
+			"",
+			"BONUS TIME!",
+			"CRACK OPEN 3 EGGS, IF YOU",
+			"FIND THE EAGLE YOU'LL WIN",
+			"SOME TREASURE, IF YOU FIND",
+			"THE COBRA HE'LL STEAL SOME",
+			"SO CHOOSE CAREFULLY!",
+			null
+		};
 		
-		private static string[] levelDescr_pick6 = {
-		  "Find the winning prime number combination by swapping the tiles in each row and column."
-		};	
+		static string[] levelDescr_pick6 = {
+			"",
+			"BONUS TIME!",
+			"CRACK OPEN 6 EGGS, IF YOU",
+			"FIND THE EAGLE YOU'LL WIN",
+			"SOME TREASURE, IF YOU FIND",
+			"THE COBRA HE'LL STEAL SOME",
+			"SO CHOOSE CAREFULLY!",
+			null
+		};
 		
-		private static string[] levelDescr_pick9 = {
-		  "Find the winning prime number combination by swapping the tiles in each row and column."
-		};	
+		static string[] levelDescr_pick9 = {
+			"",
+			"BONUS TIME!",
+			"CRACK OPEN 9 EGGS, IF YOU",
+			"FIND THE EAGLE YOU'LL WIN",
+			"SOME TREASURE, IF YOU FIND",
+			"THE COBRA HE'LL STEAL SOME",
+			"SO CHOOSE CAREFULLY!",
+			null
+		};
 		
-		private static string[] levelDescr_minesweeper = {
-		  "Clear the planets from the field in as little time as possible using the rider's position as a guide."
-		};	
+		static string[] levelDescr_minesweeper = {
+			"HIDDEN INSIDE 3 EGGS ARE",
+			"3 KING COBRAS, YOU MAY",
+			"REMEMBER THEY ARE THE ONES",
+			"THAT STEAL YOUR TREASURE?",
+			"OPEN ALL GOOD EGGS TO GET",
+			"BONUS COINS. WHEN YOU OPEN",
+			"AN EGG YOU'LL SEE A",
+			"CAUTION SYMBOL IF THERE'S",
+			"A COBRA IN ANY EGG CLOSE",
+			"TO IT.",
+			"USE THESE SYMBOLS",
+			"TO HELP DECIDE WHICH EGGS",
+			"TO OPEN. DON'T RUN OUT OF",
+			"TIME!",
+			null
+		};
 		
 			/*Animal Configurations*/		
-		private static int[] standardAnimals = {BLOCK0,BLOCK1,BLOCK2,BLOCK3,BLOCK4,BLOCK5,BLOCK6,BLOCK7};	
+		static int[] standardAnimals = new int[]{38, 42, 37, 35, 36, -1};
 
-		private static int[] testHelpers = {ITEM_STOPTHECLOCK,ITEM_CLEARTHETABLE,ITEM_AUTOHELP,ITEM_INCREASECHAMELEONS,ITEM_NOSNAP,ITEM_REMOVEBLOCKS, ITEM_SWAPTILES, ITEM_MOVETWOROWS};
-		private static int[] level1Helpers = {ITEM_STOPTHECLOCK,ITEM_CLEARTHETABLE,ITEM_AUTOHELP};
-		private static int[] level2Helpers = {ITEM_STOPTHECLOCK,ITEM_CLEARTHETABLE,ITEM_AUTOHELP, ITEM_MOVETWOROWS};
-		private static int[] rockLevelHelpers = {ITEM_REMOVEBLOCKS};
-		private static int[] noHelpers = null;
+		static int[] testHelpers = new int[]{0, 1, 5, 4, -1};
+		static int[] level1Helpers = new int[]{0, 1, 2, 4, -1};
+		static int[] level2Helpers = new int[]{0, 1, 3, 5, -1};
+		static int[] rockLevelHelpers = new int[]{0, 1, 2, 5, -1};
+		static int[] noHelpers = new int[]{-1};
 		
-		private static int[] testAnimals = {
-		  BLOCK_MEERKAT,
-		  BLOCK_MEERKAT,
-		  BLOCK_MEERKAT,
-  			
-		  BLOCK6,
-		  BLOCK7,
-		  BLOCK0,
-		  BLOCK1,
-		  BLOCK3,
-		  BLOCK4,
-		  
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE
-		};
-		private static int[] easyAnimals = {
-		  BLOCK1,BLOCK5,
-		  BLOCK2,
-		  BLOCK4,
-		  BLOCK3,
-		  BLOCK7,
-		  BLOCK0,
-		  BLOCK6,
-		   
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE
-		};	
+		static int[] testAnimals = new int[]{14, 21, 35, 34, 33, 26, 8, -1};
+		static int[] easyAnimals = new int[]{15, 27, 28, 3, 15, 45, -1};
 
-		private static int[] easyAnimalsChameleon = {
-		  BLOCK1,BLOCK5,BLOCK_CHAMELEON,
-		  BLOCK2,
-		  BLOCK4,
-		  BLOCK3,
-		  BLOCK7,
-		  BLOCK0,
-		  BLOCK6,
-		   
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE
-		};			
+		static int[] easyAnimalsChameleon = new int[]{3, 15, 27, 28, 45, 8, -1};
 
-		private static int[] mediumAnimals = {
-		  BLOCK1,BLOCK5,
-		  BLOCK_WHITE_BEAR,
-		  BLOCK6,
-		  BLOCK4,
-		  BLOCK_MEERKAT,
-		  BLOCK7,
-		  BLOCK0,
-		  BLOCK3,
-		  BLOCK2,
-  	
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE,
-		  BLOCK_EMPTYSPACE
-
-		};		
+		static int[] mediumAnimals = new int[]{15, 27, 28, 3, 45, 8, -1};
 			
-		private static int[] arcticAnimals = {
-		  BLOCK_WHITE_BEAR,
-		  BLOCK2,
-		  BLOCK3,
-		  BLOCK4,
-		  BLOCK1,
-		  BLOCK0,
-		  BLOCK5,
-		  BLOCK7,
-		  BLOCK6,
-		  BLOCK7, 
-  	
-		  BLOCK_WHITE_BEAR,
-		  BLOCK3,
-		  BLOCK4,
-		  BLOCK4,
-		  BLOCK2,
-		  BLOCK_MEERKAT,
-		  BLOCK_MEERKAT,
-		  BLOCK5,
-		  BLOCK0,
-		  BLOCK1
-		};
+		static int[] arcticAnimals = new int[]{14, 21, 35, 34, 33, 26, 8, -1};
 		
-		private static int[] desertAnimals = {
-			BLOCK_PENGUIN,	
-			BLOCK_PENGUIN,
-			BLOCK_PENGUIN,
-			BLOCK_CROCODILE,
-			BLOCK_CROCODILE,
-			BLOCK_CROCODILE,
-			BLOCK_WHITE_BEAR,
-			BLOCK_BLOWFISH,
-			BLOCK_BAT,
-			BLOCK_MEERKAT,
-  			
-			BLOCK_WALRUS,
-			BLOCK_COW,
-			BLOCK_SHEEP,
-			BLOCK_RHINO,
-			BLOCK_COW,
-			BLOCK_SHEEP,
-			BLOCK_RHINO,
-			BLOCK_HIPPO,
-			BLOCK_EAGLE,
-			BLOCK_BLOWFISH
-		};		
+		static int[] desertAnimals = new int[]{6, 20, 22, 17, 29, 25, 8, -1};
 		
-		private static int[] jungleAnimals = {
-			BLOCK_DINO_STONE,
-			BLOCK_DINO_STONE,
-			BLOCK_DINO_STONE,
-			BLOCK_DINO_AXE,
-			BLOCK_DINO_AXE,
-			BLOCK_DINO_AXE,
-			BLOCK_KEY,
-			BLOCK_BOX,
-			BLOCK_BOX,
-			BLOCK_BOX,
-  			
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS,
-			BLOCK_WALRUS
-		};
+		static int[] jungleAnimals = new int[]{7, 1, 19, 16, 18, 4, 0, 8, -1};
 		
-		private static int[] cavesAnimals = {
-		  BLOCK_PENGUIN,
-		  BLOCK_COBRA,
-		  BLOCK_COBRA,
-		  BLOCK_CROCODILE,
-		  BLOCK_KEY,
-		  BLOCK_DYNAMITE,
-		  BLOCK_BAT,
-		  BLOCK_BAT,
-		  BLOCK_ZEBRA,
-		  BLOCK_ZEBRA,
-  	
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_LION,
-		  BLOCK_COW,
-		  BLOCK_COW
-
-
-		};		
+		static int[] cavesAnimals = new int[]{5, 2, 38, 36, 24, 37, 8, -1};
 		
-		private static int[] moonAnimals = {
-		  BLOCK_COW,
-		  BLOCK_COW,
-		  BLOCK_COW,
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_SNOWFOX,
-		  BLOCK_SEAL,
-		  BLOCK_ORCA,
-		  BLOCK_BEAR,
-  	
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_ALIEN_GREEN,
-		  BLOCK_SPIDER,
-		  BLOCK_SPIDER,
-		  BLOCK_SPIDER,
-		  BLOCK_WOLF,
-		  BLOCK_SNOWFOX,
-		  BLOCK_SEAL,
-		  BLOCK_ORCA 
-		};
+		static int[] moonAnimals = new int[]{42, 27, 28, 45, 15, 8, -1};
 		
 		/*Level Configurations*/	
-		private static LEVEL_DEF[] world1 = {
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-1", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-2", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-3", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-4", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-5", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-6", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals,noHelpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1, "WORLD 1-7", TYPE_PICK3BONUS, 0, 0),
-		  			
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_2,"WORLD 1-8", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_2,"WORLD 1-9", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_2,"WORLD 1-10", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_2,"WORLD 1-11", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_2,"WORLD 1-12", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimalsChameleon, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_3,"WORLD 1-13", TYPE_PICK3BONUS, 0, 0),
-		  
-		  new LEVEL_DEF(easyAnimals, level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_x,"WORLD 1-14", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(testAnimals, level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_1,"WORLD 1-15", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_3,"WORLD 1-16", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_3, "WORLD 1-17", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_3,"WORLD 1-18", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(mediumAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_1_4,"WORLD 1-19", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(easyAnimals, level1Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_minesweeper,"WORLD 1-20", TYPE_MINESWEEPERBONUS, 0, 0)
-		};
+		static LEVEL_DEF[] world1 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 4, 0, 0, 0, 0, 0,16000, ref levelDescr_1_1,0,5400,0,0,0,0,0,0, ref easyAnimals, ref noHelpers), 
+			new LEVEL_DEF(6, 6, 4, 0, 0, 0,0,0, 20000, ref levelDescr_1_2,0,5400,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),    
+			new LEVEL_DEF(6, 6, 5, 0, 0, 0,0,0, 25000, ref levelDescr_1_3,0,5400,0,0,0,0,0,0, ref mediumAnimals, ref noHelpers),    
+			new LEVEL_DEF(6, 6, 5, 0, 0, 0,0,0, 25000, ref levelDescr_1_3,0,5400,0,0,0,0,0,0, ref mediumAnimals, ref noHelpers),    
+			new LEVEL_DEF(6, 6, 6, 0, 0, 0,0,0, INITIALSCORETIER, ref levelDescr_1_3,0,5400,0,0,0,0,0,1, ref mediumAnimals, ref noHelpers),    
+			new LEVEL_DEF(4, 4, 4, 0, 0, 0,0,0, INITIALSCORETIER, ref levelDescr_pick3,1,5400,0,3,0,0,0,0, ref mediumAnimals, ref noHelpers),    
+			new LEVEL_DEF(-1, -1, -1, -1,-1,-1,0,-1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
+			};
 
-		private static LEVEL_DEF[] world3 = {
-
-		  			
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[1]),"WORLD 3-1", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-2", TYPE_PICK3BONUS, 0, DINO_HEAD),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-3", TYPE_PICK3BONUS, 0, DINO_HEAD),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-4", TYPE_PICK3BONUS, 0, DINO_RIBS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-5", TYPE_PICK3BONUS, 0, DINO_TAIL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[1]),"WORLD 3-6", TYPE_PICK3BONUS, 0, DINO_TAIL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-7", TYPE_PICK3BONUS, 0, DINO_TAIL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-8", TYPE_PICK3BONUS, 0, DINO_TAIL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-9", TYPE_PICK3BONUS, 0, DINO_FRONTLEGS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-10", TYPE_PICK3BONUS, 0, DINO_BACKLEGS),
-  			
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-11", TYPE_PICK3BONUS, 0, DINO_FRONTLEGS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[1]),"WORLD 3-12", TYPE_PICK3BONUS, 0, DINO_FRONTLEGS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-13", TYPE_PICK3BONUS, 0, DINO_RIBS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-14", TYPE_PICK3BONUS, 0, DINO_RIBS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-15", TYPE_PICK3BONUS, 0, DINO_BACKLEGS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-16", TYPE_PICK3BONUS, 0, DINO_BACKLEGS),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-17", TYPE_PICK3BONUS, 0, DINO_FULL),
-			new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0],"WORLD 3-18", TYPE_PICK3BONUS, 0, DINO_FULL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, (levelDescr_1_x[0]+"   "+levelDescr_1_x[2]),"WORLD 3-19", TYPE_PICK3BONUS, 0, DINO_FULL),
-		  new LEVEL_DEF(standardAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX, levelDescr_1_x[0], "WORLD 3-20", TYPE_MINESWEEPERBONUS, 0, DINO_HEAD)
+		static LEVEL_DEF[] world3 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, SCORETIERPERLEVEL_GRASS, ref levelDescr_3_1,0,5400,0,0,1,1,8,0, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 6, 0, SCORETIERPERLEVEL_GRASS, ref levelDescr_3_2,0,5400,0,0,1,1,16,0, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 9, 0, SCORETIERPERLEVEL_GRASS, ref levelDescr_3_3,0,5400,0,0,1,1,2,2, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 12, 0, 50000, ref levelDescr_3_3,0,5400,0,0,1,1,4,0, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 18, 0, 50000, ref levelDescr_3_3,0,5400,0,0,1,1,1,0, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(4, 4, 4, 0, 0, 0, 0, 0, 50000, ref levelDescr_pick6,1,5400,0,3,0,0,0,0, ref arcticAnimals, ref level1Helpers), 
+			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
 		};
 		
-		private static LEVEL_DEF[] world2 = {
-			new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_1, "WORLD 2-1", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_2,"WORLD 2-2", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_3,"WORLD 2-3", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_4,"WORLD 2-4", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_5,"WORLD 2-5", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_1, "WORLD 2-6", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_2,"WORLD 2-7", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_3,"WORLD 2-8", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_4,"WORLD 2-9", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_5,"WORLD 2-10", TYPE_PICK3BONUS, 0, 0),
-  			
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_1,"WORLD 2-11", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_2,"WORLD 2-12", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_3,"WORLD 2-13", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_4,"WORLD 2-14", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_5,"WORLD 2-15", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_1, "WORLD 2-16", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_2,"WORLD 2-17", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_3,"WORLD 2-18", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_2_4,"WORLD 2-19", TYPE_PICK3BONUS, 0, 0),
-		  new LEVEL_DEF(arcticAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_minesweeper, "WORLD 2-20", TYPE_MINESWEEPERBONUS, 0, 0)
-
+		static LEVEL_DEF[] world2 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 7, 0, 0, 0, 0, 0, SCORETIERPERLEVEL, ref levelDescr_2_1,0,5400,0,0,0,0,0,0, ref desertAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 1, 0, 0, 0, 0, SCORETIERPERLEVEL, ref levelDescr_2_2,0,5400,0,0,0,0,0,0, ref desertAnimals, ref rockLevelHelpers), 
+			new LEVEL_DEF(6, 6, 9, 1, 0, 0, 0, 0, 70000, ref levelDescr_2_3,0,5400,0,0,0,0,0,4, ref desertAnimals, ref rockLevelHelpers), 
+			new LEVEL_DEF(6, 6, 9, 1, 0, 0, 0, 0, 70000, ref levelDescr_2_4,0,5400,0,0,0,0,0,0, ref desertAnimals, ref rockLevelHelpers), 
+			new LEVEL_DEF(6, 6, 9, 2, 0, 0, 0, 0, 80000, ref levelDescr_2_5,0,5400,0,0,0,0,0,0, ref desertAnimals, ref rockLevelHelpers), 
+			new LEVEL_DEF(6, 6, 4, 0, 0, 0, 0, 0, 80000, ref levelDescr_minesweeper,2,10800,3,0,0,0,0,0, ref desertAnimals, ref level1Helpers), 
+			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
 		};
 		
-		private static LEVEL_DEF[] world4 = {
-			new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_3_1, "WORLD 4-1", TYPE_PICK3BONUS, 3, 0),
-			new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_3_2[0]+"   "+levelDescr_3_2[1]), "WORLD 4-2", TYPE_PICK3BONUS, 3, 0),
-			new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_3_3[0]+"   "+levelDescr_3_3[1]+"   "+levelDescr_3_3[2]), "WORLD 4-3", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_1, "WORLD 4-4", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_4_x[0]), "WORLD 4-5", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[1], "WORLD 4-6", TYPE_PICK3BONUS, 3, 0),
-  			
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_3_1, "WORLD 4-7", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_4_x[0]), "WORLD 4-8", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[1], "WORLD 4-9", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_3_1, "WORLD 4-10", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_4_x[0]), "WORLD 4-11", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[1], "WORLD 4-12", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_3_1, "WORLD 4-13", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_4_x[0]), "WORLD 4-14", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[1], "WORLD 4-15", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_3_1[0]+"   "+levelDescr_4_1[1]), "WORLD 4-16", TYPE_PICK3BONUS, 3, 0),
-			new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[0], "WORLD 4-17", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_4_x[1], "WORLD 4-18", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,(levelDescr_3_1[0]+"   "+levelDescr_4_1[1]), "WORLD 4-19", TYPE_PICK3BONUS, 3, 0),
-		  new LEVEL_DEF(arcticAnimals,rockLevelHelpers,LSW,LSH-3,SCREENOFFSETX,levelDescr_minesweeper[0], "WORLD 4-20", TYPE_MINESWEEPERBONUS, 3, 0)
-		      
+		static LEVEL_DEF[] world4 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 9, 0, 1, 1, 0, 0, SCORETIERPERLEVEL, ref levelDescr_4_1,0,5400,0,0,0,0,0,0, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 1, 1, 0, 0, SCORETIERPERLEVEL, ref levelDescr_4_x,0,5400,0,0,0,0,0,0, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 1, 1, 0, 0, 70000, ref levelDescr_4_x,0,5400,0,0,0,0,0,8, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 1, 1, 0, 0, 70000, ref levelDescr_4_x,0,5400,0,0,0,0,0,0, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 2, 2, 0, 0, 80000, ref levelDescr_4_x,0,5400,0,0,0,0,0,0, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 4, 0, 0, 0, 0, 0, 80000, ref levelDescr_minesweeper,2,10800,3,0,0,0,0,0, ref jungleAnimals, ref level1Helpers), 
+			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
 		};
 		
-		private static LEVEL_DEF[] world5 = {
-			new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_x[0], "WORLD 5-1", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_x[0], "WORLD 5-2", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]), "WORLD 5-3", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]+"   "+levelDescr_5_2[1]), "WORLD 5-4", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_2[2], "WORLD 5-5", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]), "WORLD 5-6", TYPE_PICK3BONUS, 0, 0),
-  			
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]+"   "+levelDescr_5_1[1]), "WORLD 5-7", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]), "WORLD 5-8", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]+"   "+levelDescr_5_2[1]), "WORLD 5-9", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_2[2], "WORLD 5-10", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]), "WORLD 5-11", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]+"   "+levelDescr_5_1[1]), "WORLD 5-12", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]), "WORLD 5-13", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]+"   "+levelDescr_5_2[1]), "WORLD 5-14", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_2[2], "WORLD 5-15", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]), "WORLD 5-16", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_1[0]+"   "+levelDescr_5_1[1]), "WORLD 5-17", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]), "WORLD 5-18", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_5_2[0]+"   "+levelDescr_5_2[1]), "WORLD 5-19", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(desertAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_5_2[2], "WORLD 5-20", TYPE_PICK3BONUS, 0, 0)
-
+		static LEVEL_DEF[] world5 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 1, SCORETIERPERLEVEL, ref levelDescr_5_1,0,5400,0,0,0,0,0,0, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 1, SCORETIERPERLEVEL, ref levelDescr_5_2,0,5400,0,0,0,0,0,0, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 1, 70000, ref levelDescr_5_x,0,5400,0,0,0,0,0,16, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 1, 70000, ref levelDescr_5_x,0,5400,0,0,0,0,0,0, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 1, 80000, ref levelDescr_5_x,0,5400,0,0,0,0,0,0, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(4, 4, 4, 0, 0, 0, 0, 0, 80000, ref levelDescr_pick9,1,5400,0,3,0,0,0,0, ref cavesAnimals, ref level1Helpers), 
+			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
 		};
 		
-		private static LEVEL_DEF[] world6 = {
-			new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_6_x[0], "WORLD 6-1", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-2", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]), "WORLD 6-3", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]+"   "+levelDescr_6_1[1]), "WORLD 6-4", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]), "WORLD 6-5", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]), "WORLD 6-6", TYPE_PICK3BONUS, 0, 0),
-  			
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]+"   "+levelDescr_6_1[1]), "WORLD 6-7", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[3]), "WORLD 6-8", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-9", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-10", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]), "WORLD 6-11", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]+"   "+levelDescr_6_1[1]), "WORLD 6-12", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[3]), "WORLD 6-13", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-14", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-15", TYPE_PICK3BONUS, 0, 0),
-			new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]), "WORLD 6-16", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_1[0]+"   "+levelDescr_6_1[1]), "WORLD 6-17", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[3]), "WORLD 6-18", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,(levelDescr_6_x[0]+"   "+levelDescr_6_x[1]), "WORLD 6-19", TYPE_PICK3BONUS, 0, 0),
-	  	new LEVEL_DEF(jungleAnimals,level2Helpers,LSW,LSH,SCREENOFFSETX,levelDescr_minesweeper[0], "WORLD 6-20", TYPE_PICK3BONUS, 0, 0)
-
+		static LEVEL_DEF[] world6 = new LEVEL_DEF[]{
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 50, ref levelDescr_6_1,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 75, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, MONEYEY, ref levelDescr_6_x,4,10800,0,0,0,0,0,32, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, ANIMAHJONG_MAXINTRODUCETIMEOUT, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 200, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(4, 4, 4, 0, 0, 0, 0, 0, 200, ref levelDescr_minesweeper,2,7200,3,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
 		};
 		
 
-		private static WORLD_DEF[] worlds =  {
-			new WORLD_DEF(world1,standardAnimals),
-			new WORLD_DEF(world2,arcticAnimals),
-			new WORLD_DEF(world4,arcticAnimals),
-			new WORLD_DEF(world3,standardAnimals),
-			new WORLD_DEF(world5,desertAnimals),
-			new WORLD_DEF(world6,jungleAnimals)
+		public static WORLD_DEF[] worlds = new WORLD_DEF[]{
+			new WORLD_DEF("BIRDIES BACKYARD", 6, 0, INITIALSCORETIER, 10000, ref world1),
+			new WORLD_DEF("RATTY ROCK", 6, 2, SCORETIERPERLEVEL, 10000, ref world3),
+			new WORLD_DEF("PANDA SANDS", 6, 1, 90000, 10000, ref world2),
+			new WORLD_DEF("JUNGLE", 6, 3, 120000, 10000, ref world4),
+			new WORLD_DEF("CAVES", 6, 4, INITIALSCORETIER2, 10000, ref world5),
+			new WORLD_DEF("MOON", 5, 5, 180000, 10000, ref world6)
 		};
 
-		private static string[] AM_levelDescr_1 = {"Get ready to shuffle, there's not much time left",};
-		
-		private static string[] AM_levelDescr_2 = {
-		  "You arrive at the level to find the animals mixed up.",	
-		  "You arrive at a new habitat but the animals are mixed up.",
-		  "As you set off for your next animal friends the ground begins to shake.",
-		  "You arrive at a new habitat but the animals are mixed up.",
-		  "As you continue your adventure the ground begins to shake.",
-		  "You arrive at the new habitat and quickly begin to round up the animals.",
-		  "As you start rearranging the animals, the ground shakes strangely.",
-		  "As you continue your adventure the ground begins to shake.",
-		  "You arrive at the level to find the animals mixed up. Look out as the ground begins to shake.",
-		  "You arrive at a new habitat but the animals are mixed up."
+		static string[] AM_levelDescr_1 = {
+			"",
+			"THOSE PESKY BANDITS HAVE",
+			"STOLEN ALL THE ANIMALS!",
+			"",
+			"THEY ARE PACKED INTO CRATES",
+			"AND LOADED ONTO A TRAIN.",
+			"",
+			"GET TO THE HEAD OF THE",
+			"TRAIN BEFORE IT REACHES",
+			"IT'S DESTINATION!",
+			null,
 		};
 		
-		private static string[] AM_levelDescr_3 = {
-		  "The time fills you with anxiety.",	
-		  "Shuffling makes you break out in a cold sweat.",
-		  "The chance of not shuffling is quite low!",
-		  "Anxiety can never happen when you're moving.",
-		  "20,000 steps is the minimum advice regarding shuffling.",
-		  "If you're not shuffling you're not living!",
-		  "Sometimes only shuffling can be the answer.",
-		  "You said you'd love a chance to shuffle but you need an animal shuffle habitat.",
-		  "How are the phrases easy like sunday morning? It's not easy like sunday morning you have to arrange the animals.",
-		  "Now is the time for shuffling."
+		static string[] AM_levelDescr_2 = {
+			"",
+			"LEVEL 2",
+			null,
 		};
 		
-		private static string[] AM_levelDescr_4 = {
-		  "Find your way quickly to the next animal friend...", 
-		  "Your friend is trapped in the middle of the habitat wall, clear a path.",
-		  "Get on the way to your friend and make sure the right animal is behind the stuck animal.",
-		  "You've escaped the volcano and are now stuck behind boulders rearrange them to free an animal."  ,
-		  "Destroy the lego in order to free the animals it is holding.",
-		  "You've reached the escape pod but it is blocked by animal crates, shuffle the animals out of the way.",
-		  "Your friend is trapped up a tree surrounded by animal crates. Shuffle them away and free your pal!",
-		  "Another platform is trapping some animals, destroy it and then shuffle the animals away as you set off to the next animal.",
-		  "Shuffle the animals to free Ronnie, the rhinoceros from the volcano cave.",
-		  "Find your way quickly to the next animal friend..."
+		static string[] AM_levelDescr_3 = {
+			"",
+			"LEVEL 3",
+			null,
 		};
 		
-		private static string[] AM_levelDescr_5 = {"Find your way quickly to the next animal friend...", };
-		
-		private static string[] AM_levelDescr_6 = {"Cusp your shuffle to get to them, on time.", };
-		
-		private static string[] AM_levelDescr_7 = {
-		  "Hop to it and free the animals from the secret compound.",
-		  "Leap to it and free the animals from the secret compound.",
-		  "Get to it and free the animals from the secret compound.",
-		  "Run to it and free the animals from the secret compound.",
-		  "Bound to it and free the animals from the secret compound.",
-		  "Lope to it and free the animals from the secret compound.",
-		  "Hustle to it and free the animals from the secret compound.",
-		  "Amble to it and free the animals from the secret compound.",
-		  "Do good, and do it now, free the animals from the secret compound.",
-		  "Go quickly and free the animals from the secret compound.",
-		  "Do it now, free the animals from the secret compound."
+		static string[] AM_levelDescr_4 = {
+			"",
+			"LEVEL 4",
+			null,
 		};
 		
-		private static string[] AM_levelDescr_8 = {
-		  "You need to shuffle your paw in order to release me.",
-		  "I've been taken prisoner by the guard.",
-		  "Shuffle your paw in order to release me.",
-		  "You need to move your paw in order to free me.",
-		  "Swap the animals with your paw in order to let me go.",
-		  "Get your paw on the crates to free my arctic pal.",
-		  "I've been taken prisoner, help me out by swapping the animals with your paw.",
-		  "Move your paw on the arctic animals in order to free bruno the polar bear.",
-		  "Only paw power will free me from captivity.",
-		  "Help me out why don't you, by swapping the animals out of the way.",
-		  "Writing 'help' on the snow, try giving me a little 'shuffle'."
+		static string[] AM_levelDescr_5 = {
+			"",
+			"LEVEL 5",
+			null,
 		};
 		
-		private static string[] AM_levelDescr_9 = {
-		  "You need to paw me to get out of the mist.",
-		  "You'll have to shuffle me out of the mist!",
-		  "You need to move animals to get out of the mist.",
-		  "Shuffle the animals in the mist in order to free me.",
-		  "Get my animal friends out of the way to befriend me.",
-		  "This mist will clear only if you make your way through the animals.", 
-		  "Shift the animals to your paw's content.",
-		  "Helpless calls no longer help, swapping animals is the answer!" ,
-		  "See you can help me out why don't you, by swapping the animals out of the way.",
-		  "If I'm friends with the animals I need you to block the mist up."
-		};		
+		static string[] AM_levelDescr_6 = {
+			"",
+			"LEVEL 6",
+			null,
+		};
 		
-		private static string[] AM_levelDescr_10 = {"You need to shuffle the animals through the darkness.", "Darkness won't be afraid if you're shuffling.", "Darkness will fade away when we see where we're going." };		
-		private static string[] AM_levelDescr_11 = {"Dinosaur Training Game. I don't know why, but you'll find out later...", "Yeehaaah, it's the Jungle Jump!", "You clever girl, Charlotte Raptor will Jump on the animal spot!" };
-		private static string[] AM_levelDescr_12 = {"You need to shuffle them, on time.", "Animals... on... time.", "Shuffling left and right.", "Cusp the shuffle and you're on the shuffle right." }; 
-		private static string[] AM_levelDescr_13 = {"The Church warned it's time for a Mother Shuffle Upper!", "You're trapped in an office with the animals in the incorrect order, shuffle them up with enough time to get them to their CEO friend.", "Wake up Il Capo your jaws needs power!" };
-		private static string[] AM_levelDescr_14 = {"Use your shuffle skills cusp the shuffle and slam the places!", "Shuffling animals to squelch groans of agony." };
-		private static string[] AM_levelDescr_15 = {"Shuffling is a great help to feeling better.", "Shift the shuffle and you can slap their places.", "If you want an arctic assistant in your life, get shuffling." };
-		private static string[] AM_levelDescr_16 = {"We hunt they shuffle, they shuffle, we all shuffle for gems.", "I nod my head as I live, I nod my head as I shuffle the animals in glee." };
-		private static string[] AM_levelDescr_17 = {"You need to move the animals to the right places, or the train is gonna blow!"};
-		private static string[] AM_levelDescr_18 = {"For you take the animals 12 mile railway track of the wild places."};
-		private static string[] AM_levelDescr_19 = {"A statistical anomaly has hit the shuffling planet, the end of the shuffle is near.", "Escape from the Shuffle Planet by getting the animals where they belong!", "Get off the shuffle planet by placing the animals in the right order, at the right time - or all be lost in space!", "Space the final shuffle!", "You've conquered the Shuffle Planet, but there's more left to achieve..."};
+		static string[] AM_levelDescr_7 = {
+			"",
+			"LEVEL 7",
+			null,
+		};
 		
-		private static string[][] AM_levelDescriptions = {
-			AM_levelDescr_1, AM_levelDescr_2, AM_levelDescr_3, AM_levelDescr_4, AM_levelDescr_5,
-			AM_levelDescr_6, AM_levelDescr_7, AM_levelDescr_8, AM_levelDescr_9, AM_levelDescr_10,
-			AM_levelDescr_11, AM_levelDescr_12, AM_levelDescr_13, AM_levelDescr_14, AM_levelDescr_15,
-			AM_levelDescr_16, AM_levelDescr_17, AM_levelDescr_18, AM_levelDescr_19
+		static string[] AM_levelDescr_8 = {
+			"",
+			"LEVEL 8",
+			null,
+		};
+		
+		static string[] AM_levelDescr_9 = {
+			"",
+			"LEVEL 9",
+			null,
+		};
+		
+		static string[] AM_levelDescr_10 = {
+			"",
+			"LEVEL 10",
+			null,
+		};
+		static string[] AM_levelDescr_11 = {
+			"",
+			"LEVEL 11",
+			null,
+		};
+		static string[] AM_levelDescr_12 = {
+			"",
+			"LEVEL 12",
+			null,
+		};
+		static string[] AM_levelDescr_13 = {
+			"",
+			"LEVEL 13",
+			null,
+		};
+		static string[] AM_levelDescr_14 = {
+			"",
+			"LEVEL 14",
+			null,
+		};
+		static string[] AM_levelDescr_15 = {
+			"",
+			"LEVEL 15",
+			null,
+		};
+		static string[] AM_levelDescr_16 = {
+			"",
+			"LEVEL 16",
+			null,
+		};
+		static string[] AM_levelDescr_17 = {
+			"",
+			"LEVEL 17",
+			null,
+		};
+		static string[] AM_levelDescr_18 = {
+			"",
+			"LEVEL 18",
+			null,
+		};
+		static string[] AM_levelDescr_19 = {
+			"",
+			"LEVEL 19",
+			null,
+		};
+		
+		static string[][] AM_levelDescriptions = {
+			AM_levelDescr_1, 
+			AM_levelDescr_2,
+			AM_levelDescr_3,
+			AM_levelDescr_4,
+			AM_levelDescr_5,
+			AM_levelDescr_6,
+			AM_levelDescr_7,
+			AM_levelDescr_8,
+			AM_levelDescr_9,
+			AM_levelDescr_10,
+			AM_levelDescr_11,
+			AM_levelDescr_12,
+			AM_levelDescr_13,
+			AM_levelDescr_14,
+			AM_levelDescr_15,
+			AM_levelDescr_16,
+			AM_levelDescr_17,
+			AM_levelDescr_18,
+			AM_levelDescr_19,
 		};
 	
-		private static CLOUD cloud1;
-		private static CLOUD cloud2;
-		private static CLOUD cloud3;
-		private static CLOUD cloud4;
-		private static CLOUD cloud5;
+		static CLOUD cloud1 = new CLOUD(0, 200.0f, 10.0f, 30, 10.0f, 0.075f);
+		static CLOUD cloud2 = new CLOUD(1, 600.0f, 70.0f, 30, 70.0f, 0.075f);
+		static CLOUD cloud3 = new CLOUD(1, 60.0f, 210.0f, 30, 210.0f, 0.075f);
+		static CLOUD cloud4 = new CLOUD(0, 850.0f, 280.0f, 30, 280.0f, 0.075f);
+		static CLOUD cloud5 = new CLOUD(1, 500.0f, GO_MESSAGE_DELAY, 30, GO_MESSAGE_DELAY, 0.075f);
 		
-		private static float[] nodes0 = {1, 2, 9, 10, 17, 18, 25, 26, 33  
-						   ,2, 3, 10, 11, 18, 19, 26, 27, 34
-						   ,1,0, 9,8, 17,16, 25,24, 33,32
-						   ,2,1, 10,9, 18,17, 26,25, 34,33
-						   ,3,4, 11,12, 19,20, 27,28, 35,36
-						   ,4,5, 12,13, 20,21, 28,29, 36,37 }; 
+		static float[] nodes0 = new float[]{
+			// t1 (-70, 480) centre (89, 419) r=126 onetime
+			-70.0f, 480.0f, 89.0f, 419.0f, 126.0f, 126.0f, 0.004f, 9.0f, 1.0f, -1, -1, -1, -1, -1, -1, -1, -1
+		};
 
-		private static float[] nodes1 = {1, 2, 9, 10, 17, 18, 25, 26, 33
-						   ,2, 3, 10, 11, 18, 19, 26, 27, 34
-						   ,3, 4, 11, 12, 19, 20, 27, 28, 35
-						   ,1, 0, 9, 8, 17, 16, 25, 24, 33
-						   ,2, 1, 10, 9, 18, 17, 26, 25, 34
-						   ,3, 2, 11, 10, 19, 18, 27, 26, 35 }; 
+		static float[] nodes1 = new float[]{
+			// t1 (89, 419) centre (110, 405) r=126 
+			89.0f, 419.0f, 110.0f, 405.0f, 126.0f, 110.0f, LEVELSELECT_SCROLLSPEED, 9.0f, 1.0f, 
+			// t1 (110, 405) centre (81, 415) r=110 
+			110.0f, 405.0f, 81.0f, 415.0f, 110.0f, 110.0f, LEVELSELECT_SCROLLSPEED, 7.0f, 1.0f, 
+			// t1 (81, 415) centre (56, 380) r=110 
+			81.0f, 415.0f, 56.0f, 380.0f, 110.0f, 110.0f, 0.008f, 7.0f, 1.0f, 
+			// t1 (56, 380) centre (173, 330) r=110 
+			56.0f, 380.0f, 173.0f, 330.0f, 110.0f, 105.0f, 0.004f, 7.0f, 1.0f, 
+			// t1 (173, 330) centre (114, 260) r=105 
+			173.0f, 330.0f, 114.0f, 260.0f, 105.0f, 95.0f, 0.004f, 7.0f, 1.0f, 
+			-1, -1, -1, -1, -1, -1, -1, -1
+		};
 
-		private static float[] nodes2 = {65,66,73,74, 81,82, 89,90, 97
-						   ,66,67,74,75, 82,83, 90,91, 98
-						   ,67,68,75,76, 83,84, 91,92, 99
-						   ,65,64,73,72, 81,80, 89,88, 97
-						   ,66,65,74,73, 82,81, 90,89, 98
-						   ,67,66,75,74, 83,82, 91,90, 99    
-						   ,33,34,41,42, 49,50, 57,58, 65
-						   ,34,35,42,43, 50,51, 58,59, 66
-						   ,35,36,43,44, 51,52, 59,60, 67
-						   ,33,32,41,40, 49,48, 57,56, 65
-						   ,34,33,42,41, 50,49, 58,57, 66 		
-						   ,35,34,43,42, 51,50, 59,58, 67}; 
+		static float[] nodes2 = new float[]{
+			 //t1 (114, 260) centre (171, 317) r=95
+			114.0f, 260.0f, 171.0f, 317.0f, 95.0f, 105.0f, 0.004f, 7.0f, 1.0f, 
+			//t1 (171, 317) centre (136, 348) r=105
+			171.0f, 317.0f, 136.0f, 348.0f, 105.0f, 105.0f, 0.008f, 7.0f, 1.0f, 
+			//t1 (136, 348) centre (204, 355) r=105
+			136.0f, 348.0f, 204.0f, 355.0f, 105.0f, 105.0f, 0.008f, 7.0f, 1.0f, 
+			-1, -1, -1, -1, -1, -1, -1, -1, -1
+		};
 						   
-		private static float[] nodes3 = {33,34,41,42, 49,50, 57,58, 65
-						   ,34,35,42,43, 50,51, 58,59, 66
-						   ,35,36,43,44, 51,52, 59,60, 67
-						   ,33,32,41,40, 49,48, 57,56, 65
-						   ,34,33,42,41, 50,49, 58,57, 66 
-						   ,35,34,43,42, 51,50, 59,58, 67    
-						   ,65,66,73,74, 81,82, 89,90, 97
-						   ,66,67,74,75, 82,83, 90,91, 98
-						   ,67,68,75,76, 83,84, 91,92, 99
-						   ,65,64,73,72, 81,80, 89,88, 97
-						   ,66,65,74,73, 82,81, 90,89, 98		
-						   ,67,66,75,74, 83,82, 91,90, 99}; 
+		static float[] nodes3 = new float[]{
+			//t1 (204, 355) centre (136, 348) r=105
+			204.0f, 355.0f, 136.0f, 348.0f, 105.0f, 105.0f, 0.008f, 7.0f, 1.0f, 
+			//t1 (136, 348) centre (237, 260) r=105
+			136.0f, 348.0f, 237.0f, 260.0f, 105.0f, 90.0f, 0.002f, 6.0f, 1.0f, 
+			-1, -1, -1, -1, -1, -1, -1, -1
+		};
 						   
-		private static float[] nodes4 = {1, 2, 9, 10, 17, 18, 25, 26, 33 
-						   ,2, 3, 10, 11, 18, 19, 26, 27, 34
-						   ,3, 4, 11, 12, 19, 20, 27, 28, 35
-						   ,4, 0, 12, 8, 20, 16, 28, 24, 36
-						   ,1, 0, 9, 8, 17, 16, 25, 24, 33
-						   ,2, 1, 10, 9, 18, 17, 26, 25, 34
-						   ,3, 2, 11, 10, 19, 18, 27, 26, 35 
-						   ,4, 3, 12, 11, 20, 19, 28, 27, 36 
-						   ,1, 9, 8, 25, 2, 17, 18, 28, 0
-						   ,1, 25, 8, 33, 2, 26, 18, 36, 0}; 
+		static float[] nodes4 = new float[]{
+			237.0f, 260.0f, SMALL_GRID_DELAY, 210.0f, 90.0f, 85.0f, 0.004f, 6.0f, 1.0f, 
+			SMALL_GRID_DELAY, 210.0f, 170.0f, 175.0f, 85.0f, 80.0f, 0.004f, 4.0f, 1.0f, 
+			//	t1 (170, 175) centre (105, 145) r=80
+			170.0f, 175.0f, 105.0f, 145.0f, 80.0f, 75.0f, 0.004f, 4.0f, 1.0f, 
+			-1, -1, -1, -1, -1, -1, -1, -1
+		};
 						
-		private static float[] nodes5 = {33,34,41,42, 49,50, 57,58, 65
-						   ,34,35,42,43, 50,51, 58,59, 66
-						   ,35,36,43,44, 51,52, 59,60, 67
-						   ,36,32,44,40, 52,48, 60,56, 68
-						   ,33,32,41,40, 49,48, 57,56, 65
-						   ,34,33,42,41, 50,49, 58,57, 66
-						   ,35,34,43,42, 51,50, 59,58, 67    
-						   ,36,35,44,43, 52,51, 60,59, 68    
-						   ,33,41,40,57, 34,49,50,59, 32    
-						   ,33,57,40,65, 34,58,50,68, 32}; 						   
+		static float[] nodes5 = new float[]{
+			//	t1 (105, 145) centre (170, 175) r=75
+			105.0f, 145.0f, 170.0f, 175.0f, 75.0f, 80.0f, 0.004f, 3.0f, 1.0f, 
+			//	t1 (170, 175) centre (265, 90) r=80
+			170.0f, 175.0f, 265.0f, 90.0f, 80.0f, 70.0f, 0.004f, 3.0f, 1.0f, 
+			//	t1 (265, 90) centre (263, 70) r=70
+			265.0f, 90.0f, 263.0f, 70.0f, 70.0f, 55.0f, 0.004f, 3.0f, 1.0f, 
+			-1, -1, -1, -1, -1, -1, -1, -1
+		};
 						   
-		private static float[][] nodes = {nodes0, nodes1, nodes2, nodes3, nodes4, nodes5};
+		static float[][] nodes = new float[][]{
+			nodes0, nodes1, nodes2, nodes3, nodes4, nodes5
+		};
 
 		public limeShop shop;
 	}

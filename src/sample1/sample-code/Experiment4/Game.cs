@@ -4,7 +4,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Environment;
-using Sample.LimeXNASample;
 
 namespace Sample
 {
