@@ -12,6 +12,78 @@ namespace Sample
 {
 	public partial class Game
 	{
+		public TEXTURE_HANDLE blocks2Texture;
+		public TEXTURE_HANDLE scaledTexture;
+		public TEXTURE_HANDLE shopTexture;
+		public TEXTURE_HANDLE puzzleLevelSelect1Texture;
+		public TEXTURE_HANDLE puzzleLevelSelect2Texture;
+		public TEXTURE_HANDLE puzzleLevelSelect3Texture;
+		public TEXTURE_HANDLE helpscreensTexture;
+		public TEXTURE_HANDLE carriageTexture;
+		public TEXTURE_HANDLE treasureChestBlackedOutTexture;
+		public TEXTURE_HANDLE[] level_numbers = new TEXTURE_HANDLE[2];
+		public TEXTURE_HANDLE popupTexture;
+		public TEXTURE_HANDLE amBackLeftTexture;
+		public TEXTURE_HANDLE blocks1Texture;
+		public TEXTURE_HANDLE farmTexture;
+		public TEXTURE_HANDLE helpscreens2Texture;
+		public TEXTURE_HANDLE buttonsMedTexture;
+		public TEXTURE_HANDLE lastTexture;
+		public TEXTURE_HANDLE fenceTexture;
+		public TEXTURE_HANDLE grassTexture;
+		public TEXTURE_HANDLE background1Texture;
+		public TEXTURE_HANDLE background2Texture;
+		public TEXTURE_HANDLE background3Texture;
+		public TEXTURE_HANDLE zooPageTexture;
+		public TEXTURE_HANDLE blocks3Texture;
+		public TEXTURE_HANDLE jungleTexture;
+		public TEXTURE_HANDLE blocks4Texture;
+		public TEXTURE_HANDLE blocks5Texture;
+		public TEXTURE_HANDLE caveTexture;
+		public TEXTURE_HANDLE desertTexture;
+		public TEXTURE_HANDLE iceTexture;
+		public TEXTURE_HANDLE splashCloudsTexture;
+		public TEXTURE_HANDLE splashChickMonkeyTexture;
+		public TEXTURE_HANDLE rocksTexture;
+		public TEXTURE_HANDLE extraButtonsMedTexture;
+		public TEXTURE_HANDLE splashBackgroundTexture;
+		public TEXTURE_HANDLE bonusTexture;
+		public TEXTURE_HANDLE titleTexture;
+		public TEXTURE_HANDLE buttonsSmallTexture;
+		public TEXTURE_HANDLE dinosaurTexture;
+		public TEXTURE_HANDLE splashTexture;
+		public TEXTURE_HANDLE background4Texture;
+		public TEXTURE_HANDLE background5Texture;
+		public TEXTURE_HANDLE background6Texture;
+		public TEXTURE_HANDLE trainTexture;
+		public TEXTURE_HANDLE bushOverlayTexture;
+		public TEXTURE_HANDLE animahjongTilesTexture;
+		public TEXTURE_HANDLE progressBarTexture;
+		public TEXTURE_HANDLE sandOverlayTexture;
+		public TEXTURE_HANDLE vinesTexture;
+		public TEXTURE_HANDLE goTexture;
+		public TEXTURE_HANDLE animalSingleFramesTexture;
+		public TEXTURE_HANDLE meetTheAnimalsTextTexture;
+		public TEXTURE_HANDLE catTexture;
+		public TEXTURE_HANDLE freeplayMapTexture;
+		public TEXTURE_HANDLE allFontTexture;
+		public TEXTURE_HANDLE splashPlanetTexture;
+		public TEXTURE_HANDLE locoTexture;
+		public TEXTURE_HANDLE animalsTexture;
+		public TEXTURE_HANDLE animals2Texture;
+		public TEXTURE_HANDLE meetTheAnimalsTexture;
+		public TEXTURE_HANDLE treasureChestStarTexture;
+		public TEXTURE_HANDLE buttonsBigTexture;
+		public TEXTURE_HANDLE buttonsBig2Texture;
+		public TEXTURE_HANDLE buttonsBig3Texture;
+		public TEXTURE_HANDLE extraButtonsTexture;
+		public TEXTURE_HANDLE amPanelTexture;
+		public TEXTURE_HANDLE pqPanelTexture;
+		public TEXTURE_HANDLE gameTitleTexture;
+		public TEXTURE_HANDLE cowTexture;
+		public TEXTURE_HANDLE padlockTexture;
+		public TEXTURE_HANDLE animahjongBckTexture;
+
 
 		public float DEGREES_TO_RADIANS(float degrees){
 			return degrees / 180.0f * (float)Math.PI;
@@ -338,7 +410,7 @@ namespace Sample
 			}			
 		}
 
-		public void limePlaySound(ref SOUNDDATA sfx, float vol, float pitch, int looping)
+		public void limePlaySound(ref SOUNDDATA sfx, float vol, float pitch = 1.0f, int looping = 0)
 		{
 			sfx.play(vol);
 		}
@@ -432,8 +504,8 @@ namespace Sample
 
 			#region Initialize the shader program
 
-			this.shaderProgram	= new ShaderProgram("/Application/shaders/Sprite.cgx");
-			this.shaderProgram.SetUniformBinding(0, "u_WorldMatrix");
+			shaderProgram	= new ShaderProgram("/Application/shaders/Sprite.cgx");
+			shaderProgram.SetUniformBinding(0, "u_WorldMatrix");
 
 			#endregion
 
@@ -483,7 +555,7 @@ namespace Sample
 
 			#region Draw call stuff
 
-			this.graphics.SetShaderProgram(this.shaderProgram);
+			this.graphics.SetShaderProgram(shaderProgram);
 
 			#endregion
 

@@ -64,13 +64,13 @@ namespace Sample
 					{
 						if (this.gameState == 6)
 						{
-							Game.limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, Game.TRAILDIV3, 0.0625f, 0.125f, ref this.fadeCol);
+							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, Game.TRAILDIV3, 0.0625f, 0.125f, ref this.fadeCol);
 							this.str = "X" + this.currencyCounter.ToString();
 							if (this.currencyCounter < this.targetCurrency)
 							{
-								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !Game.limeIsPlaying(ref this.sfxs[45]))
+								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !limeIsPlaying(ref this.sfxs[45]))
 								{
-									Game.limePlaySound(ref this.sfxs[45], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[45], 1f, 1f, 0);
 								}
 								if (this.targetCurrency - this.currencyCounter > Game.SPLASHDELAY)
 								{
@@ -83,7 +83,7 @@ namespace Sample
 								if (this.currencyCounter >= this.targetCurrency)
 								{
 									this.currencyCounter = this.targetCurrency;
-									Game.limeStopSound(ref this.sfxs[45]);
+									limeStopSound(ref this.sfxs[45]);
 								}
 							}
 							this.DrawFONTOutline(ref this.Font54, ref this.str, 445f, 462f, 0f, 1f, ref this.fadeCol);
@@ -98,7 +98,7 @@ namespace Sample
 							int lastLevel = 0;
 							if (this.currentWorld == 5)
 							{
-								if (this.currentStage == this.worlds[this.currentWorld].maxLevels - 1)
+								if (this.currentStage == worlds[this.currentWorld].maxLevels - 1)
 								{
 									lastLevel = 1;
 								}
@@ -126,26 +126,26 @@ namespace Sample
 								this.nextAction = 28;
 								if (!this.settings.soundsDisabled)
 								{
-									Game.limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
-									Game.limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
 								}
-								Game.limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[45]);
 								break;
 							case 25:
 								this.targetFade = 1f;
 								this.nextAction = 25;
 								if (!this.settings.soundsDisabled)
 								{
-									Game.limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
-									Game.limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
 								}
-								Game.limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[45]);
 								break;
 							}
 						}
@@ -180,13 +180,13 @@ namespace Sample
 							this.nextAction = 9;
 							if (!this.settings.soundsDisabled)
 							{
-								Game.limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
-								Game.limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
 							}
-							Game.limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[45]);
 							this.stopFireworks();
 							break;
 						case 18:
@@ -194,13 +194,13 @@ namespace Sample
 							this.nextAction = 18;
 							if (!this.settings.soundsDisabled)
 							{
-								Game.limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
-								Game.limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
 							}
-							Game.limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[45]);
 							this.stopFireworks();
 							break;
 						}
@@ -225,7 +225,7 @@ namespace Sample
 					case 25:
 						this.freeplayBackground = (this.freeplayBackground + 1) % 3;
 						this.currentStage++;
-						if (this.currentStage >= this.worlds[this.currentWorld].maxLevels)
+						if (this.currentStage >= worlds[this.currentWorld].maxLevels)
 						{
 							this.extras.worldsFinished[this.currentWorld] = 1;
 							this.currentStage = 0;
@@ -264,7 +264,7 @@ namespace Sample
 						if (this.currentFade == 0f && this.targetFade == 0f)
 						{
 							this.currentStage++;
-							if (this.currentStage >= this.worlds[this.currentWorld].maxLevels)
+							if (this.currentStage >= worlds[this.currentWorld].maxLevels)
 							{
 								this.extras.worldsFinished[this.currentWorld] = 1;
 								this.currentStage = 0;
@@ -329,7 +329,7 @@ namespace Sample
 		}
 		private int processButtons(ref BUTTON[] buttonsArray, int num, int ignoreShop)
 		{
-			if (Game.limeTouchScreenX[0] == -1 && Game.limeTouchScreenY[0] == -1)
+			if (limeTouchScreenX[0] == -1 && limeTouchScreenY[0] == -1)
 			{
 				return 0;
 			}
@@ -354,18 +354,18 @@ namespace Sample
 					}
 					if (buttonsArray[i].delay <= 0)
 					{
-						if (Game.limeTouchScreenX[0] > buttonX)
+						if (limeTouchScreenX[0] > buttonX)
 						{
-							if (Game.limeTouchScreenX[0] < buttonX + buttonsArray[i].w)
+							if (limeTouchScreenX[0] < buttonX + buttonsArray[i].w)
 							{
-								if (Game.limeTouchScreenY[0] > buttonY)
+								if (limeTouchScreenY[0] > buttonY)
 								{
-									if (Game.limeTouchScreenY[0] < buttonY + buttonsArray[i].h)
+									if (limeTouchScreenY[0] < buttonY + buttonsArray[i].h)
 									{
 										buttonsArray[i].delay = 10;
 										if (!this.settings.soundsDisabled)
 										{
-											Game.limePlaySound(ref this.sfxs[30], 1f, 1f, 0);
+											limePlaySound(ref this.sfxs[30], 1f, 1f, 0);
 										}
 										result = buttonsArray[i].id;
 										return result;
@@ -455,7 +455,7 @@ namespace Sample
 				}
 				if (buttonsArray[i].visible != 0 && texture != null)
 				{
-					Game.limeDrawSprite(ref texture, buttonX, buttonY, buttonsArray[i].w, buttonsArray[i].h, buttonsArray[i].u, buttonsArray[i].v, buttonsArray[i].uw, buttonsArray[i].uh, ref this.color);
+					limeDrawSprite(ref texture, buttonX, buttonY, buttonsArray[i].w, buttonsArray[i].h, buttonsArray[i].u, buttonsArray[i].v, buttonsArray[i].uw, buttonsArray[i].uh, ref this.color);
 				}
 				labelScale = buttonsArray[i].scale;
 				if (buttonsArray[i].label != null)
@@ -467,7 +467,7 @@ namespace Sample
 		}
 		private void drawEffect(ref FONT font, ref string str, float x, float y, int justify, float scale, ref limeVECTOR4 col, float delta)
 		{
-			Game.limeDrawFONT(ref font, ref str, 0f * (1f - this.currentFade) + x, y, 1, scale, ref col);
+			limeDrawFONT(ref font, ref str, 0f * (1f - this.currentFade) + x, y, 1, scale, ref col);
 		}
 		private void controlsInStandardModes(float scale, short ox, short oy)
 		{
@@ -475,7 +475,7 @@ namespace Sample
 			{
 				return;
 			}
-			if (Game.limeTouchScreenX[0] == -1 && Game.limeTouchScreenY[0] == -1)
+			if (limeTouchScreenX[0] == -1 && limeTouchScreenY[0] == -1)
 			{
 				if (this.touchPosX != -1 && this.touchPosY != -1)
 				{
@@ -503,9 +503,9 @@ namespace Sample
 				if (this.touchPosX == -1 && this.touchPosY == -1)
 				{
 					Console.WriteLine("First touch!");
-					int pos = (int)(Game.limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
+					int pos = (int)(limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
 					int col = (int)(pos / (90f * scale));
-					pos = (int)(Game.limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
+					pos = (int)(limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
 					int row = (int)(pos / (90f * scale));
 					if (col >= 0 && col < this.currentWidth && row >= 0 && row < this.currentHeight && this.grid[row * 8 + col].type == 41)
 					{
@@ -517,18 +517,18 @@ namespace Sample
 						this.insertFallingObject(this.getXForBlock(col), this.getYForBlock(row), 875f, 80f, 6, 0, 0f);
 						return;
 					}
-					if (Game.limeTouchScreenX[0] > this.gridCoords.sx && Game.limeTouchScreenX[0] < this.gridCoords.ex && Game.limeTouchScreenY[0] > this.gridCoords.sy && Game.limeTouchScreenY[0] < this.gridCoords.ey && this.lastPos.rewind == 0 && this.countEmpty() == 0 && this.countExploding() == 0 && !this.areThereAnyFallingBlocks())
+					if (limeTouchScreenX[0] > this.gridCoords.sx && limeTouchScreenX[0] < this.gridCoords.ex && limeTouchScreenY[0] > this.gridCoords.sy && limeTouchScreenY[0] < this.gridCoords.ey && this.lastPos.rewind == 0 && this.countEmpty() == 0 && this.countExploding() == 0 && !this.areThereAnyFallingBlocks())
 					{
 						this.lockAxis = 0;
-						this.touchPosX = Game.limeTouchScreenX[0];
-						this.touchPosY = Game.limeTouchScreenY[0];
+						this.touchPosX = limeTouchScreenX[0];
+						this.touchPosY = limeTouchScreenY[0];
 						return;
 					}
 				}
 				else
 				{
-					this.currentTouchPosX = Game.limeTouchScreenX[0];
-					this.currentTouchPosY = Game.limeTouchScreenY[0];
+					this.currentTouchPosX = limeTouchScreenX[0];
+					this.currentTouchPosY = limeTouchScreenY[0];
 					int dx = this.currentTouchPosX - this.touchPosX;
 					int dy = this.currentTouchPosY - this.touchPosY;
 					if (Math.Abs(dx) >= 5 || Math.Abs(dy) >= 5 || this.lockAxis != 0)
@@ -543,7 +543,7 @@ namespace Sample
 									int row = (int)(pos / (90f * scale));
 									if (row < this.currentHeight && row >= 0)
 									{
-										if (Game.howManyBlocksInRow(row, ref this.grid, 10) == 0)
+										if (howManyBlocksInRow(row, ref this.grid, 10) == 0)
 										{
 											this.lockAxis = 1;
 											this.rows[row] = (short)(dx * 4);
@@ -581,7 +581,7 @@ namespace Sample
 									int col = (int)(pos / (90f * scale));
 									if (col < this.currentWidth && col >= 0)
 									{
-										if (Game.howManyBlocksInColumn(col, ref this.grid, 10) == 0)
+										if (howManyBlocksInColumn(col, ref this.grid, 10) == 0)
 										{
 											this.lockAxis = 2;
 											this.cols[col] = (short)(dy * 4);
@@ -655,7 +655,7 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					Game.limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
 				}
 			}
 			else
@@ -818,7 +818,7 @@ namespace Sample
 		{
 			int nearbyCobras = 0;
 			int allCobrasFound = 0;
-			LEVEL_DEF[] levelDefs = this.worlds[this.currentWorld].levelDefs;
+			LEVEL_DEF[] levelDefs = worlds[this.currentWorld].levelDefs;
 			if (this.grid[x + y * 8].type == 12)
 			{
 				if (this.grid[x + y * 8].data == 19)
@@ -855,7 +855,7 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					Game.limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
 				}
 			}
 			if (this.getEggsLeft() + this.minesweeperCobrasFound <= levelDefs[this.currentStage].cobras || allCobrasFound != 0)
@@ -884,12 +884,12 @@ namespace Sample
 			{
 				return;
 			}
-			if (Game.limeLastTouchScreenX[0] == -1 && Game.limeLastTouchScreenY[0] == -1 && Game.limeTouchScreenX[0] != -1 && Game.limeTouchScreenY[0] != -1)
+			if (limeLastTouchScreenX[0] == -1 && limeLastTouchScreenY[0] == -1 && limeTouchScreenX[0] != -1 && limeTouchScreenY[0] != -1)
 			{
 				if (this.touchPosX == -1 && this.touchPosY == -1)
 				{
-					this.touchPosX = Game.limeTouchScreenX[0];
-					this.touchPosY = Game.limeTouchScreenY[0];
+					this.touchPosX = limeTouchScreenX[0];
+					this.touchPosY = limeTouchScreenY[0];
 					pos = (int)(this.touchPosX - this.getStartX(scale) - ox + 45f * scale);
 					this.deltaX = 0;
 					this.swapX1 = (int)(pos / (90f * scale));
@@ -900,8 +900,8 @@ namespace Sample
 					this.swapY2 = this.swapY1;
 					return;
 				}
-				this.currentTouchPosX = Game.limeTouchScreenX[0];
-				this.currentTouchPosY = Game.limeTouchScreenY[0];
+				this.currentTouchPosX = limeTouchScreenX[0];
+				this.currentTouchPosY = limeTouchScreenY[0];
 				pos = (int)(this.currentTouchPosX - this.getStartX(scale) - ox + 45f * scale);
 				int newX = (int)(pos / (90f * scale));
 				pos = (int)(this.currentTouchPosY - this.getStartY(scale) - oy + 45f * scale);
@@ -934,15 +934,15 @@ namespace Sample
 			{
 				return;
 			}
-			if (Game.limeLastTouchScreenX[0] == -1 && Game.limeLastTouchScreenY[0] == -1 && Game.limeTouchScreenX[0] != -1 && Game.limeTouchScreenY[0] != -1)
+			if (limeLastTouchScreenX[0] == -1 && limeLastTouchScreenY[0] == -1 && limeTouchScreenX[0] != -1 && limeTouchScreenY[0] != -1)
 			{
 				if (this.areThereAnyFallingBlocks())
 				{
 					return;
 				}
-				int pos = (int)(Game.limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
+				int pos = (int)(limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
 				int col = (int)(pos / (90f * scale));
-				pos = (int)(Game.limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
+				pos = (int)(limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
 				int row = (int)(pos / (90f * scale));
 				if (col < 0 || row < 0 || col >= this.currentWidth || row >= this.currentHeight)
 				{
@@ -968,7 +968,7 @@ namespace Sample
 						this.grid[col + row * 8].updateEvery = 10;
 						if (!this.settings.soundsDisabled)
 						{
-							Game.limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+							limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
 						}
 						return;
 					}
@@ -985,7 +985,7 @@ namespace Sample
 			{
 				return;
 			}
-			if (Game.limeLastTouchScreenX[0] == -1 && Game.limeLastTouchScreenY[0] == -1 && Game.limeTouchScreenX[0] != -1 && Game.limeTouchScreenY[0] != -1)
+			if (limeLastTouchScreenX[0] == -1 && limeLastTouchScreenY[0] == -1 && limeTouchScreenX[0] != -1 && limeTouchScreenY[0] != -1)
 			{
 				if (this.areThereAnyFallingBlocks())
 				{
@@ -995,9 +995,9 @@ namespace Sample
 				{
 					return;
 				}
-				int pos = (int)(Game.limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
+				int pos = (int)(limeTouchScreenX[0] - this.getStartX(scale) - ox + 45f * scale);
 				int col = (int)(pos / (90f * scale));
-				pos = (int)(Game.limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
+				pos = (int)(limeTouchScreenY[0] - this.getStartY(scale) - oy + 45f * scale);
 				int row = (int)(pos / (90f * scale));
 				if (col < 0 || row < 0)
 				{
@@ -1018,7 +1018,7 @@ namespace Sample
 							this.grid[col + row * 8].updateEvery = 10;
 							if (!this.settings.soundsDisabled)
 							{
-								Game.limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
 							}
 						}
 					}

@@ -837,7 +837,7 @@ namespace Sample
 					prevScore = currentScore;
 					currentScore += scoreNotifications[i].score;
 					scoreNotifications[i].score = -1;
-					if ((gameMode == (int) GameMode.GAME_MODE_NORMAL) && (gameState == (int) GameState.GAME_STATE_LOGIC)) if (shouldCompleteLevel(prevScore, currentScore) != 0)
+					if ((gameMode == MODE_FREEPLAY) && (gameState == (int) GameState.GAME_STATE_LOGIC)) if (shouldCompleteLevel(prevScore, currentScore) != 0)
 					{
 						gameWon = 1;
 					}

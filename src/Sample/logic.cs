@@ -25,12 +25,12 @@ namespace Sample
 				i++;
 			}
 			
-			drawBigButton(BUTTON_START, cx, cy + h/2, 0, 0);
+			drawBigButton(BT_PLAY, cx, cy + h/2, 0, 0);
 			if(limeLastTouchScreenX[0]==-1 && limeLastTouchScreenY[0]==-1)
 			if(!(limeTouchScreenX[0]==-1))
 			{
 				if(!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SOUND_MENUBUTTON], 1f, 1f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 				animahjong_initLevel(animahjong_currentLevel);
 				hideShop();
 				shopNextPage = 0;
@@ -40,7 +40,7 @@ namespace Sample
 
 		int isNewLevelDescription(int ignoreShopPage)
 		{
-			if(shopThisPage == SHOPPAGE_LEVELDESCR || ignoreShopPage != 0)
+			if(shopThisPage == PAGE_LEVELDESCR || ignoreShopPage != 0)
 			{
 				if(currentWorld == 0)
 				{
@@ -88,15 +88,15 @@ namespace Sample
 		
 		bool isItHint()
 		{
-			if(shopThisPage == SHOPPAGE_HINT_SELECTPAIR ||
-				shopThisPage == SHOPPAGE_HINT_UNLOCKWORLD || 
-				shopThisPage == SHOPPAGE_HINT_4THWORLD ||
-				shopThisPage == SHOPPAGE_HINT_5THWORLD ||
-				shopThisPage == SHOPPAGE_HINT_MINIWORLD ||
-				shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS ||
-				shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS2 ||
-				shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS3 ||
-				shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS4 ||
+			if(shopThisPage == PAGE_NEXTLEVELBAR ||
+				shopThisPage == PAGE_FINDELEHEAD || 
+				shopThisPage == PAGE_DINO ||
+				shopThisPage == PAGE_HELPER_ADD25SECS ||
+				shopThisPage == PAGE_HELPER_REFILLGRID ||
+				shopThisPage == PAGE_HELPER_SHOWMOVE ||
+				shopThisPage == PAGE_HELPER_MORECHAMELEONS ||
+				shopThisPage == PAGE_HELPER_STOPSNAPBACK ||
+				shopThisPage == PAGE_HELPER_REMOVEBLOCKS ||
 				
 				shopThisPage == 40 ||
 				shopThisPage == 41 ||
@@ -258,89 +258,89 @@ namespace Sample
 			}
 			drawShopBackground(cx, cy, ref tcol);
 			
-			if(shopThisPage == SHOPPAGE_MENU)
+			if(shopThisPage == PAGE_SHOP)
 			{
 				drawShopArticles(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_MENU_AM)
+			else if(shopThisPage == PAGE_SHOP_AM)
 			{
 				drawShopArticlesAM(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_BUY_MORE)
+			else if(shopThisPage == PAGE_BUYMORE)
 			{
 				drawBuyMore(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_BUY_MORE_AM)
+			else if(shopThisPage == PAGE_BUYMOREAM)
 			{
 				drawBuyMoreAM(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_BUY_MORE_ITEMS)
+			else if(shopThisPage == PAGE_BUYMOREITEMS)
 			{
 				drawBuyMoreItems(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_TH_LOCKED)
+			else if(shopThisPage == PAGE_THLOCKED)
 			{
-				drawTHLocked(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_TH_LOCKED);
+				drawTHLocked(cx, cy, 280f, NEWLEVELDESCRH, PAGE_THLOCKED);
 			}
-			else if(shopThisPage == SHOPPAGE_TH_LOCKED2)
+			else if(shopThisPage == PAGE_TH_END)
 			{
-				drawTHLocked(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_TH_LOCKED2);
+				drawTHLocked(cx, cy, 280f, NEWLEVELDESCRH, PAGE_TH_END);
 			}
-			else if(shopThisPage == SHOPPAGE_AM_LOCKED)
+			else if(shopThisPage == PAGE_AMLOCKED)
 			{
-				drawAMLocked(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_AM_LOCKED);
+				drawAMLocked(cx, cy, 280f, NEWLEVELDESCRH, PAGE_AMLOCKED);
 			}
-			else if(shopThisPage == SHOPPAGE_AM_LOCKED2)
+			else if(shopThisPage == PAGE_PMLOCKED)
 			{
-				drawAMLocked(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_AM_LOCKED2);
+				drawAMLocked(cx, cy, 280f, NEWLEVELDESCRH, PAGE_PMLOCKED);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_THERESHUFFLE)
+			else if(shopThisPage == PAGE_HELPTREASURE)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_THERESHUFFLE);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_HELPTREASURE);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_ARESHUFFLE)
+			else if(shopThisPage == PAGE_HELPMAHJONG)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_ARESHUFFLE);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_HELPMAHJONG);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_4THTH)
+			else if(shopThisPage == PAGE_HELPPUZZLE)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_4THTH);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_HELPPUZZLE);
 			}
-			else if(shopThisPage == SHOPPAGE_LEVELDESCR)
+			else if(shopThisPage == PAGE_LEVELDESCR)
 			{
 				drawLevelDescr(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_LEVELDESCR_AM)
+			else if(shopThisPage == PAGE_LEVELDESCR_AM)
 			{
 				drawLevelDescrAM(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_AMLETTERS)
+			else if(shopThisPage == PAGE_ITEMSELECTHELP)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_AMLETTERS);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_ITEMSELECTHELP);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_2X)
+			else if(shopThisPage == PAGE_ITEMSELECTHELP2)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_2X);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_ITEMSELECTHELP2);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_AM)
+			else if(shopThisPage == PAGE_BUYMOREHELP)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_AM);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_BUYMOREHELP);
 			}
-			else if(shopThisPage == SHOPPAGE_INFO_AMBOARD)
+			else if(shopThisPage == PAGE_ITEMSELECTHELPAM)
 			{
-				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, SHOPPAGE_INFO_AMBOARD);
+				drawInfo(cx, cy, 280f, NEWLEVELDESCRH, PAGE_ITEMSELECTHELPAM);
 			}
-			else if(shopThisPage == SHOPPAGE_HISCORES_PQ)
+			else if(shopThisPage == PAGE_HISCORES1)
 			{
-				renderHiscores(cx, cy, 592,424, 0, ref fadeCol, SHOPPAGE_HISCORES_PQ);
+				renderHiscores(cx, cy, 592,424, 0, ref fadeCol, PAGE_HISCORES1);
 			}
-			else if(shopThisPage == SHOPPAGE_HISCORES_TH)
+			else if(shopThisPage == PAGE_HISCORES2)
 			{
-				renderHiscores(cx, cy, 592,424, 1, ref fadeCol, SHOPPAGE_HISCORES_TH);
+				renderHiscores(cx, cy, 592,424, 1, ref fadeCol, PAGE_HISCORES2);
 			}
-			else if(shopThisPage == SHOPPAGE_HISCORES_AM)
+			else if(shopThisPage == PAGE_HISCORES3)
 			{
-				renderHiscores(cx, cy, 592,424, 2, ref fadeCol, SHOPPAGE_HISCORES_AM);
+				renderHiscores(cx, cy, 592,424, 2, ref fadeCol, PAGE_HISCORES3);
 			}
 			else if(shopThisPage == 15)
 			{
@@ -350,35 +350,35 @@ namespace Sample
 			{
 				renderHiscores(cx, cy, 592,424, 4, ref fadeCol, 16);
 			}
-			else if(shopThisPage == SHOPPAGE_HELP_PQ)
+			else if(shopThisPage == PAGE_HELP1)
 			{
-				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 0, ref fadeCol, SHOPPAGE_HELP_PQ);
+				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 0, ref fadeCol, PAGE_HELP1);
 			}
-			else if(shopThisPage == SHOPPAGE_HELP_TH)
+			else if(shopThisPage == PAGE_HELP2)
 			{
-				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 1, ref fadeCol, SHOPPAGE_HELP_TH);
+				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 1, ref fadeCol, PAGE_HELP2);
 			}
-			else if(shopThisPage == SHOPPAGE_HELP_AM)
+			else if(shopThisPage == PAGE_HELP3)
 			{
-				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 2, ref fadeCol, SHOPPAGE_HELP_AM);
+				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 2, ref fadeCol, PAGE_HELP3);
 			}
-			else if(shopThisPage == SHOPPAGE_HELP_OVERALL)
+			else if(shopThisPage == PAGE_HELP4)
 			{
-				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 3, ref fadeCol, SHOPPAGE_HELP_OVERALL);
+				renderHelp(cx, cy, 280f, NEWLEVELDESCRH, 3, ref fadeCol, PAGE_HELP4);
 			}
-			else if(shopThisPage == SHOPPAGE_GAME_SUBMENU)
+			else if(shopThisPage == PAGE_MAINMENU_LEFT)
 			{
-				renderSubmenu(cx, cy, 592,424, 3, ref fadeCol, SHOPPAGE_HELP_OVERALL);
+				renderSubmenu(cx, cy, 592,424, 3, ref fadeCol, PAGE_HELP4);
 			}
-			else if(shopThisPage == SHOPPAGE_BUYCOINS)
+			else if(shopThisPage == PAGE_SHOP_BUY_COINS)
 			{
 				drawShopBuyCoins(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_NOLIVES)
+			else if(shopThisPage == PAGE_SHOP_NO_LIVES)
 			{
 				drawShopNoLives(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_RECEIVEDCOINS)
+			else if(shopThisPage == PAGE_RECEIVED_COINS)
 			{
 				drawReceivedCoins(cx, cy, 280f, NEWLEVELDESCRH);
 			}
@@ -390,15 +390,15 @@ namespace Sample
 			{
 				drawShopBuyItems(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_GETFREECOINS)
+			else if(shopThisPage == PAGE_GETFREECOINS)
 			{
 				drawGetFreeCoins(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_LEVELDESCR_DIRECT_AM)
+			else if(shopThisPage == PAGE_INITIAL_INFO_AM)
 			{
 				drawInitialLevelDescrAM(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_LEVELDESCR_DIRECT_PQ)
+			else if(shopThisPage == PAGE_INITIAL_INFO_PQ)
 			{
 				drawInitialLevelDescrPQ(cx, cy, 280f, NEWLEVELDESCRH);
 			}
@@ -410,7 +410,7 @@ namespace Sample
 			{
 				drawAnimahjongSummary(cx, cy, 280f, NEWLEVELDESCRH, 0);
 			}
-			else if(shopThisPage == SHOPPAGE_MODALPOPUP)
+			else if(shopThisPage == PAGE_MODAL_POPUP)
 			{
 				drawModalPopup(cx, cy, 280f, NEWLEVELDESCRH);
 			}
@@ -418,15 +418,15 @@ namespace Sample
 			{
 				drawNoMoreMoves(cx, cy, 280f, NEWLEVELDESCRH);
 			}
-			else if(shopThisPage == SHOPPAGE_HINT_SELECTPAIR
-				|| shopThisPage == SHOPPAGE_HINT_UNLOCKWORLD
-				|| shopThisPage == SHOPPAGE_HINT_4THWORLD
-				|| shopThisPage == SHOPPAGE_HINT_5THWORLD
-				|| shopThisPage == SHOPPAGE_HINT_MINIWORLD
-				|| shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS
-				|| shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS2
-				|| shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS3
-				|| shopThisPage == SHOPPAGE_HINT_NOTENOUGH_COINS4
+			else if(shopThisPage == PAGE_NEXTLEVELBAR
+				|| shopThisPage == PAGE_FINDELEHEAD
+				|| shopThisPage == PAGE_DINO
+				|| shopThisPage == PAGE_HELPER_ADD25SECS
+				|| shopThisPage == PAGE_HELPER_REFILLGRID
+				|| shopThisPage == PAGE_HELPER_SHOWMOVE
+				|| shopThisPage == PAGE_HELPER_MORECHAMELEONS
+				|| shopThisPage == PAGE_HELPER_STOPSNAPBACK
+				|| shopThisPage == PAGE_HELPER_REMOVEBLOCKS
 				|| shopThisPage == 40
 				|| shopThisPage == 41
 				|| shopThisPage == 42
@@ -471,7 +471,7 @@ namespace Sample
 				processItemToUseAM();
 			if(gamePaused!=0)
 				return;
-			for(int i = 0; i<((int)AMITEM_MAXITEMS); i++)
+			for(int i = 0; i<ITEM_MAX; i++)
 			{
 				if(activeItems[i]>0)
 				{
@@ -495,37 +495,37 @@ namespace Sample
 		{
 			switch(itemToUse)
 			{
-				case ITEM_TIMEFLY:
+				case ITEM_STOPTHECLOCK:
 					currentTime+=1500;
 					rechargingItems[0]=60;
 					maxRechargingItems[0]=60;
 					break;
-				case ITEM_BREAKDOWN:
+				case ITEM_CLEARTHETABLE:
 					explodeGrid();
 					rechargingItems[1]=60;
 					maxRechargingItems[1]=60;
 					break;
-				case ITEM_SLOWDOWN:
+				case ITEM_AUTOHELP:
 					activeItems[2]=30*60;
 					rechargingItems[2]=45*60;
 					maxRechargingItems[2]=45*60;
 					break;
-				case ITEM_SPEEDUP:
+				case ITEM_INCREASECHAMELEONS:
 					activeItems[3]=30*60;
 					rechargingItems[3]=45*60;
 					maxRechargingItems[3]=45*60;
 					break;
-				case ITEM_STEAL:
+				case ITEM_NOSNAP:
 					activeItems[4]=45*60;
 					rechargingItems[4]=90*60;
 					maxRechargingItems[4]=90*60;
 					break;
-				case ITEM_NOBLOCKED:
+				case ITEM_SWAPTILES:
 					activeItems[6]=30*60;
 					rechargingItems[6]=30*60;
 					maxRechargingItems[6]=30*60;
 					break;
-				case ITEM_BONUSCOINS:
+				case ITEM_REMOVEBLOCKS:
 					activeItems[5]=SPLASHDELAY;
 					rechargingItems[5]=15*60;
 					maxRechargingItems[5]=15*60;
@@ -537,27 +537,27 @@ namespace Sample
 		{
 			switch(itemToUseAM)
 			{
-				case AMITEM_SHOWBONUS:
-					activeItems[AMITEM_SHOWBONUS]=rechargingItems[AMITEM_SHOWBONUS]=
-					maxRechargingItems[AMITEM_SHOWBONUS]=SPLASHDELAY;
+				case AMITEM_HIGHLIGHT_PAIR:
+					activeItems[AMITEM_HIGHLIGHT_PAIR]=rechargingItems[AMITEM_HIGHLIGHT_PAIR]=
+					maxRechargingItems[AMITEM_HIGHLIGHT_PAIR]=SPLASHDELAY;
 					animahjong_findTilesToHighlight();
 					break;
-				case AMITEM_TIMEFREEZE:
-					rechargingItems[AMITEM_TIMEFREEZE]=
-					maxRechargingItems[AMITEM_TIMEFREEZE]=SPLASHDELAY;
+				case AMITEM_ADDTIME:
+					rechargingItems[AMITEM_ADDTIME]=
+					maxRechargingItems[AMITEM_ADDTIME]=SPLASHDELAY;
 					currentTime+=1500;
 					break;
-				case AMITEM_RESHUFFLE:
-					rechargingItems[AMITEM_RESHUFFLE]=
-					maxRechargingItems[AMITEM_RESHUFFLE]=SPLASHDELAY;
+				case AMITEM_RESHUFFLE_BOARD:
+					rechargingItems[AMITEM_RESHUFFLE_BOARD]=
+					maxRechargingItems[AMITEM_RESHUFFLE_BOARD]=SPLASHDELAY;
 					animahjong_reshuffleBoard();
-					activeItems[AMITEM_RESHUFFLE]=SPLASHDELAY;
+					activeItems[AMITEM_RESHUFFLE_BOARD]=SPLASHDELAY;
 					break;
-				case AMITEM_REMOVESINGLE:
+				case AMITEM_REMOVE_ANY:
 					markedTile=-1;
-					activeItems[AMITEM_REMOVESINGLE]=10*60;
-					rechargingItems[AMITEM_REMOVESINGLE]=
-					maxRechargingItems[AMITEM_REMOVESINGLE]=SPLASHDELAY;
+					activeItems[AMITEM_REMOVE_ANY]=10*60;
+					rechargingItems[AMITEM_REMOVE_ANY]=
+					maxRechargingItems[AMITEM_REMOVE_ANY]=SPLASHDELAY;
 					break;
 			}
 			itemToUseAM = ITEM_NONE;
@@ -566,7 +566,7 @@ namespace Sample
 		int countActiveItems()
 		{
 			int i, res=0;
-			for(i=0;i<((int)AMITEM_MAXITEMS);++i)
+			for(i=0;i<ITEM_MAX;++i)
 				if(activeItems[i]!=0)
 					++res;
 			return res;
@@ -574,7 +574,7 @@ namespace Sample
 		int getActiveItemNr(int n)
 		{
 			int i, o=n;
-			for(i=0;i<((int)AMITEM_MAXITEMS);++i)
+			for(i=0;i<ITEM_MAX;++i)
 				if(activeItems[i]!=0)
 				{
 					--n;
@@ -735,7 +735,7 @@ namespace Sample
 			}
 			if(onlyButton)
 			{
-				drawAnySizeButton(BUTTON_ANIMAHONGPOPUP_GO, posx+45, originY+75, 0, 64, ref fadeCol, 0);
+				drawAnySmallButton(BT_PLAY, posx+45, originY+75, 0, 64, ref fadeCol, 0);
 				
 				if(!doubleTapProtection)
 				if(currentFade==targetFade)

@@ -10,7 +10,7 @@ namespace Sample
 {
 	public partial class Game
 	{
-		private void renderGrid(short original, float scale, short ox, short oy, short zoomedOnly, short drawSuggestions, bool drawBlocks2){
+		private void renderGrid(short original, float scale, short ox, short oy, short zoomedOnly = 0, short drawSuggestions = 0, bool drawBlocks2 = false){
 			int animalOffset = 0;
 			int i, j, x, y, xPos, yPos, direction;
 			TEXTURE_HANDLE pTex = blocks1Texture;

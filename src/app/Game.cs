@@ -94,7 +94,7 @@ namespace Sample
 			if (drawBackButton(ref calcCol))
 			{
 				if(!settings.soundsDisabled)
-					limePlaySound(ref sfxs[(int)SFXFILE.SND_TAP_5], 1f);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1f);
 				options = 9;
 			}
 
@@ -266,7 +266,7 @@ namespace Sample
 			drawBackground();
 			drawMeter();
 
-			if (gameState != (int)GAMESTATE.GAMESTATE_SELECTLEVEL)
+			if (gameState != GAMESTATE_LEVELSELECT)
 			{
 				renderNormalBackground();
 				drawTopFence();
@@ -320,10 +320,10 @@ namespace Sample
 					limeVECTOR4 colour = new limeVECTOR4(1.0f, 1.0f, 1.0f, 1.0f);
 					if (!isShopShowing())
 					{
-						drawBigButtonWithColor((int)BUTTON.PAUSEBTN, limeScreenWidth / 2, 136, 1, ref colour, 0);
-						drawBigButtonWithColor((int)BUTTON.GREEN, limeScreenWidth / 2 - 128, 264, 1, ref colour, 0);
-						drawBigButtonWithColor((int)BUTTON.RED, limeScreenWidth / 2 + 128, 264, 1, ref colour, 0);
-						drawBigButtonWithColor((int)BUTTON.HOMEBTN, limeScreenWidth / 2, 392, 1, ref colour, 0);
+						drawBigButtonWithColor(BT_LEVEL, limeScreenWidth / 2, 136, 1, ref colour, 0);
+						drawBigButtonWithColor(BT_PLAY, limeScreenWidth / 2 - 128, 264, 1, ref colour, 0);
+						drawBigButtonWithColor(BT_EXIT, limeScreenWidth / 2 + 128, 264, 1, ref colour, 0);
+						drawBigButtonWithColor(BT_HELP, limeScreenWidth / 2, 392, 1, ref colour, 0);
 
 					}
 				}
@@ -351,24 +351,24 @@ namespace Sample
 
 			switch (gameState)
 			{
-				case (int)GAMESTATE.GAMESTATE_NOG_BEGIN:
+				case GAMESTATE_INITSHUFFLE:
 					currentShuffle = 0;
-					gameState = (int)GAMESTATE.GAMESTATE_NOG_SHUFFLE;
+					gameState = GAMESTATE_SHUFFLE;
 					delay = GO_MESSAGE_DELAY;
 					soundsInd = 0;
 					break;
-				case (int)GAMESTATE.GAMESTATE_NOG_SHUFFLE:
+				case GAMESTATE_SHUFFLE:
 					shuffle();
 					break;
-				case (int)GAMESTATE.GAMESTATE_NOG_NORMAL:
+				case GAMESTATE_ENDSHUFFLE:
 					break;
-				case (int)GAMESTATE.GAMESTATE_SELECTLEVEL:
+				case GAMESTATE_LEVELSELECT:
 					selectLevel();
 					break;
-				case (int)GAMESTATE.GAMESTATE_SENDSCORE:
+				case GAMESTATE_PRESENTSCORE:
 					presentScore();
 					break;
-				case (int)GAMESTATE.GAMESTATE_LEVELSTART:
+				case GAMESTATE_GRIDS_SLIDEIN:
 					{
 						float scale = 1f - (((SMALL_GRID_DELAY) - delay) / (SMALL_GRID_DELAY));
 						scale = (float)System.Math.Sin(((SMALL_GRID_DELAY) - delay) * 3.1415 / 100d);
@@ -385,10 +385,10 @@ namespace Sample
 							smallGridX = (int)(200d * (1f - System.Math.Cos(delay * 1.57075f / (SMALL_GRID_DELAY)))); //0...200
 						}
 						if (delay <= -10)
-							switchGameState((int)GAMESTATE.GAMESTATE_NOG_BEGIN);
+							switchGameState(GAMESTATE_INITSHUFFLE);
 					}
 					break;
-				case (int)GAMESTATE.GAMESTATE_LEVELFINISH:
+				case GAMESTATE_GRIDS_SLIDEOUT:
 					if (delay > -10)
 						delay--;
 					else
@@ -405,7 +405,7 @@ namespace Sample
 						if (isProgressFinished() || safetydelay <= 0)
 						{
 							switchGameState(levelOutcome);
-							if (levelOutcome == (int)STATESWITCH.SWITCH_MENUTASK)
+							if (levelOutcome == GAMESTATE_MAINMENU)
 							{	//we will later change game state to SWITCH_MENUTASK so, let's preload this one too
 								CurrentTask = 4;
 								preloadAssets(0);
@@ -414,10 +414,10 @@ namespace Sample
 						}
 					}
 
-					if (gameState == (int)GAMESTATE.GAMESTATE_LEVELFINISH)
+					if (gameState == GAMESTATE_GRIDS_SLIDEOUT)
 					{
 						string aux;
-						if (levelOutcome == (int)STATESWITCH.SWITCH_NEXT_SOLVED)
+						if (levelOutcome == GAMESTATE_LEVELWON)
 						{
 							float wellDoneTextSize;
 							aux = "WELL DONE!";
@@ -430,14 +430,14 @@ namespace Sample
 							if (wellDoneTick >= 2f) wellDoneTick = 2f;
 						}
 
-						if (levelOutcome == (int)STATESWITCH.SWITCH_NEXT_TIMEFAIL)
+						if (levelOutcome == GAMESTATE_LEVELLOSE)
 						{
 							aux = "GAME OVER!";
 						}
 					}
 					break;
-				case (int)GAMESTATE.GAMESTATE_GAMEFINISH:
-				case (int)GAMESTATE.GAMESTATE_GAMEOVER:
+				case GAMESTATE_LEVELWON:
+				case GAMESTATE_LEVELLOSE:
 					if (!isShopShowing())
 					{
 						if (delay > 0)
@@ -446,15 +446,15 @@ namespace Sample
 						}
 						if (delay == 0)
 						{
-							if (gameState == (int)GAMESTATE.GAMESTATE_GAMEFINISH)
+							if (gameState == GAMESTATE_LEVELWON)
 							{
-								switchGameState((int)GAMESTATE.GAMESTATE_SENDSCORE);
+								switchGameState(GAMESTATE_PRESENTSCORE);
 								totalScore = 0;
 								saveData();
 							}
 							else
 							{
-								switchGameState((int)GAMESTATE.GAMESTATE_SENDSCORE);
+								switchGameState(GAMESTATE_PRESENTSCORE);
 								saveData();
 							}
 						}
@@ -465,7 +465,7 @@ namespace Sample
 
 		private void drawDinoAndItsBackground()
 		{
-			if (gameState == (int)GAMESTATE.GAMESTATE_SENDSCORE)
+			if (gameState == GAMESTATE_PRESENTSCORE)
 				return;
 
 			if (dinoParts != 0)

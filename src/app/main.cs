@@ -1372,5 +1372,70 @@ namespace Sample
 		};
 
 		public limeShop shop;
+
+		// blocks2.png: 8 rows of tiles (the rows 8-12 branch in local_docs is for a taller sheet)
+		private const float TILESPERBLOCKS2 = 8.0f;
+
+		// row stride of grid / pgrid / blocksToRemove (8 * 8 cells)
+		private const int MAX_LEVEL_X = 8;
+		private const int MAX_LEVEL_Y = 8;
+
+		private const int NUMLEVELS = 21;		// loops run NUMLEVELS-1 = 20 levels a tier
+		private const int MAXLEVELS = 61;		// same +1 convention: 3 puzzle tiers x 20 levels
+		private const int ALL_LEVELS = 20;		// animahjong_levelLocks
+		private const int NUMWORLDS = 7;		// 6 worlds; currentWorld 6 = all done -> coming soon
+		private const int NUM_FREEPLAY_BACKGROUND = 3;
+
+		private const float PI = 3.14159265f;
+
+		private const int MODESELECT_CENTERY = 272;	// limeScreenHeight/2, as the animahjong touch test uses
+		private const float HELPERTOUCHSCALE = 1.0f;
+		private const int HELMETYOFF = 18;
+
+		private const int DINOX = 850;
+		private const int DINOY = 420;
+		private const int DINOSC = 128;
+
+		private const int AMOFFX = 165;
+		private const int AMOFFY = 15;
+
+		private const float DEBUG_FALLINGSPEED = 0.02f;
+
+		// level descriptions: hintsDisplayed slots (9, 16, 22 as in drawShopBackground; the others take the free slots)
+		private const int NEWLEVELDESCR_TH01 = 1;
+		private const int NEWLEVELDESCR_TH02 = 3;
+		private const int NEWLEVELDESCR_TH03 = 4;
+		private const int NEWLEVELDESCR_TH06 = 6;
+		private const int NEWLEVELDESCR_PQ02 = 8;
+		private const int NEWLEVELDESCR_PQ01 = 9;
+		private const int NEWLEVELDESCR_PQ06 = 16;
+		private const int NEWLEVELDESCR_AM01 = 22;
+
+		private const int ITEM_NONE = -1;
+
+		private const int PAGE_NOMOREMOVES = 65;
+
+		private const int ANIMAL_ELEPHANT = 0;
+		private const int ANIMAL_CAT = 1;
+		private const int ANIMAL_CHICKEN = 2;
+		private const int ANIMAL_FROG = 3;
+		private const int ANIMAL_MONKEY = 4;
+		private const int ANIMAL_KEEPER = 5;
+		private const int ANIMAL_SIGN = 6;
+		private const int ANIMAL_POLE = 7;
+
+		private const int CLOUD_TYPE1 = 0;
+		private const int CLOUD_TYPE2 = 1;
+
+		// Task_ModeSelect local codes
+		private const int ACTION_NONE = 0;
+		private const int ACTION_QUITPRESSED = 1;
+		private const int TASK_GOTOLEVELSELECT = 1;
+		private const int TASK_GOTOPUZZLESELECT = 2;
+		private const int TASK_GOTOANIMAHJONGSELECT = 3;
+		private const int NEXTGAME_COMIMG_SOON = 1;
+
+		private const int GAMESTATE_PUZZLELEVELSELECT = 9;
+		private const int GAMESTATE_ANIMAHJONGLEVELSELECT = 29;
 	}
 }

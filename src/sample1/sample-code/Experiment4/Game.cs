@@ -84,7 +84,7 @@ namespace Sample
       	 	shop.use(0);
 				 }
 				 else
-				 	shop.buy(0,SHOP_RESPONSE_TYPE.SHOP_RESPONSE_DRAW_BUY_CONFIRM);
+				 	shop.buy(0,1);
 	    }
 	    
 	        
@@ -128,7 +128,7 @@ namespace Sample
       	 	shop.use(1);
 				 }
 				 else
-				 		shop.buy(1,SHOP_RESPONSE_TYPE.SHOP_RESPONSE_DRAW_BUY_CONFIRM);
+				 		shop.buy(1,1);
 	    }      
       
       if ( (String.Compare(shop.getProductPrice(2),"") != 0) && shop.didGotData() )
@@ -172,7 +172,7 @@ namespace Sample
       	 	shop.use(2);
 				 }
 				 else
-				 	shop.buy(2,SHOP_RESPONSE_TYPE.SHOP_RESPONSE_DRAW_BUY_CONFIRM);
+				 	shop.buy(2,1);
 	    }      
       
 
@@ -214,7 +214,7 @@ namespace Sample
       	 	shop.use(3);
 				 }
 				 else
-				 	shop.buy(3,SHOP_RESPONSE_TYPE.SHOP_RESPONSE_DRAW_BUY_CONFIRM);
+				 	shop.buy(3,1);
 	    }      
      
       limeDrawSprite(ref scaledTexture, cx-320/2+28+20-100, 30+cy-480/2+362, 50, 50, 
@@ -950,11 +950,11 @@ namespace Sample
 			
 			String s = "OPTIONS";
 			limeDrawFONT(ref MyFont, ref s, limeScreenWidth/2, 16, 
-			FONT_DRAW_SETTINGS.FONT_CENTERED, 1, ref fadeCol);
+			JUSTIFY_CENTRE, 1, ref fadeCol);
 			
 			limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			touch = 0;
-			if (drawAnySizeButton(4, 
+			if (drawAnySmallButton(4, 
                             288, 448, 
                             touch, 85, ref agedBlackVector, 0) == true)
 			{

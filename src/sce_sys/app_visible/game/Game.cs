@@ -58,7 +58,7 @@ namespace Sample
 						limePlaySound(ref sfxs[6], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_KEEPER:
-						limePlaySound(ref sfxs[SFX_KEEPER], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_ZOO], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_MONKEY:
 						limePlaySound(ref sfxs[SFX_ZEBRA], 1.0f, 1.0f, 0);
@@ -309,7 +309,7 @@ namespace Sample
 
 			initLevel ();
 
-			CurrentTask = TASK_2;
+			CurrentTask = TASK_SPLASH;
 
 			delay = SPLASHDELAY;
 			
@@ -403,7 +403,7 @@ namespace Sample
 			if(drawSmallButton(4, cx, cy+ (h)/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 				hideShop ();
 				shopNextPage = PAGE_NONE;
@@ -472,20 +472,20 @@ namespace Sample
 			int buttonImage = 0;
 			
 			s = "NEXT";
-			buttonImage = BUTTON_REDOCH2;
+			buttonImage = BT_AGAIN;
 			if(currentHiscores == 4)
 			{
 				s = "BACK";
-				buttonImage = BUTTON_CANCEL;
+				buttonImage = BT_EXIT;
 			}
 			if(drawBigButton(buttonImage, cx, cy+ (h)/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 				hideShop ();
 				switch (page) {
-				case PAGE_HISCORES:
+				case PAGE_HISCORES1:
 					shopNextPage = PAGE_HISCORES2;
 					break;
 				case PAGE_HISCORES2:
@@ -567,7 +567,7 @@ namespace Sample
 				if(drawQuitToMainMenuButton(ref fadeCol))
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 				doAction = ACTION_QUITPRESSED;
 				}
@@ -576,7 +576,7 @@ namespace Sample
 			   {
 				case ACTION_QUITPRESSED:
 					targetFade = 0;
-					switchGameState(GAMESTATE_MODESELECT1);
+					switchGameState(GAMESTATE_MAINMENU);
 				
 					break;
 				}
@@ -612,7 +612,7 @@ namespace Sample
 					initFallingObjects();
 			
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
                     if (currentWorld >= (NUMWORLDS - 1))
                     {
@@ -623,8 +623,8 @@ namespace Sample
                     {
                         if (lives <= 0)
                         {
-                            shopThisPage = PAGE_NOLIVESLEFT;
-                            shopNextPage = PAGE_NOLIVESLEFT;
+                            shopThisPage = PAGE_SHOP_NO_LIVES;
+                            shopNextPage = PAGE_SHOP_NO_LIVES;
                             resetTouch();
                             showShop(0);
                             gamePaused = 1;
@@ -646,13 +646,13 @@ namespace Sample
 						&& limeTouchScreenY[0] < MODESELECT_CENTERY-MODESELECT_DISTBETWEEN+64)			
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				initFallingObjects();
 				
 				if(!isPuzzleModeUnlocked())
 				{
-					shopThisPage = PAGE_LEVELDONTEXIST;
-					shopNextPage = PAGE_LEVELDONTEXIST;
+					shopThisPage = PAGE_PMLOCKED;
+					shopNextPage = PAGE_PMLOCKED;
 					resetTouch();
 					showShop(0);
 					gamePaused = 1;
@@ -671,12 +671,12 @@ namespace Sample
 						&& limeTouchScreenY[0] < limeScreenHeight/2-MODESELECT_DISTBETWEEN+64)			
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				initFallingObjects();
 				if(!isAnimahjongUnlocked())
 				{
-					shopThisPage = PAGE_ANIMAHJONGLEVELDOESNTEXIST;
-					shopNextPage = PAGE_ANIMAHJONGLEVELDOESNTEXIST;
+					shopThisPage = PAGE_AMLOCKED;
+					shopNextPage = PAGE_AMLOCKED;
 					showShop(0);
 					gamePaused = 1;
 					drawAMLockedDelay = -1;
@@ -692,7 +692,7 @@ namespace Sample
 				case TASK_GOTOPUZZLESELECT:
 					animahjong_initFallingObjects();
 				
-					gameMode = MODE_PUZZLE;
+					gameMode = MODE_NORMAL;
 					switchGameState(GAMESTATE_PUZZLELEVELSELECT);
 					targetFade = 0;
 					hideAnimals();
@@ -702,7 +702,7 @@ namespace Sample
 				animahjong_initFallingObjects();
 				if(currentStage == 0)
 				{
-					switchGameState(GAMESTATE_MODESELECT2);
+					switchGameState(GAMESTATE_SHOWMAP);
 
 				}
 				else
@@ -735,9 +735,9 @@ namespace Sample
 					{
 						modeselectCnt = 0;
 						
-						if(gameState == GAMESTATE_MODESELECT1)
+						if(gameState == GAMESTATE_MAINMENU)
 						{
-							 CurrentTask = TASK_3;
+							 CurrentTask = TASK_MAINMENU;
 							 targetFade = 1.0f;
 							
 							reminderCnt = (reminderCnt+1)%4;
@@ -749,12 +749,12 @@ namespace Sample
 							currentDifficulty = DIFFICULTY_EASY;
 							currentFade = 0;
 							targetFade = 1.0f;
-							CurrentTask = TASK_LOADPUZZLELEVELSELECT;
+							CurrentTask = TASK_MAIN;
 							
 							if(!dontShowPQInfo)
 							{
 								showShop(0);
-								shopThisPage = PAGE_PUZZLEQUESTINO;
+								shopThisPage = PAGE_INITIAL_INFO_PQ;
 								shopNextPage = PAGE_NONE;
 								dontShowPQInfo = true;
 							}
@@ -766,16 +766,16 @@ namespace Sample
 						
 						if(gameState == GAMESTATE_ANIMAHJONGLEVELSELECT)
 						{
-							 CurrentTask = TASK_LOADANIMAHJONGLEVELSELECT;
+							 CurrentTask = TASK_MAIN;
 							 currentFade = 0;
 							 targetFade = 1.0f;
 							 gameMode = MODE_ANIMAHJONG;
-							 gameState = GAMESTATE_ANIMAHJONGPLAY;
+							 gameState = GAMESTATE_ANIMAHJONG_LEVEL_SELECT;
 							 
 							if(!dontShowAMInfo)
 							{
 								showShop(0);
-								shopThisPage = PAGE_ANIMAHJONGINO;
+								shopThisPage = PAGE_INITIAL_INFO_AM;
 								shopNextPage = PAGE_NONE;
 								dontShowAMInfo = true;
 							}
@@ -784,11 +784,11 @@ namespace Sample
 						}
 						
 						
-						if(gameState == GAMESTATE_LEVELSELECT || gameState == GAMESTATE_MODESELECT2)
+						if(gameState == GAMESTATE_LEVELSELECT || gameState == GAMESTATE_SHOWMAP)
 						{
 							int hintIndex;
 							currentLevel = FREEPLAY_LEVEL;
-							gameMode = MODE_TREASURE;
+							gameMode = MODE_FREEPLAY;
 							initLevel ();
 							targetFade = 1;
 							currentFade = 0;
@@ -796,11 +796,11 @@ namespace Sample
 							
 							if(gameState == GAMESTATE_LEVELSELECT)
 							{
-								hintIndex = isNewLevelDescription(MODE_TREASURE);
+								hintIndex = isNewLevelDescription(MODE_FREEPLAY);
 								if(hintIndex != 0 && savegame.hintsDisplayed[hintIndex] == 0)
 								{
 									savegame.hintsDisplayed[hintIndex] = 1;
-									showPage(PAGE_NEWMECHANIC);
+									showPage(PAGE_LEVELDESCR);
 								}
 							}
 							// preload images
@@ -822,10 +822,10 @@ namespace Sample
 				
 			}
 
-			drawMedButton(BUTTON_COG, 570, 154, 0, 0);
-			drawMedButton(BUTTON_COG, 270, 154, 0, 0);
+			drawMedButton(BT_OPTIONS, 570, 154, 0, 0);
+			drawMedButton(BT_OPTIONS, 270, 154, 0, 0);
 			
-			drawMedButton(BUTTON_COG, 870, 154, 0, 0);
+			drawMedButton(BT_OPTIONS, 870, 154, 0, 0);
 
 			if(shopDraw == 0)
 			if(limeLastTouchScreenX[0] == -1)
@@ -833,10 +833,10 @@ namespace Sample
 				if(limeTouchScreenX[0] > 570-25 && limeTouchScreenX[0] < 620-25 && limeTouchScreenY[0] > 129 && limeTouchScreenY[0] < 179)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 					
 					showShop(0);
-					shopThisPage = PAGE_FREEPLAYHARDERLEVELS;
+					shopThisPage = PAGE_HELPMAHJONG;
 					shopNextPage = PAGE_NONE;
 				}
 				
@@ -844,7 +844,7 @@ namespace Sample
 				if(limeTouchScreenX[0] > 270-25 && limeTouchScreenX[0] < 320-25 && limeTouchScreenY[0] > 129 && limeTouchScreenY[0] < 179)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 					
 					showShop(0);
 					shopThisPage = 3;
@@ -854,10 +854,10 @@ namespace Sample
 				if(limeTouchScreenX[0] > 870-25 && limeTouchScreenX[0] < 920-25 && limeTouchScreenY[0] > 129 && limeTouchScreenY[0] < 179)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 					
 					showShop(0);
-					shopThisPage = PAGE_SETTINGSSUBMENU;
+					shopThisPage = PAGE_MAINMENU_LEFT;
 					shopNextPage = PAGE_NONE;
 				}
 				
@@ -893,7 +893,7 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BUTTON_REDOCH2;
+			cycy = BT_AGAIN;
 			string s;
 			if(page == 0)
 			{
@@ -925,14 +925,14 @@ namespace Sample
 			{
 				s = "CREDITS";
 				DrawFONTOutline(ref Font26, ref s, cx, cy-(h/2)+5, 1, 1, ref tc);
-				cycy = BUTTON_CANCEL;
+				cycy = BT_EXIT;
 				renderText(ref helpCredits, cx, cy-(h/2) + 32, ref tc);
 			}
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BUTTON_CANCEL;
+				cycy = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
@@ -942,13 +942,13 @@ namespace Sample
 			{
 				
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				
 				hideShop();
 				
 			
 				switch (currentShopPage) {
-				case PAGE_HELP:
+				case PAGE_HELP1:
 					shopNextPage = PAGE_HELP2;
 					if(shopWhilePaused != 0)
 					{
@@ -998,35 +998,35 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BUTTON_CANCEL;
+			cycy = BT_EXIT;
 			string s;
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BUTTON_CANCEL;
+				cycy = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
 				
-			drawMedButtonWithColor(BUTTON_CFACEBOOK, cx-w/2+80, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_FACEBOOK, cx-w/2+80, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
 			s = "FACEBOOK";
 			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
 			if(isBoxClicked(cx-w/2, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				limeOpenURL("http://www.facebook.com/SysaVio");
 			}
 
-			drawMedButtonWithColor(BUTTON_CTWEETER, cx-w/2+80, cy - h/2 + 30+200, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_TREASURE, cx-w/2+80, cy - h/2 + 30+200, showBack, ref tc, 1);
 			s = "TREASURE";
 			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+200, 0, 1, ref tc);
 			if(isBoxClicked(cx-w/2, cy - h/2 + 30+200-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
-				switchGameState (GAMESTATE_MYTREASURE);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
+				switchGameState (GAMESTATE_TREASURES);
 				targetFade = 0;
 				hideAnimals ();
 				preinitFallingTreasuresCnt ();
@@ -1035,13 +1035,13 @@ namespace Sample
 				gamePaused = 0;
 			}
 			
-			drawMedButtonWithColor(BUTTON_CHIGHSCORES, cx+50, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_HISCORES, cx+50, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
 			s = "HIGH SCORES";
 			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
 			if(isBoxClicked(cx, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				switchGameState (GAMESTATE_HISCORES);
 				targetFade = 0;
 				hideAnimals ();
@@ -1050,13 +1050,13 @@ namespace Sample
 				gamePaused = 0;
 			}
 			
-			drawMedButtonWithColor(BUTTON_CHELP, cx+50, cy - h/2 + 30+200, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_HELP, cx+50, cy - h/2 + 30+200, showBack, ref tc, 1);
 			s = "HELP";
 			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+200, 0, 1, ref tc);
 			if(isBoxClicked(cx, cy - h/2 + 30+200-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 				switchGameState (GAMESTATE_HELP);
 				targetFade = 0;
 				shopNextPage = 0;
@@ -1072,7 +1072,7 @@ namespace Sample
 			{
 				
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[SFX_GIRAFFE], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 				hideShop();
 

@@ -536,54 +536,54 @@ namespace Sample
 		{
 			System.Console.WriteLine("LOADING SOUNDS...");
 			
-			sfxs[(int)SFX.alien].LoadSound("Alien");
-			sfxs[(int)SFX.animal_arcticfox].LoadSound("ArcticFox");
-			sfxs[(int)SFX.animal_bat].LoadSound("Bat");
-			sfxs[(int)SFX.animal_bear].LoadSound("Bear");
-			sfxs[(int)SFX.animal_cat].LoadSound("Cat");
-			sfxs[(int)SFX.animal_chameleon].LoadSound("Chameleon");
-			sfxs[(int)SFX.animal_chick].LoadSound("Chick");
-			sfxs[(int)SFX.animal_cobra].LoadSound("Cobra");
-			sfxs[(int)SFX.animal_cow].LoadSound("Cow");
-			sfxs[(int)SFX.animal_dog].LoadSound("Dog");
-			sfxs[(int)SFX.animal_eagle].LoadSound("Eagle");
-			sfxs[(int)SFX.animal_elephant].LoadSound("Elephant");
-			sfxs[(int)SFX.animal_frog].LoadSound("Frog");
-			sfxs[(int)SFX.animal_hippo].LoadSound("Hippo");
-			sfxs[(int)SFX.animal_lion].LoadSound("Lion");
-			sfxs[(int)SFX.animal_meerkat].LoadSound("Meerkat");
-			sfxs[(int)SFX.animal_monkey].LoadSound("Monkey");
-			sfxs[(int)SFX.animal_mouse].LoadSound("Mouse");
-			sfxs[(int)SFX.animal_panda].LoadSound("Panda");
-			sfxs[(int)SFX.animal_parrot].LoadSound("Parrot");
-			sfxs[(int)SFX.animal_penguin].LoadSound("Penguin");
-			sfxs[(int)SFX.animal_pig].LoadSound("Pig");
-			sfxs[(int)SFX.animal_polarbear].LoadSound("PolarBear");
-			sfxs[(int)SFX.animal_rhino].LoadSound("Rhino");
-			sfxs[(int)SFX.animal_seal].LoadSound("Seal");
-			sfxs[(int)SFX.animal_sheep].LoadSound("Sheep");
-			sfxs[(int)SFX.animal_walrus].LoadSound("Walrus");
-			sfxs[(int)SFX.animal_whale].LoadSound("Whale");
-			sfxs[(int)SFX.animal_wolf].LoadSound("Wolf");
-			sfxs[(int)SFX.animal_zebra].LoadSound("Zebra");
-			sfxs[(int)SFX.menu_nav].LoadSound("Menu_Nav");
-			sfxs[(int)SFX.menu_confirm].LoadSound("Menu_Confirm");
-			sfxs[(int)SFX.treasure].LoadSound("treasure");
-			sfxs[(int)SFX.crocodile].LoadSound("Crocodile");
-			sfxs[(int)SFX.dynamite].LoadSound("Dynamite");
-			sfxs[(int)SFX.eggcrack].LoadSound("EggCrack");
-			sfxs[(int)SFX.firework].LoadSound("Firework");
-			sfxs[(int)SFX.padlock1].LoadSound("Padlock1");
-			sfxs[(int)SFX.padlock2].LoadSound("Padlock2");
-			sfxs[(int)SFX.spaceship_loop].LoadSound("SpaceShip_Loop");
-			sfxs[(int)SFX.trainhoot].LoadSound("TrainHoot");
-			sfxs[(int)SFX.stage_completed].LoadSound("StageCompleted");
-			sfxs[(int)SFX.stage_failed].LoadSound("StageFailed");
-			sfxs[(int)SFX.zoo].LoadSound("Zoo");
-			sfxs[(int)SFX.go].LoadSound("Go");
-			sfxs[(int)SFX.bells].LoadSound("bells");
+			sfxs[SFX_ALIEN].LoadSound("Alien");
+			sfxs[SFX_ARCTIC_FOX].LoadSound("ArcticFox");
+			sfxs[SFX_BAT].LoadSound("Bat");
+			sfxs[SFX_BEAR].LoadSound("Bear");
+			sfxs[SFX_CAT].LoadSound("Cat");
+			sfxs[SFX_CHAMELEON].LoadSound("Chameleon");
+			sfxs[SFX_CHICK].LoadSound("Chick");
+			sfxs[SFX_COBRA].LoadSound("Cobra");
+			sfxs[SFX_COW].LoadSound("Cow");
+			sfxs[SFX_DOG].LoadSound("Dog");
+			sfxs[SFX_EAGLE].LoadSound("Eagle");
+			sfxs[SFX_ELEPHANT].LoadSound("Elephant");
+			sfxs[SFX_FROG].LoadSound("Frog");
+			sfxs[SFX_HIPPO].LoadSound("Hippo");
+			sfxs[SFX_LION].LoadSound("Lion");
+			sfxs[SFX_MEERKAT].LoadSound("Meerkat");
+			sfxs[SFX_MONKEY].LoadSound("Monkey");
+			sfxs[SFX_MOUSE].LoadSound("Mouse");
+			sfxs[SFX_PANDA].LoadSound("Panda");
+			sfxs[SFX_PARROT].LoadSound("Parrot");
+			sfxs[SFX_PENGUIN].LoadSound("Penguin");
+			sfxs[SFX_PIG].LoadSound("Pig");
+			sfxs[SFX_POLAR_BEAR].LoadSound("PolarBear");
+			sfxs[SFX_RHINO].LoadSound("Rhino");
+			sfxs[SFX_SEAL].LoadSound("Seal");
+			sfxs[SFX_SHEEP].LoadSound("Sheep");
+			sfxs[SFX_WALRUS].LoadSound("Walrus");
+			sfxs[SFX_WHALE].LoadSound("Whale");
+			sfxs[SFX_WOLF].LoadSound("Wolf");
+			sfxs[SFX_ZEBRA].LoadSound("Zebra");
+			sfxs[SFX_MENU_NAV].LoadSound("Menu_Nav");
+			sfxs[SFX_MENU_CONFIRM].LoadSound("Menu_Confirm");
+			sfxs[SFX_TREASURE].LoadSound("treasure");
+			sfxs[SFX_CROCODILE].LoadSound("Crocodile");
+			sfxs[SFX_DYNAMITE].LoadSound("Dynamite");
+			sfxs[SFX_EGGCRACK].LoadSound("EggCrack");
+			sfxs[SFX_FIREWORK].LoadSound("Firework");
+			sfxs[SFX_PADLOCK1].LoadSound("Padlock1");
+			sfxs[SFX_PADLOCK2].LoadSound("Padlock2");
+			sfxs[SFX_SPACESHIP_LOOP].LoadSound("SpaceShip_Loop");
+			sfxs[SFX_TRAINHOOT].LoadSound("TrainHoot");
+			sfxs[SFX_STAGECOMPLETE].LoadSound("StageCompleted");
+			sfxs[SFX_STAGEFAILED].LoadSound("StageFailed");
+			sfxs[SFX_ZOO].LoadSound("Zoo");
+			sfxs[SFX_GO].LoadSound("Go");
+			sfxs[SFX_COINS].LoadSound("bells");
 
-			limeSetSoundLooping(ref sfxs[(int)SFX.bells], true);
+			limeSetSoundLooping(ref sfxs[SFX_COINS], true);
 
 			if(!settings.musicDisabled)
 			if(limeCheckForUserMusic())
@@ -648,14 +648,14 @@ namespace Sample
 			insertFlyingCurrency((3), 30, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
 			insertFlyingCurrency((4), 40, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
 			
-			if(savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_DINO] != 0)
-				savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_DINO] -= 1;
-			if(savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_HELMET] != 0)
-				savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_HELMET] -= 1;
-			if(savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_PURSE] != 0)
-				savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_PURSE] -= 1;
-			if(savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_AMULET] != 0)
-				savegame.treasures[(int)FALLING_OBJECT_TYPE.FOT_AMULET] -= 1;
+			if(savegame.treasures[TREASURE_GREENGEM] != 0)
+				savegame.treasures[TREASURE_GREENGEM] -= 1;
+			if(savegame.treasures[TREASURE_BLUEGEM] != 0)
+				savegame.treasures[TREASURE_BLUEGEM] -= 1;
+			if(savegame.treasures[TREASURE_REDGEM] != 0)
+				savegame.treasures[TREASURE_REDGEM] -= 1;
+			if(savegame.treasures[TREASURE_WHITEGEM] != 0)
+				savegame.treasures[TREASURE_WHITEGEM] -= 1;
 
 		}
 		
@@ -695,12 +695,12 @@ namespace Sample
 			switch (animal.type)
 			{
 				
-				case (int) ANIMALS.AH_ELEPHANT:
-				case (int) ANIMALS.AH_CAT:
-				case (int) ANIMALS.AH_CHICKEN:
-				case (int) ANIMALS.AH_FROG:
-				case (int) ANIMALS.AH_MONKEY:
-				case (int) ANIMALS.AH_KEEPER:
+				case ANIMAL_ELEPHANT:
+				case ANIMAL_CAT:
+				case ANIMAL_CHICKEN:
+				case ANIMAL_FROG:
+				case ANIMAL_MONKEY:
+				case ANIMAL_KEEPER:
 					if (animal.currentProgress == 0.0f)
 					{
 						animal.delay = 30 + (random.Next() % ANIMAHJONG_MAXINTRODUCETIMEOUT);
@@ -728,13 +728,13 @@ namespace Sample
 			switch (gameState)
 			{
 				
-				case GAME_PLAYING:
-				case GAME_PLAYERDIES:
-				case GAME_STAGECOMPLETED:
-				case GAME_CHEERING:
-				case GAME_ANIMAHJONG_SLIDE_TILES:
-				case GAME_ANIMAHJONG_INPUT:
-				case GAME_ANIMAHJONG_PAUSE:
+				case GAMESTATE_ENDSHUFFLE:
+				case GAMESTATE_LEVELLOSE:
+				case GAMESTATE_LEVELWON:
+				case GAMESTATE_GRIDS_SLIDEOUT:
+				case GAMESTATE_ANIMAHJONG_INTRODUCE:
+				case GAMESTATE_ANIMAHJONG_PLAY:
+				case GAMESTATE_ANIMAHJONG:
 					return true;
 
 				
