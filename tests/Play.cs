@@ -22,7 +22,10 @@ namespace PuzzleZoo.Tests
 		public static void Start(bool fresh = true)
 		{
 			string app = Path.Combine(repo, "Application");
-			if (!Directory.Exists("/Application")) Directory.CreateSymbolicLink("/Application", app);
+			if (!Directory.Exists("/Application/resources")) {
+				if (File.Exists("/Application") || Directory.Exists("/Application")) File.Delete("/Application");
+				Directory.CreateSymbolicLink("/Application", app);
+			}
 			if (fresh && Directory.Exists("/Documents")) Directory.Delete("/Documents", true);
 			Directory.CreateDirectory("/Documents");
 			Environment.SetEnvironmentVariable("PSM_TOUCH_SCRIPT", null);
