@@ -743,6 +743,26 @@ namespace Sample
 							reminderCnt = (reminderCnt+1)%4;
 						}
 						
+						if(gameState == GAMESTATE_HISCORES)
+						{
+							CurrentTask = TASK_HISCORES;
+							targetFade = 1.0f;
+							showPage(PAGE_HISCORES1);
+						}
+
+						if(gameState == GAMESTATE_HELP)
+						{
+							CurrentTask = TASK_HELP;
+							targetFade = 1.0f;
+							showPage(PAGE_HELP1);
+						}
+
+						if(gameState == GAMESTATE_TREASURES)
+						{
+							CurrentTask = TASK_TREASURES;
+							targetFade = 1.0f;
+						}
+
 						if(gameState == GAMESTATE_PUZZLELEVELSELECT)
 						{
 							nextDifficulty = DIFFICULTY_EASY;
@@ -784,7 +804,7 @@ namespace Sample
 						}
 						
 						
-						if(gameState == GAMESTATE_LEVELSELECT || gameState == GAMESTATE_SHOWMAP)
+						if((gameState == GAMESTATE_LEVELSELECT && gameMode != MODE_NORMAL) || gameState == GAMESTATE_SHOWMAP)
 						{
 							int hintIndex;
 							currentLevel = FREEPLAY_LEVEL;
