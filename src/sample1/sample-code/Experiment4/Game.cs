@@ -52,6 +52,10 @@ namespace Sample
       String  s;
       Int32 touch = 0;
       
+      // the shop's error popup comes back here: its OK is taken, or the next poller (pause menu) would take it
+      if (popupCtrl.isAnswered())
+      	popupCtrl.clear();
+      
       if ( (String.Compare(shop.getProductPrice(0),"") != 0) && shop.didGotData() )
       {
 	      limeDrawSprite(ref shopTexture, cx-320/2+30, 30+cy-480/2+52+6-30, 288, 64, 
