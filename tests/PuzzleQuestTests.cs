@@ -160,5 +160,124 @@ namespace PuzzleZoo.Tests
 			Assert.True(Unlocked());
 			Assert.Equal(0, F("targetCurrency"));
 		}
+
+		[Fact]
+		public void LevelSelectShowsItsInfoOnceAndOnlyTheFirstWorldIsOpen()
+		{
+			UnlockWithCoins();
+			LevelSelect();
+			Assert.Equal(0, I("gameMode"));
+			Play.Tap(896, 304);				// to the second world: locked until the first is done
+			Play.Until(() => F("currentDiffPos") == -960, 300, "second world");
+			Play.Tap(242, 105);
+			Play.Frames(60);
+			Assert.Equal(9, I("gameState"));
+			Assert.Equal(1F, F("targetFade"));
+			Play.Tap(915, 499);				// home: back to the menu
+			Play.Until(() => I("CurrentTask") == 4 && I("gameState") == 1, 300, "menu");
+			Play.Until(() => F("currentFade") == 1, 300, "menu shown");
+			Play.Tap(780, 142);				// the info page only the first time
+			Play.Until(() => I("CurrentTask") == 2 && F("currentFade") == 1, 300, "level select again");
+			Assert.Equal(9, I("gameState"));
+			Assert.Equal(0, I("shopDraw"));
+		}
+
+		[Fact]
+		public void ALevelIsShuffledPlayedAndPaused()
+		{
+			UnlockWithCoins();
+			LevelSelect();
+			Play.Tap(242, 105);				// level 1
+			Play.Until(() => I("gameState") == 7, 300, "LEVEL 1");
+			Assert.Equal(0, I("currentLevel"));
+			Assert.Equal(Types("grid"), Types("originalGrid"));	// shown in order beside the target first
+			StartLevel(0, 0);
+			Assert.NotEqual(Types("grid"), Types("originalGrid"));
+			float t = F("currentTime");
+			Play.Frames(30);
+			Assert.True(F("currentTime") > t);
+
+			int w = I("currentWidth"), h = I("currentHeight");
+			int[] before = Types("grid");
+			Drag(0, w, h);					// row 1 one cell right
+			Assert.Equal(Apply(before, 0, w, h), Types("grid"));
+			Drag(2 * h + w, w, h);				// column 1 one cell up
+			Assert.Equal(Apply(Apply(before, 0, w, h), 2 * h + w, w, h), Types("grid"));
+
+			Play.Tap(633, 490);				// flash: the cells that differ, only those
+			for (int i = 0; i < w * h; i++) {
+				int c = (i / w) * 8 + i % w;
+				Assert.Equal(Cell("grid", c) != Cell("originalGrid", c), Convert.ToSingle(Play.Get(Play.Get<Array>("grid").GetValue(c), "timer")) > 0);
+			}
+
+			Play.Tap(904, 490);				// pause: the clock stops
+			Play.Until(() => F("currentFade") == 0, 120, "paused");
+			t = F("currentTime");
+			Play.Tap(480, 392);				// help
+			Page(17);
+			Play.Tap(480, 490);
+			Play.Until(() => I("shopDraw") == 0, 300, "help closed");
+			Assert.Equal(t, F("currentTime"));
+			Play.Tap(352, 264);				// resume
+			Play.Until(() => I("gamePaused") == 0 && F("currentFade") == 1, 300, "resumed");
+			Play.Frames(10);
+			Assert.True(F("currentTime") > t);
+
+			Play.Tap(904, 490);
+			Play.Until(() => F("currentFade") == 0, 120, "paused");
+			Play.Tap(480, 136);				// level select
+			Play.Until(() => I("gameState") == 9 && F("currentFade") == 1, 300, "level select");
+			Assert.Equal(2, I("CurrentTask"));
+			Play.Tap(242, 105);				// and it works
+			Play.Until(() => I("gameState") == 7, 300, "LEVEL 1 again");
+		}
+
+		[Fact]
+		public void ASolvedLevelScoresIsKeptAndTheNextFollows()
+		{
+			UnlockWithCoins();
+			LevelSelect();
+			StartLevel(242, 105);
+			Solve();
+			WellDone();
+			Play.Frames(60);				// the score waits for the player
+			Assert.Equal(6, I("gameState"));
+			int w = I("currentWidth"), h = I("currentHeight"), score = I("totalScore");
+			float time = F("currentTime"), max = F("currentMaxTime");
+			Assert.Equal((int)(w * h * 100 * 10 * (max - (int)time) / max), score);
+			Assert.True(score > 0);
+			Play.Tap(480, 445);
+			Play.Until(() => I("gameState") == 7, 300, "next level");
+			Assert.Equal(1, I("currentLevel"));
+			object lk = Play.Get<Array>("levelLocks").GetValue(0);
+			Assert.Equal(score, I2(lk, "score"));
+			Assert.Equal((int)time, I2(lk, "time"));
+
+			Menu(false);					// kept after a restart, shown as done
+			lk = Play.Get<Array>("levelLocks").GetValue(0);
+			Assert.Equal(score, I2(lk, "score"));
+			Assert.Equal((int)time, I2(lk, "time"));
+			Assert.Equal(0, I2(Play.Get<Array>("levelLocks").GetValue(1), "score"));
+		}
+
+		[Fact]
+		public void TheLastLevelOfAWorldGoesBackToTheLevelSelect()
+		{
+			UnlockWithCoins();
+			LevelSelect();
+			StartLevel(242, 465);				// level 20
+			Assert.Equal(19, I("currentLevel"));
+			Solve();
+			WellDone();
+			Play.Tap(480, 445);
+			Play.Until(() => I("gameState") == 9 && F("currentFade") == 1, 300, "level select");
+			Assert.Equal(2, I("CurrentTask"));
+			Assert.Equal(19, I("currentLevel"));
+			Play.Tap(896, 304);				// one level done: the second world stays locked
+			Play.Until(() => F("currentDiffPos") == -960, 300, "second world");
+			Play.Tap(242, 105);
+			Play.Frames(60);
+			Assert.Equal(9, I("gameState"));
+		}
 	}
 }

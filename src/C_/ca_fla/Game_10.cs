@@ -153,7 +153,7 @@ namespace Sample
 	                     			}
 	                     			currentLevel--;
 	                     			switchGameState(9);
-	                     			CurrentTask = 4;
+	                     			CurrentTask = TASK_MAIN;
 	                     			reminderCnt = (reminderCnt+1)%4;
 	                     		
 	                     			targetFade = 1;
@@ -164,7 +164,7 @@ namespace Sample
 	                    	{
 								currentLevel--;
 								switchGameState(9);
-								CurrentTask = 4;
+								CurrentTask = TASK_MAIN;
 								
 								reminderCnt = (reminderCnt+1)%4;
 								

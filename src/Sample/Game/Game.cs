@@ -301,7 +301,7 @@ namespace Sample
 							break;
 							case 13:
 								switchGameState(9);
-								CurrentTask = 4;
+								CurrentTask = TASK_MAIN;
 								gamePaused = 0;
 								targetFade = 1.0f;
 								nextAction = 0;
