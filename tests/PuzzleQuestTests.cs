@@ -229,7 +229,11 @@ namespace PuzzleZoo.Tests
 			Play.Until(() => I("gameState") == 9 && F("currentFade") == 1, 300, "level select");
 			Assert.Equal(2, I("CurrentTask"));
 			Play.Tap(242, 105);				// and it works
-			Play.Until(() => I("gameState") == 7, 300, "LEVEL 1 again");
+			Play.Until(() => I("gameState") == 3, 1500, "LEVEL 1 again");
+			Play.Tap(904, 490);
+			Play.Until(() => F("currentFade") == 0, 120, "paused");
+			Play.Tap(608, 264);				// quit to the menu
+			Play.Until(() => I("CurrentTask") == 4 && I("gameState") == 1 && F("currentFade") == 1, 300, "menu");
 		}
 
 		[Fact]
