@@ -198,11 +198,12 @@ namespace PuzzleZoo.Tests
 			Assert.True(F("currentTime") > t);
 
 			int w = I("currentWidth"), h = I("currentHeight");
-			int[] before = Types("grid");
-			Drag(0, w, h);					// row 1 one cell right
-			Assert.Equal(Apply(before, 0, w, h), Types("grid"));
-			Drag(2 * h + w, w, h);				// column 1 one cell up
-			Assert.Equal(Apply(Apply(before, 0, w, h), 2 * h + w, w, h), Types("grid"));
+			foreach (int m in new int[] { 0, 2 * h + w, h, 2 * h }) {	// row 1 right, column 1 up, row 1 left, column 1 down
+				int[] after = Apply(Types("grid"), m, w, h);
+				if (string.Join(",", after) == string.Join(",", Types("originalGrid"))) continue;	// not solved yet
+				Drag(m, w, h);
+				Assert.Equal(after, Types("grid"));
+			}
 
 			Play.Tap(633, 490);				// flash: the cells that differ, only those
 			for (int i = 0; i < w * h; i++) {
