@@ -168,6 +168,7 @@ namespace Sample
 						targetFade = 1f;
 						CurrentTask = 4; //4->play classic, 7->select level
 						switchGameState(1);
+						showAnimals();	// the menu's animals and the "to the zoo" sign come up
 						limeDeleteTexture(ref splashTexture);
 						limeDeleteTexture(ref titleTexture);
 						///////////////////////////////////////////////////////////////////////////////////////////////

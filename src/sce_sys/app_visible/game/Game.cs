@@ -687,6 +687,20 @@ namespace Sample
 				}
 			}
 			
+			// the "to the zoo" sign, once it stands (drawAnimals draws it 256x256 at 320+ex-128, ey-128+15): a touch
+			// on its middle opens the Zoo
+			if(shopDraw == 0 && nextState == 0 && targetFade == 1.0f)
+			if(toTheZooSign.currentProgress == 1.0f && toTheZooSign.targetProgress == 1.0f)
+			if(limeLastTouchScreenX[0] == -1 && isZooSignTouched())
+			{
+				if (!settings.soundsDisabled)
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
+				hideAnimals();
+				switchGameState(GAMESTATE_ZOO);
+				targetFade = 0;
+				resetTouch();
+			}
+
 			switch(nextState)
 			{
 				case TASK_GOTOPUZZLESELECT:
@@ -761,6 +775,13 @@ namespace Sample
 						{
 							CurrentTask = TASK_TREASURES;
 							targetFade = 1.0f;
+						}
+
+						if(gameState == GAMESTATE_ZOO)
+						{
+							CurrentTask = TASK_ZOO;
+							targetFade = 1.0f;
+							doubleTapProtection = true;
 						}
 
 						if(gameState == GAMESTATE_PUZZLELEVELSELECT)
@@ -886,6 +907,17 @@ namespace Sample
 			updateProgress (ref currentCurrency, ref targetCurrency, 1.0f);
 		}
 		
+		// the middle half of the sign's frame, as drawAnimals places it when it stands
+		private bool isZooSignTouched()
+		{
+			float x = 320 + toTheZooSign.ex - 128;
+			float y = toTheZooSign.ey - 128 + 65 - 50;
+			if(!isGameUnlocked())
+				y -= 50;
+			return limeTouchScreenX[0] > x + 64 && limeTouchScreenX[0] < x + 192 &&
+				limeTouchScreenY[0] > y && limeTouchScreenY[0] < y + 256;
+		}
+
 		private void renderText(ref string[] txt, float posx, float posy, ref limeVECTOR4 c)
 		{
 			int i;
