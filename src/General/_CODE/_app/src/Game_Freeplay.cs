@@ -117,6 +117,9 @@ namespace Sample
 
 				renderHUD ();
 				drawTimeWarning ();
+				renderAndUpdateScoreNotifications ();
+				drawHelpersOnScreen (false);
+				drawHelpersOnScreen (true);
 
 				doCheck (21);
 				renderFreeplayOverlays ();
