@@ -36,7 +36,7 @@ namespace PuzzleZoo.Tests
 		// a new touch script, its frames counted from now: the stand-in reads it when a GraphicsContext is made
 		public static void Touches(string touches)
 		{
-			string script = Path.Combine(Path.GetTempPath(), "puzzlezoo-touches.txt");
+			string script = Path.Combine(Path.GetTempPath(), "puzzlezoo-touches-" + Environment.ProcessId + ".txt");	// one a process: tests run side by side
 			File.WriteAllText(script, touches);
 			Environment.SetEnvironmentVariable("PSM_TOUCH_SCRIPT", script);
 			new Sce.PlayStation.Core.Graphics.GraphicsContext(0, 0, Sce.PlayStation.Core.Graphics.PixelFormat.Rgba, Sce.PlayStation.Core.Graphics.PixelFormat.Depth24Stencil8, Sce.PlayStation.Core.Graphics.MultiSampleMode.None);

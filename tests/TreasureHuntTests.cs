@@ -1,0 +1,305 @@
+using System;
+using System.Reflection;
+using Sample;
+using Xunit;
+
+namespace PuzzleZoo.Tests
+{
+	// Treasure Hunt (gameMode 1): the map, a stage played by dragging rows and columns, win, lose, bonus stages, helpers
+	public class TreasureHuntTests
+	{
+		static int I(string f) { return Convert.ToInt32(Play.Get(AppMain.game, f)); }
+		static object Call(string m) { return typeof(Game).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppMain.game, null); }
+		static int[] Extras(string f) { return (int[])Play.Get(Play.Get<object>("extras"), f); }
+		static bool PageUp() { return I("shopDraw") != 0 && Play.Get<float>("shopCurrentProgress") == 1; }
+		static void TapPage(int page, int x, int y) { Play.Until(() => PageUp() && I("shopThisPage") == page, 300, "page " + page); Play.Tap(x, y); }
+		// the outcome popup of state 8 takes taps once the blocks have gone
+		static void TapOutcome(int x, int y) { Play.Until(() => I("gameState") == 8 && I("safetydelay") <= 0 && Play.Get<float>("delay") <= -10 && (int)Call("isProgressFinishedCount") < 6, 900, "outcome"); Play.Tap(x, y); }
+
+		// from the menu's left animal to the map
+		static void ToMap(bool fresh = true)
+		{
+			Play.Start(fresh);
+			Play.Until(() => I("CurrentTask") == 4 && I("gameState") == 1, 1200, "main menu");
+			Play.Tap(180, 140);
+			Play.Until(() => I("gameState") == 27 && Play.Get<float>("currentFade") == 1, 300, "map");
+		}
+
+		// world 1 on the map, the level description (GO), the stage's first moves
+		static void StartStage()
+		{
+			Play.Tap(200, 450);
+			Play.Until(() => I("gameState") == 7 && I("CurrentTask") == 2 && Play.Get<float>("currentFade") == 1, 300, "level description");
+			GoOn();
+		}
+
+		// dismisses the page that shows (level description, hint) with its button, waits for play
+		static void GoOn()
+		{
+			Play.Until(() => {
+				// hint pages 32-43 have two buttons, the left one closes them
+				if (PageUp() && Play.Get<float>("pageDismissDelay") == 0) Play.Tap(I("shopThisPage") >= 32 && I("shopThisPage") <= 43 ? 380 : 480, 490);
+				return I("gameState") == 3;
+			}, 1200, "play");
+		}
+
+		static int[,] Grid(out int w, out int h)
+		{
+			Array grid = (Array)Play.Get<object>("grid");
+			w = I("currentWidth");
+			h = I("currentHeight");
+			int[,] t = new int[h, w];
+			for (int r = 0; r < h; r++)
+				for (int c = 0; c < w; c++) t[r, c] = Convert.ToInt32(Play.Get(grid.GetValue(r * 8 + c), "type"));
+			return t;
+		}
+
+		// the animals standing three or more in a line
+		static int Matched(int[,] t, int w, int h)
+		{
+			bool[,] m = new bool[h, w];
+			for (int r = 0; r < h; r++)
+				for (int c = 0; c < w; c++) {
+					if (c + 2 < w && t[r, c] >= 0 && t[r, c] == t[r, c + 1] && t[r, c] == t[r, c + 2]) m[r, c] = m[r, c + 1] = m[r, c + 2] = true;
+					if (r + 2 < h && t[r, c] >= 0 && t[r, c] == t[r + 1, c] && t[r, c] == t[r + 2, c]) m[r, c] = m[r + 1, c] = m[r + 2, c] = true;
+				}
+			int n = 0;
+			foreach (bool b in m) if (b) n++;
+			return n;
+		}
+
+		// a one-cell slide of a row (k < h) or a column, dir +1 right/down, -1 left/up: the drag as a touch script
+		static string Drag(int k, int dir, int w, int h)
+		{
+			bool row = k < h;
+			int x0 = row ? 69 + 90 * (dir > 0 ? 0 : w - 1) : 69 + 90 * (k - h);
+			int y0 = row ? 60 + 90 * k : 60 + 90 * (dir > 0 ? 0 : h - 1);
+			string s = "";
+			for (int f = 0; f <= 9; f++) s += f + " " + (x0 + (row ? 10 * dir * f : 0)) + " " + (y0 + (row ? 0 : 10 * dir * f)) + "\n";
+			return s;
+		}
+
+		// the slide that matches the most animals (best) or none
+		static string ChooseMove(bool best)
+		{
+			int w, h, most = best ? 0 : -1;
+			int[,] t = Grid(out w, out h);
+			string move = null;
+			for (int k = 0; k < w + h; k++)
+				for (int dir = -1; dir <= 1; dir += 2) {
+					int[,] n = (int[,])t.Clone();
+					if (k < h) for (int c = 0; c < w; c++) n[k, c] = t[k, ((c - dir) % w + w) % w];
+					else for (int r = 0; r < h; r++) n[r, k - h] = t[((r - dir) % h + h) % h, k - h];
+					int m = Matched(n, w, h);
+					if (best ? m > most : m == 0 && most < 0) { most = m; move = Drag(k, dir, w, h); }
+				}
+			return move;
+		}
+
+		// the game takes a drag: nothing falls, explodes, slides or snaps back
+		static bool Ready()
+		{
+			return I("gameState") == 3 && I("shopDraw") == 0 && (int)Call("countEmpty") == 0 && (int)Call("countExploding") == 0
+				&& !(bool)Call("areThereAnyFallingBlocks") && (bool)Call("canScroll") && I("touchPosX") == -1 && Convert.ToInt32(Play.Get(Play.Get<object>("lastPos"), "rewind")) == 0;
+		}
+
+		// plays matches until the stage is over (gameState leaves 3)
+		static void PlayToTheEnd(int maxFrames)
+		{
+			int frames = 0;
+			while (I("gameState") == 3) {
+				Assert.True(frames < maxFrames, "stage not over in " + maxFrames + " frames");
+				if (PageUp()) { Play.Tap(480, 490); frames += 10; continue; }
+				if (!Ready()) { Play.Frames(1); frames++; continue; }
+				string move = ChooseMove(true);
+				Assert.NotNull(move);
+				Play.Touches(move);
+				Play.Frames(12);
+				frames += 12;
+			}
+		}
+
+		// job 1: the map; a locked world opens for coins (here bought through the shop) and stays open; back to the menu
+		[Fact]
+		public void MapOpensALockedWorldForCoinsAndKeepsItOpen()
+		{
+			Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = true;
+			try {
+				ToMap();
+				Assert.Equal(1, I("gameMode"));
+				Play.Tap(150, 260);	// RATTY ROCK, locked
+				TapPage(49, 480, 292);	// unlock, without the coins
+				Play.Frames(10);
+				Assert.Equal(0, ((int[])Play.Get(Play.Get<object>("savegame"), "unlockedWorlds"))[1]);
+				Play.Tap(480, 362);	// buy coins
+				TapPage(45, 480, 110);	// 10,000 coins
+				Play.Until(() => Play.Get<float>("targetCurrency") == 10000, 300, "coins bought");
+				Play.Tap(480, 490);
+				TapPage(49, 480, 292);
+				Play.Until(() => I("gameState") == 7, 300, "the world's first stage");
+				Assert.Equal(1, I("currentWorld"));
+				Assert.Equal(0f, Play.Get<float>("targetCurrency"));
+			} finally {
+				Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = false;
+			}
+			ToMap(false);
+			Assert.Equal(1, ((int[])Play.Get(Play.Get<object>("savegame"), "unlockedWorlds"))[1]);
+			Assert.Equal(0f, Play.Get<float>("targetCurrency"));
+			Play.Tap(930, 520);	// back
+			Play.Until(() => I("CurrentTask") == 4 && Play.Get<float>("currentFade") == 1, 300, "menu");
+		}
+
+		// job 2: a drag that matches nothing snaps back; a match explodes with score and coins; pause, resume, quit to the map
+		[Fact]
+		public void DraggingARowOrColumnMatchesOrSnapsBack()
+		{
+			int w, h;
+			ToMap();
+			StartStage();
+			int[,] before = Grid(out w, out h);
+			Play.Touches(ChooseMove(false));
+			Play.Frames(12);
+			Play.Until(Ready, 300, "snapped back");
+			Assert.Equal(before, Grid(out w, out h));
+			Play.Touches(ChooseMove(true));
+			Play.Frames(12);
+			Play.Until(() => I("currentScore") > 0, 300, "score");
+			Assert.True(((int[])Play.Get<object>("gainedTreasures"))[2] > 0);
+			Assert.True(Play.Get<float>("currentTime") < 5400);
+			Play.Tap(895, 237);	// pause
+			Assert.Equal(1, I("gamePaused"));
+			float time = Play.Get<float>("currentTime");
+			Play.Frames(60);
+			Assert.Equal(time, Play.Get<float>("currentTime"));
+			Play.Tap(352, 264);	// resume
+			Play.Until(() => I("gamePaused") == 0, 120, "resumed");
+			Play.Until(Ready, 300, "ready");
+			Play.Tap(895, 237);
+			Play.Until(() => Play.Get<float>("currentFade") == 0, 120, "paused");
+			Play.Tap(480, 136);	// to the map
+			TapPage(64, 596, 460);	// yes
+			Play.Until(() => I("gameState") == 27, 300, "map");
+		}
+
+		// job 3: the target reached wins; the stage is recorded and saved; NEXT opens the next stage, also after a restart
+		[Fact]
+		public void ReachingTheTargetWinsAndNextOpensTheNextStage()
+		{
+			ToMap();
+			StartStage();
+			PlayToTheEnd(4000);
+			Assert.Equal(8, I("gameState"));
+			Assert.Equal(4, I("levelOutcome"));
+			TapOutcome(480, 475);
+			Play.Until(() => I("gameState") == 6, 300, "score screen");
+			float coins = Play.Get<float>("targetCurrency");
+			Assert.True(coins > 0);
+			Assert.True(I("freemodeHiscore") >= 16000);
+			Play.Frames(30);
+			Play.Tap(275, 500);	// NEXT
+			Play.Until(() => I("gameState") == 7, 300, "next stage");
+			Assert.Equal(1, I("currentStage"));
+			Assert.Equal(1, Extras("worldsProgress")[0]);
+			int hiscore = I("freemodeHiscore");
+			ToMap(false);
+			Assert.Equal(coins, Play.Get<float>("targetCurrency"));
+			Assert.Equal(hiscore, I("freemodeHiscore"));
+			StartStage();
+			Assert.Equal(1, I("currentStage"));
+		}
+
+		// job 4: the clock runs out: the stage is lost, a life goes and stays gone; retry plays the stage again
+		[Fact]
+		public void WhenTheClockRunsOutALifeIsLost()
+		{
+			ToMap();
+			StartStage();
+			Play.Until(() => I("gameState") != 3, 5600, "time out");
+			Assert.Equal(5, I("levelOutcome"));
+			TapOutcome(480, 475);
+			Play.Until(() => I("gameState") == 6, 300, "score screen");
+			Assert.Equal(4, I("lives"));
+			Play.Frames(30);
+			Play.Tap(275, 500);	// retry
+			Play.Until(() => I("gameState") == 7, 300, "the stage again");
+			Assert.Equal(0, I("currentStage"));
+			Assert.Equal(5400f, Play.Get<float>("currentTime"));
+			ToMap(false);
+			Assert.Equal(4, I("lives"));
+		}
+
+		// job 5: world 1 ends with a pick-3 bonus: an egg without an eagle costs a try, an eagle gives treasure and coins
+		[Fact]
+		public void WorldOneEndsWithAPick3Bonus()
+		{
+			ToMap();
+			StartStage();
+			for (int stage = 0; stage < 5; stage++) {
+				PlayToTheEnd(4000);
+				TapOutcome(480, 475);
+				Play.Until(() => I("gameState") == 6, 300, "score screen");
+				Play.Frames(30);
+				Play.Tap(275, 500);
+				GoOn();
+			}
+			Assert.True((bool)Call("isPick3Bonus"));
+			Array grid = (Array)Play.Get<object>("grid");
+			int eagle = -1, empty = -1;
+			for (int i = 0; i < 32; i++)
+				if (i % 8 < 4) { if (Convert.ToInt32(Play.Get(grid.GetValue(i), "data")) == 17) eagle = i; else empty = i; }
+			uint[] treasures = (uint[])Play.Get(Play.Get<object>("savegame"), "treasures");
+			uint monkeys = treasures[0];
+			Play.Tap(159 + 90 * (empty % 8), 150 + 90 * (empty / 8));
+			Play.Until(() => I("pick3BonusTries") == 2, 300, "a try used");
+			Play.Frames(60);
+			Assert.Equal(3, I("gameState"));
+			Play.Tap(159 + 90 * (eagle % 8), 150 + 90 * (eagle / 8));
+			Play.Until(() => I("gameState") == 8, 300, "the eagle");
+			Assert.Equal(2, I("pick3BonusOutcome"));
+			Assert.Equal(monkeys + 3, treasures[0]);
+			TapOutcome(480, 445);
+			Play.Until(() => I("gameState") == 6, 300, "score screen");
+			Assert.Equal(500, ((int[])Play.Get<object>("gainedTreasures"))[2]);
+			Play.Frames(30);
+			Play.Tap(275, 500);	// the world is done: back to the map
+			Play.Until(() => I("gameState") == 27, 300, "map");
+			Assert.Equal(1, Extras("worldsFinished")[0]);
+		}
+
+		// job 6: a helper button opens the items page when none is held, and uses one held (STOP THE CLOCK: 25 seconds more)
+		[Fact]
+		public void HelperButtonsUseTheItemsThePlayerHolds()
+		{
+			Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = true;
+			try {
+				ToMap();
+				Play.Tap(150, 260);
+				TapPage(49, 480, 362);	// buy coins
+				TapPage(45, 480, 110);
+				Play.Until(() => Play.Get<float>("targetCurrency") == 10000, 300, "coins bought");
+				Play.Tap(480, 490);
+				TapPage(49, 480, 292);	// RATTY ROCK opens, its first stage has helpers
+				Play.Until(() => I("gameState") == 7 && Play.Get<float>("currentFade") == 1, 600, "stage");
+				GoOn();
+				Assert.Equal(4, I("currentMaxHelpers"));
+				Play.Tap(704, 272);	// STOP THE CLOCK, none held
+				TapPage(47, 480, 424);	// coins for items
+				TapPage(45, 480, 110);
+				Play.Until(() => Play.Get<float>("targetCurrency") == 10000, 300, "coins bought");
+				Play.Tap(480, 490);
+				TapPage(47, 480, 346);	// three of them
+				object clock = ((Array)Play.Get<object>("articles")).GetValue(0);
+				Assert.Equal(3, Convert.ToInt32(Play.Get(clock, "howManyInStock")));
+				Play.Tap(480, 490);
+				Play.Until(() => I("shopDraw") == 0, 300, "back to play");
+				float time = Play.Get<float>("currentTime");
+				Play.Tap(704, 272);
+				TapPage(32, 580, 490);	// use it
+				Play.Until(() => Play.Get<float>("currentTime") > time + 1000, 120, "25 seconds more");
+				Assert.Equal(2, Convert.ToInt32(Play.Get(clock, "howManyInStock")));
+			} finally {
+				Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = false;
+			}
+		}
+	}
+}
