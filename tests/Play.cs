@@ -26,8 +26,9 @@ namespace PuzzleZoo.Tests
 				if (File.Exists("/Application") || Directory.Exists("/Application")) File.Delete("/Application");
 				Directory.CreateSymbolicLink("/Application", app);
 			}
-			if (fresh && Directory.Exists("/Documents")) Directory.Delete("/Documents", true);
 			Directory.CreateDirectory("/Documents");
+			// empty it rather than delete it: /Documents may be a mount point (a private tmpfs)
+			if (fresh) foreach (string f in Directory.GetFiles("/Documents")) File.Delete(f);
 			Environment.SetEnvironmentVariable("PSM_TOUCH_SCRIPT", null);
 			AppMain.Initialize();
 		}
