@@ -118,6 +118,12 @@ namespace Sample
 				drawBackgroundAM();
 				if (gamePaused == 0)
 				{
+					if (animahjong_viewIntroduction != 0)	// the level's description first, then GO
+					{
+						animahjong_viewIntroduction = 0;
+						showPage(PAGE_LEVELDESCR_AM);
+						gamePaused = 1;
+					}
 				}
 				// Show Animal Mahjong tile backdrop
 				limeDrawSprite(ref(animahjongBckTexture), 0, 0, limeScreenWidth, limeScreenHeight, 0.0f, 0.0f, 1.25f / 2.0f, 1.875f / 2.0f, ref(fadeCol));
@@ -177,7 +183,7 @@ namespace Sample
 					goMsgCol.w = (float)timer / 50.0f;
 					limeDrawSprite(ref(goTexture), 480 - w / 2, 250 - h / 2, w, h, 0.0f, 0.0f, 1.0f, 1.0f, ref(goMsgCol));
 				}
-				if (animahjong_introduceTimeout > 0)
+				if (animahjong_introduceTimeout > 0 && gamePaused == 0)
 				{
 					animahjong_introduceTimeout -= 1.0f / limeFPSScaleFactor;
 					if (animahjong_introduceTimeout <= 0)
@@ -275,10 +281,12 @@ namespace Sample
 					targetFade = 1.0f;
 					animahjong_playAgainTimeout = 60;
 					animahjong_viewIntroduction = 1;
+					saveData();	// the score the summary recorded
 					break;
 				case 9:
 					targetFade = 0.0f;
 					nextAction = 9;
+					saveData();
 					break;
 				}
 				
