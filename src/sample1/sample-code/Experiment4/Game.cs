@@ -700,6 +700,7 @@ namespace Sample
 			      		targetCurrency -= 3000;
 			      		if (targetCurrency<0)
 			      			targetCurrency = 0;
+			      		currentCurrency = targetCurrency;
 			      	if (currentShopItem==0)
 			        {
 			          lives+=3;
