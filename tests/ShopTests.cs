@@ -62,6 +62,8 @@ namespace PuzzleZoo.Tests
 			Play.Tap(480, 300);
 			Play.Until(Closed, 60, "info closed");
 			Play.Tap(212, 40);
+			Play.Until(() => Shown(11), 300, "level description");
+			Play.Tap(480, 300);
 			Play.Until(() => Play.Get<int>("gameState") == 21, 600, "Animahjong play");
 		}
 
