@@ -183,19 +183,19 @@ namespace PuzzleZoo.Tests
 				if (hint) { Assert.True(Page(page)); Play.Tap(580, 490, 60); }
 			};
 			float t = Play.Get<float>("currentTime");
-			use(704, 272, 0, false);	// add time
+			use(704, 368, 0, false);	// add time
 			Assert.True(Play.Get<float>("currentTime") > t + 1000);
-			use(704, 400, 41, true);	// highlight a pair
+			use(704, 496, 41, true);	// highlight a pair
 			int h1 = I("animahjong_highlightedTile"), h2 = I("animahjong_highlightedTile2");
 			Assert.True(h1 != h2 && Grid()[h1] == Grid()[h2] && Grid()[h1] != E && Free(h1) && Free(h2));
-			use(840, 400, 42, true);	// remove any pair: the next tile tapped goes with one of its kind
+			use(840, 496, 42, true);	// remove any pair: the next tile tapped goes with one of its kind
 			int a = FreePair(Grid(), true)[0];
 			int before = Array.FindAll(Grid(), v => v != E).Length;
 			TapTile(a);
 			Assert.Equal(E, Grid()[a]);
 			Assert.Equal(before - 2, Array.FindAll(Grid(), v => v != E).Length);
 			string kinds = string.Join(",", Array.FindAll(Grid(), v => v != E));
-			use(830, 300, 43, true);	// reshuffle: the same animals on the same places
+			use(840, 368, 43, true);	// reshuffle: the same animals on the same places
 			Play.Frames(150);
 			short[] g = Grid();
 			Assert.Equal(before - 2, Array.FindAll(g, v => v != E).Length);
@@ -229,8 +229,7 @@ namespace PuzzleZoo.Tests
 			List<int[]> path;
 			while ((path = DeadEnd(Grid(), new HashSet<string>())) == null) {
 				// no dead end on this layout: pause, back to the level select (yes), level 2 again
-				Play.Touches("0 L\n");
-				Play.Frames(60);
+				Play.Tap(895, 237, 60);
 				Play.Tap(480, 136, 60);
 				Play.Tap(596, 460, 10);
 				Play.Until(() => I("gameState") == 19, 200, "level select");

@@ -5,8 +5,8 @@ using Xunit;
 
 namespace PuzzleZoo.Tests
 {
-	// The shop overlay: coins through the billing stand-in, helper items for coins, using them in Animahjong
-	// (Treasure Hunt draws no helper buttons yet), the modal popup.
+	// The shop overlay: coins through the billing stand-in, helper items for coins, using them in Animahjong,
+	// the modal popup.
 	public class ShopTests
 	{
 		static Game G { get { return AppMain.game; } }
@@ -68,7 +68,7 @@ namespace PuzzleZoo.Tests
 		}
 
 		const int PRODUCT0 = 110, PRODUCT1 = 180, PRODUCT3 = 280;	// y of the four rows' touch boxes (x 370-590)
-		const int ADDTIME_X = 704, ADDTIME_Y = 272, PAIR_X = 704, PAIR_Y = 400;	// Animahjong helper buttons
+		const int ADDTIME_X = 704, ADDTIME_Y = 368, PAIR_X = 704, PAIR_Y = 496;	// Animahjong helper buttons
 
 		[Fact]
 		public void UnpaidPurchaseGivesTheErrorPopupAndEachPopupAnswerGoesToItsOwnCaller()

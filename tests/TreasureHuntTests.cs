@@ -266,7 +266,20 @@ namespace PuzzleZoo.Tests
 			Assert.Equal(1, Extras("worldsFinished")[0]);
 		}
 
-		// job 6: a helper button opens the items page when none is held, and uses one held (STOP THE CLOCK: 25 seconds more)
+		// a helper none of which is held: three bought for 3,000 coins on the items page, then used through its hint page
+		static void BuyAndUse(int x, int y, int hint)
+		{
+			Play.Until(Ready, 300, "ready");
+			Play.Tap(x, y);
+			TapPage(47, 480, 346);
+			Play.Tap(480, 490);
+			Play.Until(() => I("shopDraw") == 0, 300, "back to play");
+			Play.Tap(x, y);
+			Play.Until(() => PageUp() && I("shopThisPage") == hint, 300, "hint page " + hint);
+			Play.Tap(580, 490, 1);
+		}
+
+		// job 6: a helper button opens the items page when none is held, and uses one held: STOP THE CLOCK (25 seconds more), CLEAR THE TABLE, NO SNAP-BACK
 		[Fact]
 		public void HelperButtonsUseTheItemsThePlayerHolds()
 		{
@@ -282,7 +295,7 @@ namespace PuzzleZoo.Tests
 				Play.Until(() => I("gameState") == 7 && Play.Get<float>("currentFade") == 1, 600, "stage");
 				GoOn();
 				Assert.Equal(4, I("currentMaxHelpers"));
-				Play.Tap(704, 272);	// STOP THE CLOCK, none held
+				Play.Tap(704, 368);	// STOP THE CLOCK, none held
 				TapPage(47, 480, 424);	// coins for items
 				TapPage(45, 480, 110);
 				Play.Until(() => Play.Get<float>("targetCurrency") == 10000, 300, "coins bought");
@@ -293,10 +306,25 @@ namespace PuzzleZoo.Tests
 				Play.Tap(480, 490);
 				Play.Until(() => I("shopDraw") == 0, 300, "back to play");
 				float time = Play.Get<float>("currentTime");
-				Play.Tap(704, 272);
+				Play.Tap(704, 368);
 				TapPage(32, 580, 490);	// use it
 				Play.Until(() => Play.Get<float>("currentTime") > time + 1000, 120, "25 seconds more");
 				Assert.Equal(2, Convert.ToInt32(Play.Get(clock, "howManyInStock")));
+
+				// CLEAR THE TABLE: every block goes; NO SNAP-BACK: a slide that matches nothing stays
+				Func<int, int, bool> going = (r, c) => Convert.ToInt32(Play.Get(((Array)Play.Get<object>("grid")).GetValue(r * 8 + c), "remove")) == 1;
+				BuyAndUse(840, 368, 33);
+				Play.Until(() => { for (int r = 0; r < I("currentHeight"); r++) for (int c = 0; c < I("currentWidth"); c++) if (!going(r, c)) return false; return true; }, 10, "table cleared");
+				Play.Until(() => { if (PageUp()) Play.Tap(480, 490); return Ready(); }, 900, "the table again");
+				BuyAndUse(840, 496, 36);
+				Play.Until(Ready, 300, "ready");
+				int w, h;
+				int[,] before = Grid(out w, out h);
+				Play.Touches(ChooseMove(false));
+				Play.Frames(12);
+				Play.Until(Ready, 300, "slid");
+				Assert.NotEqual(before, Grid(out w, out h));
+				Assert.Equal(1000, Play.Get<float>("targetCurrency"));
 			} finally {
 				Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = false;
 			}

@@ -118,8 +118,10 @@ namespace Sample
 				renderHUD ();
 				drawTimeWarning ();
 				renderAndUpdateScoreNotifications ();
-				drawHelpersOnScreen (false);
-				drawHelpersOnScreen (true);
+				if (gameMode == 1) {	// helpers are Treasure Hunt's (only its levels load them)
+					drawHelpersOnScreen (false);
+					drawHelpersOnScreen (true);
+				}
 
 				doCheck (21);
 				renderFreeplayOverlays ();
