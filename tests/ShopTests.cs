@@ -146,6 +146,10 @@ namespace PuzzleZoo.Tests
 			Play.Tap(480, 340);
 			Assert.Equal(3, StockAM(0));
 			Assert.Equal(197000, Coins);
+			for (int i = 0; i < 6 && Play.Get<int>("currentShopItem") != 0; i++)	// the left arrow, on to the lives (item 0)
+				Play.Tap(329, 212, 30);
+			Play.Tap(480, 340);
+			Assert.Equal(8, Play.Get<int>("lives"));
 			Play.Tap(480, 490);
 			Play.Until(Closed, 60, "back to play");
 
@@ -164,9 +168,10 @@ namespace PuzzleZoo.Tests
 			Assert.True(Closed());
 			Assert.Equal(1, StockAM(0));
 
-			ToMenu(false);	// the purchase was saved
-			Assert.Equal(197000, Coins);
+			ToMenu(false);	// the purchases were saved
+			Assert.Equal(194000, Coins);
 			Assert.Equal(3, StockAM(0));
+			Assert.Equal(8, Play.Get<int>("lives"));
 		}
 
 		[Fact]
