@@ -279,7 +279,8 @@ namespace PuzzleZoo.Tests
 			Play.Tap(580, 490, 1);
 		}
 
-		// job 6: a helper button opens the items page when none is held, and uses one held: STOP THE CLOCK (25 seconds more), CLEAR THE TABLE, NO SNAP-BACK
+		// job 6: a helper button opens the items page when none is held, and uses one held: STOP THE CLOCK (25 seconds more), CLEAR THE TABLE,
+		// NO SNAP-BACK, AUTO HELP, no more than two at once
 		[Fact]
 		public void HelperButtonsUseTheItemsThePlayerHolds()
 		{
@@ -297,8 +298,8 @@ namespace PuzzleZoo.Tests
 				Assert.Equal(4, I("currentMaxHelpers"));
 				Play.Tap(704, 368);	// STOP THE CLOCK, none held
 				TapPage(47, 480, 424);	// coins for items
-				TapPage(45, 480, 110);
-				Play.Until(() => Play.Get<float>("targetCurrency") == 10000, 300, "coins bought");
+				TapPage(45, 480, 228);
+				Play.Until(() => Play.Get<float>("targetCurrency") == 90000, 300, "coins bought");
 				Play.Tap(480, 490);
 				TapPage(47, 480, 346);	// three of them
 				object clock = ((Array)Play.Get<object>("articles")).GetValue(0);
@@ -324,7 +325,14 @@ namespace PuzzleZoo.Tests
 				Play.Frames(12);
 				Play.Until(Ready, 300, "slid");
 				Assert.NotEqual(before, Grid(out w, out h));
-				Assert.Equal(1000, Play.Get<float>("targetCurrency"));
+
+				// AUTO HELP too: two are active, so the clock (held, recharged) cannot be used
+				BuyAndUse(704, 496, 34);
+				Play.Until(Ready, 300, "ready");
+				Play.Tap(704, 368);
+				Assert.Equal(0, I("shopDraw"));
+				Assert.Equal(2, Convert.ToInt32(Play.Get(clock, "howManyInStock")));
+				Assert.Equal(78000, Play.Get<float>("targetCurrency"));
 			} finally {
 				Sce.PlayStation.Core.Services.InAppPurchaseDialog.TestPays = false;
 			}
