@@ -54,21 +54,29 @@ namespace PuzzleZoo.Tests
 			return t;
 		}
 
+		// three in a line, as checkRow and checkCol see them: the chameleon (8) stands for any animal, and one that
+		// leads takes the animal after it
+		static bool Line(int a, int b, int c)
+		{
+			int ty = a == 8 ? b : a;
+			return a >= 0 && (b == ty || b == 8) && (c == ty || c == 8);
+		}
+
 		// the animals standing three or more in a line
 		static int Matched(int[,] t, int w, int h)
 		{
 			bool[,] m = new bool[h, w];
 			for (int r = 0; r < h; r++)
 				for (int c = 0; c < w; c++) {
-					if (c + 2 < w && t[r, c] >= 0 && t[r, c] == t[r, c + 1] && t[r, c] == t[r, c + 2]) m[r, c] = m[r, c + 1] = m[r, c + 2] = true;
-					if (r + 2 < h && t[r, c] >= 0 && t[r, c] == t[r + 1, c] && t[r, c] == t[r + 2, c]) m[r, c] = m[r + 1, c] = m[r + 2, c] = true;
+					if (c + 2 < w && Line(t[r, c], t[r, c + 1], t[r, c + 2])) m[r, c] = m[r, c + 1] = m[r, c + 2] = true;
+					if (r + 2 < h && Line(t[r, c], t[r + 1, c], t[r + 2, c])) m[r, c] = m[r + 1, c] = m[r + 2, c] = true;
 				}
 			int n = 0;
 			foreach (bool b in m) if (b) n++;
 			return n;
 		}
 
-		// a one-cell slide of a row (k < h) or a column, dir +1 right/down, -1 left/up: the drag as a touch script
+		// a slide of a row (k < h) or a column by dir cells, + right/down, - left/up: the drag as a touch script
 		static string Drag(int k, int dir, int w, int h)
 		{
 			bool row = k < h;
@@ -79,20 +87,21 @@ namespace PuzzleZoo.Tests
 			return s;
 		}
 
-		// the slide that matches the most animals (best) or none
+		// the slide that matches the most animals (best) or none: of one cell, or further where no one-cell slide will do
 		static string ChooseMove(bool best)
 		{
 			int w, h, most = best ? 0 : -1;
 			int[,] t = Grid(out w, out h);
 			string move = null;
-			for (int k = 0; k < w + h; k++)
-				for (int dir = -1; dir <= 1; dir += 2) {
-					int[,] n = (int[,])t.Clone();
-					if (k < h) for (int c = 0; c < w; c++) n[k, c] = t[k, ((c - dir) % w + w) % w];
-					else for (int r = 0; r < h; r++) n[r, k - h] = t[((r - dir) % h + h) % h, k - h];
-					int m = Matched(n, w, h);
-					if (best ? m > most : m == 0 && most < 0) { most = m; move = Drag(k, dir, w, h); }
-				}
+			for (int d = 1; d < Math.Max(w, h) && move == null; d++)
+				for (int k = 0; k < w + h; k++)
+					for (int dir = -d; dir <= d && d < (k < h ? w : h); dir += 2 * d) {
+						int[,] n = (int[,])t.Clone();
+						if (k < h) for (int c = 0; c < w; c++) n[k, c] = t[k, ((c - dir) % w + w) % w];
+						else for (int r = 0; r < h; r++) n[r, k - h] = t[((r - dir) % h + h) % h, k - h];
+						int m = Matched(n, w, h);
+						if (best ? m > most : m == 0 && most < 0) { most = m; move = Drag(k, dir, w, h); }
+					}
 			return move;
 		}
 
@@ -163,9 +172,9 @@ namespace PuzzleZoo.Tests
 			Assert.Equal(before, Grid(out w, out h));
 			Play.Touches(ChooseMove(true));
 			Play.Frames(12);
-			Play.Until(() => I("currentScore") > 0, 300, "score");
-			Assert.True(((int[])Play.Get<object>("gainedTreasures"))[2] > 0);
-			Assert.True(Play.Get<float>("currentTime") < 5400);
+			Play.Until(() => I("currentScore") > 0 && ((int[])Play.Get<object>("gainedTreasures"))[2] > 0, 300, "score and coins");
+			// the clock runs down, once the time each match adds is used up
+			Play.Until(() => Play.Get<float>("currentTime") < 5400, 900, "the clock");
 			Play.Tap(895, 237);	// pause
 			Assert.Equal(1, I("gamePaused"));
 			float time = Play.Get<float>("currentTime");
