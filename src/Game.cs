@@ -156,7 +156,7 @@ namespace Sample
 
 
 			Matrix4 orthoMatrix = new Matrix4(2.0f / 960.0f, 0.0f, 0.0f, 0.0f,
-						  0.0f, -2.0f / 540.0f, 0.0f, 0.0f,
+						  0.0f, -2.0f / 544.0f, 0.0f, 0.0f,
 						  0.0f, 0.0f, 1.0f, 0.0f,
 						  -1.0f, 1.0f, 1.0f, 1.0f);
 
@@ -401,6 +401,7 @@ namespace Sample
 				// Printing 1 pass for 1 extra vertex array for drawing, this works nicer!
 				if (part == 0){
 					totalwidth = x-orgX; //total width of text
+					lastChar = 0;
 
 					if (justify == 1) x = orgX-((int)(totalwidth)&(~1))/2;
 					if (justify == 2) x = orgX-totalwidth;

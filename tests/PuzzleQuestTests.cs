@@ -24,8 +24,9 @@ namespace PuzzleZoo.Tests
 			Play.Until(() => I("shopDraw") == 1 && I("shopThisPage") == page && F("shopCurrentProgress") == 1, 300, "page " + page);
 		}
 
-		// fresh start, then 50,000 coins bought in the coin shop and spent on the locked page
-		static void UnlockWithCoins()
+		// fresh start, then 50,000 coins bought in the coin shop (buys times) and spent on the locked page;
+		// a second tap while the unlock runs takes nothing
+		static void UnlockWithCoins(int buys = 1)
 		{
 			Menu();
 			Play.Tap(780, 142);
@@ -34,13 +35,16 @@ namespace PuzzleZoo.Tests
 			try {
 				Play.Tap(480, 400);			// "unlock" without the coins: to the coin shop
 				Page(45);
-				Play.Tap(480, 170);			// product 1: 50,000 coins
-				Play.Until(() => F("targetCurrency") == 50000, 600, "coins bought");
+				for (int b = 1; b <= buys; b++) {
+					Play.Tap(480, 170);		// product 1: 50,000 coins
+					Play.Until(() => F("targetCurrency") == 50000 * b, 600, "coins bought");
+				}
 			} finally {
 				InAppPurchaseDialog.TestPays = false;
 			}
 			Play.Tap(480, 490);				// back to the locked page
 			Page(25);
+			Play.Tap(480, 400);
 			Play.Tap(480, 400);
 			Play.Until(() => I("shopDraw") == 0, 300, "unlocked");
 		}
@@ -153,12 +157,12 @@ namespace PuzzleZoo.Tests
 			Page(25);
 			Assert.Equal(1, I("gameState"));
 
-			UnlockWithCoins();
+			UnlockWithCoins(2);
 			Assert.True(Unlocked());
-			Assert.Equal(0, F("targetCurrency"));
+			Assert.Equal(50000, F("targetCurrency"));
 			Menu(false);					// kept after a restart
 			Assert.True(Unlocked());
-			Assert.Equal(0, F("targetCurrency"));
+			Assert.Equal(50000, F("targetCurrency"));
 		}
 
 		[Fact]

@@ -451,7 +451,7 @@ namespace Sample
 				}
 				if ((buttonsArray[i].flags & 8) != 0)
 				{
-					buttonX = Game.limeScreenHeight - buttonsArray[i].h >> 1;
+					buttonY = Game.limeScreenHeight - buttonsArray[i].h >> 1;
 				}
 				if (buttonsArray[i].visible != 0 && texture != null)
 				{
@@ -611,6 +611,10 @@ namespace Sample
 		}
 		private int checkIfShouldSwap(int cx, int cy, int nx, int ny)
 		{
+			if (nx < 0 || ny < 0 || nx >= this.currentWidth || ny >= this.currentHeight)
+			{
+				return 0;
+			}
 			if (Math.Abs(nx - cx) == 1 && Math.Abs(ny - cy) == 0)
 			{
 				return 1;

@@ -125,11 +125,11 @@ namespace Sample
     					resetTouch();
     				}
     				if (t == 7) {
-    					gainedTreasures[5]++;
+    					gainedTreasures[7]++;
     					savegame.treasures[7]++;
     				}
     				if (t == 5) {
-    					gainedTreasures[7]++;
+    					gainedTreasures[5]++;
     					savegame.treasures[5]++;
     				}
     				
@@ -201,7 +201,7 @@ namespace Sample
     							playShriek(k, 1);
     						}
     					}
-    					if (k != 10) {
+    					if (k != 10 && k < 32) {
     						savegame.typesSaved |= (1 << k);
     					}
     					if (k == 8 || k == 44) {
@@ -960,7 +960,7 @@ namespace Sample
     			if (i>15) target = level_numbers[1];
     			uvx = ((i%16) % 4) * 64 / 256.0f;//one image is 64 px wide, texture is 256
     			uvy = ((i%16) / 4) * 64 / 256.0f;
-    			uvw = (64.0f/64.0f); uvh = uvw;
+    			uvw = (64.0f/256.0f); uvh = uvw;
 
     			limeDrawSprite( ref target, posx + x - 32 , 30 + y - 32, 64, 64, uvx, uvy, uvw, uvh, ref fadeCol);
     			if (levelLocks[difficulty*20+i].score != 0) {

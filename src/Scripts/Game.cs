@@ -801,7 +801,7 @@ namespace Sample
 			
 			
 			
-			meterColor.w = currentFade;
+			meterColor.w *= currentFade;
 			
 			if(isPick3Bonus() || isMinesweeperBonus())return;
 			

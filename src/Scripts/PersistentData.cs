@@ -131,8 +131,14 @@ namespace Sample
 				return;
 	        }
 			BinaryReader rdr = new BinaryReader(stream);
-			settings.soundsDisabled = rdr.ReadBoolean();
-			settings.musicDisabled = rdr.ReadBoolean();
+			try{
+				settings.soundsDisabled = rdr.ReadBoolean();
+				settings.musicDisabled = rdr.ReadBoolean();
+			}
+			catch (EndOfStreamException ex)
+			{
+				Console.WriteLine("SETTING file too short!");
+			}
 			rdr.Close();
 			stream.Close();
 		}

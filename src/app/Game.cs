@@ -204,7 +204,10 @@ namespace Sample
 				if (currentFade == 0 && targetFade == 1f)
 				{
 					if (updateFadeDelay < 2)
+					{
 						updateFadeDelay++;
+						return;
+					}
 					else
 					{
 						currentFade = (currentFade + (0.05f / limeFPSScaleFactor));

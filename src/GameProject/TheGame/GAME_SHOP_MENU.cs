@@ -88,6 +88,7 @@ namespace Sample
 					limeDrawSprite(ref shopTexture, (cx-160)+39, 30+(cy-260)+ 342, 256, 64, 30.0f/(32*2), 0/2.0f, 0.25f, 1.0f/16.0f, ref fadeCol);
 
 					if (isBoxClicked(370,30+(cy-260)+342, 220, 64))
+					if (drawAMLockedDelay <= 0)
 					{
 						if (!settings.soundsDisabled)
 							limePlaySound(ref sfxs[31], 1, 1, 0);
@@ -105,6 +106,7 @@ namespace Sample
 					limeDrawSprite(ref shopTexture, (cx-160)+39, 30+(cy-260)+ 342, 256, 64, 30.0f/(32*2), 1/8.0f, 0.25f, 1.0f/16.0f, ref fadeCol);
 
 					if (isBoxClicked(370,30+(cy-260)+342, 220, 64))
+					if (drawAMLockedDelay <= 0)
 					{
 						if (!settings.soundsDisabled)
 							limePlaySound(ref sfxs[31], 1, 1, 0);
@@ -223,17 +225,18 @@ namespace Sample
 			DrawFONTOutline(ref Font20, ref str, cx,cy+70, 1, 1, ref fadeCol);
 			
 			float sh;
+			float sw;
 			
 			if (targetCurrency < 3000)
 			{
 				sh = 1;
 			
 				str = "GET MORE COINS";
-				w = limeGetStringWidth(ref MyFont, str)*sh;
+				sw = limeGetStringWidth(ref MyFont, str)*sh;
 				
 				DrawFONTOutline(ref Font26, ref str, cx,cy+130, 1, sh, ref fadeCol);
 
-				if (isBoxClicked(cx-w/2,cy+130, w,20))
+				if (isBoxClicked(cx-sw/2,cy+130, sw,20))
 				{
 					if (!settings.soundsDisabled)
 						limePlaySound(ref sfxs[31], 1, 1, 0);
@@ -247,14 +250,14 @@ namespace Sample
 				sh = 1;
 			
 				str = "GET MORE LIVES";
-				w = limeGetStringWidth(ref MyFont, str)*sh;
+				sw = limeGetStringWidth(ref MyFont, str)*sh;
 				
 				if (drawAMLockedDelay == -1)
 					DrawFONTOutline(ref Font26, ref str, cx,cy+130, 1, 1, ref fadeCol);
 				else
 					DrawFONTOutline(ref Font26, ref str, cx,cy+130, 1, 1, ref fadedCol);
 
-				if (isBoxClicked(cx-w/2,cy+130, w,20))
+				if (isBoxClicked(cx-sw/2,cy+130, sw,20))
 				if (drawAMLockedDelay == -1)
 				{
 					if (!settings.soundsDisabled)

@@ -85,9 +85,10 @@ namespace Sample
 
 			tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 			if ((countActiveItems() >= 2 && rechargingItems[article] == 0.0f))
+			{
 				tcol.x = tcol.y = tcol.z = 1.0f;
-		
-			tcol.w = 0.3f*currentFade;
+				tcol.w = 0.3f*currentFade;
+			}
 			
 			if (option == 1)
 			{
@@ -213,9 +214,10 @@ namespace Sample
 
 			tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 			if ((countActiveItems() >= 2 && rechargingItems[article] == 0.0f))
+			{
 				tcol.x = tcol.y = tcol.z = 1.0f;
-		
-			tcol.w = 0.3f*currentFade;
+				tcol.w = 0.3f*currentFade;
+			}
 			
 			if (option == 1)
 			{
@@ -270,7 +272,7 @@ namespace Sample
 				str = articlesAM[article].howManyInStock.ToString();
 				limeDrawFONT(ref MyFont, ref str, cx+16+4, cy-29-2, 1, HUD_FONTSCALE, ref tcol);
 				
-				if (articlesAM[article].price > targetCurrency || isDisabled(article) || currentCurrency != targetCurrency)
+				if (articlesAM[article].price > targetCurrency || isDisabledAM(article) || currentCurrency != targetCurrency)
 				{
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				}

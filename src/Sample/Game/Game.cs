@@ -28,6 +28,10 @@ namespace Sample
 
                         int ty = (int)(limeTouchScreenY[0] - getStartY(scale) - oy + 45.0f * scale);
                         int y = (int)(ty / (90.0f * scale));
+                        if (tx < 0 || ty < 0 || x >= currentWidth || y >= currentHeight)
+						{
+                            return;
+                        }
 
                         if (grid[y * 8 + x].remove != 1)
 						{

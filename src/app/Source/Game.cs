@@ -375,7 +375,7 @@ public partial class Game
 
 	private void markTheBlock(int x, int y, int t)
 	{
-		if (x + y * 8 < 0 || x + y * 8 >= (int)(8 * 8))
+		if (x < 0 || y < 0 || x >= (int)currentWidth || y >= (int)currentHeight)
 			return;
 		if (t == 1) {
 			if (evaluationBlocksToMark[x + y * 8] == 0)

@@ -51,6 +51,7 @@ namespace Sample
 		{
 			soundPlayer.Stop();
 			soundPlayer.Dispose();
+			soundHandle.Dispose();
 			soundPlayer = null;
 			soundHandle = null;
 		}
@@ -94,6 +95,7 @@ namespace Sample
 		{
 			bgmPlayer.Stop();
 			bgmPlayer.Dispose();
+			bgmHandle.Dispose();
 			bgmPlayer = null;
 			bgmHandle = null;
 		}
@@ -142,7 +144,7 @@ namespace Sample
         {
 			int vertexCount = 256;
 
-            vertices = new float[4 * vertexCount];
+            vertices = new float[12 * vertexCount];
             texcoords = new float[8 * vertexCount];
             colors = new float[16 * vertexCount];
             indices = new ushort[4 * vertexCount];
@@ -154,7 +156,7 @@ namespace Sample
 
 
 		public void addData (ref float[] v, ref float[] tex, ref float[] cols) {
-			vertices[index * 4] = v[0]; vertices[index * 4 + 1] = v[1]; vertices[index * 4 + 2] = v[2]; vertices[index * 4 + 3] = v[3];
+			for (int i = 0; i < 12; i++) vertices[index * 12 + i] = v[i];
 
 			texcoords[index * 8] = tex[0]; texcoords[index * 8 + 1] = tex[1]; texcoords[index * 8 + 2] = tex[2]; texcoords[index * 8 + 3] = tex[3]; 
 			texcoords[index * 8 + 4] = tex[4]; texcoords[index * 8 + 5] = tex[5]; texcoords[index * 8 + 6] = tex[6]; texcoords[index * 8 + 7] = tex[7];
@@ -179,10 +181,10 @@ namespace Sample
 		{
 			if(index == 0) return;
 			
-			vertexBuffer.SetVertices(0, vertices, index, 0, index);
-			vertexBuffer.SetVertices(1, texcoords, index, 0, index);
-			vertexBuffer.SetVertices(2, colors, index, 0, index);
-			vertexBuffer.SetIndices(indices, index, 0, index);			
+			vertexBuffer.SetVertices(0, vertices, 0, 0, index * 4);
+			vertexBuffer.SetVertices(1, texcoords, 0, 0, index * 4);
+			vertexBuffer.SetVertices(2, colors, 0, 0, index * 4);
+			vertexBuffer.SetIndices(indices, 0, 0, index * 4);			
 
 			AppMain.game.graphics.SetVertexBuffer(0, vertexBuffer);
 			
@@ -207,7 +209,7 @@ namespace Sample
 
 			AppMain.game.graphics.SetTexture(0, texture.handle);
 			Game.shaderProgram.SetUniformValue(0, ref tt);
-			AppMain.game.graphics.DrawArrays(DrawMode.TriangleStrip, 0, 4);
+			for (int i = 0; i < index; i++) AppMain.game.graphics.DrawArrays(DrawMode.TriangleStrip, i * 4, 4);
 		}		
 		
 
@@ -985,9 +987,23 @@ namespace Sample
 			typesSaved = toCopy.typesSaved;
 			for(int i=0; i < 9; i++) treasures[i] = toCopy.treasures[i];
 			freemodeHiscore = toCopy.freemodeHiscore;
+			lastWorld = toCopy.lastWorld;
+			lastStage = toCopy.lastStage;
+			totalScore = toCopy.totalScore;
 			for(int i=0; i < 5*25; i++) {
 				levellocks[i].copyOf(ref toCopy.levellocks[i]);	
 			}
+			for(int i=0; i < 20; i++) animahjong_levellocks[i].copyOf(ref toCopy.animahjong_levellocks[i]);
+			for(int i=0; i < 23; i++) hintsDisplayed[i] = toCopy.hintsDisplayed[i];
+			currentCurrency = toCopy.currentCurrency;
+			for(int i=0; i < 6; i++) {
+				articles[i] = toCopy.articles[i];
+				articlesAM[i] = toCopy.articlesAM[i];
+				unlockedWorlds[i] = toCopy.unlockedWorlds[i];
+			}
+			lives = toCopy.lives;
+			dinoParts = toCopy.dinoParts;
+			boxesTouched = toCopy.boxesTouched;
 		}
 			
     }

@@ -380,7 +380,7 @@ namespace Sample
 			if (settings.soundsDisabled == false) 
 			           	 limePlaySound(ref sfxs[31],1,1,0);
 
-			         targetCurrency = currentCurrency - worldsToUnlockPrices[worldToUnlock];
+			         targetCurrency = targetCurrency - worldsToUnlockPrices[worldToUnlock];
 			        if (targetCurrency<0)
 			         targetCurrency = 0;
 		         // Do the unlock
@@ -455,7 +455,7 @@ namespace Sample
 			  160, 64, 0.0f, 0.0f, 
 			  0.15625f, 0.0625f, 
 			  ref fadeCol);      
-			if (isBoxClicked(50, 30+(Int32)cy-480/2+213, 220, 64))
+			if (isBoxClicked((Int32)cx-320/2+76, 30+(Int32)cy-480/2+213, 160, 64))
 		  {
 		    if (settings.soundsDisabled == false) 
 		     	limePlaySound(ref sfxs[31],1,1,0);

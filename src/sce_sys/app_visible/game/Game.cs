@@ -603,7 +603,7 @@ namespace Sample
 			if(shopDraw == 0)
 			if(limeLastTouchScreenX[0] == -1 && limeTouchScreenX[0] > limeScreenWidth/2-300-64 && limeTouchScreenX[0] < limeScreenWidth/2-300+64 &&
 			   limeTouchScreenY[0] > MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-64 
-						&& limeTouchScreenY[0] < MODESELECT_CENTERY-MODESELECT_DISTBETWEEN+64*2)			
+						&& limeTouchScreenY[0] < MODESELECT_CENTERY-MODESELECT_DISTBETWEEN+64)			
 			{
 					int type;
 					type = 0;

@@ -251,6 +251,7 @@ namespace Sample
 						_y = lerp(fallingObjects[i].sy, fallingObjects[i].ey, smoothstep(fallingObjects[i].progress));
 						width_ = 90f;
 						j = fallingObjects[i].data;
+						texX = 0;
 						tex = blocks1Texture;
 						if (j >= 8f)
 							tex = blocks2Texture;
@@ -678,7 +679,7 @@ namespace Sample
 				frog.delay = monkey.delay = GO_MESSAGE_DELAY;
 				keeper.delay = 200.0f;
 			}
-			elephant.currentProgress = cat.currentProgress = chick.currentProgress = frog.currentProgress = monkey.currentProgress = keeper.targetProgress = toTheZooSign.targetProgress = 0.0f;
+			elephant.currentProgress = cat.currentProgress = chick.currentProgress = frog.currentProgress = monkey.currentProgress = keeper.currentProgress = toTheZooSign.currentProgress = 0.0f;
 
 			elephant.targetProgress = 1.0f;
 			cat.targetProgress = 1.0f;
