@@ -72,7 +72,7 @@ namespace PuzzleZoo.Tests
 			Play.Until(() => I("gameState") == 21, 300, "play");
 		}
 
-		// where the game draws a tile (Game_Freeplay_Treasurehunt3.cs drawAnimahjongTiles), tapped in its middle
+		// where the game draws a tile (drawAnimahjongTiles), tapped in its middle
 		static void TapTile(int idx)
 		{
 			float ts = Play.Get<float>("tilescale");
