@@ -1433,9 +1433,6 @@ namespace Sample
 		private const int TASK_GOTOLEVELSELECT = 1;
 		private const int TASK_GOTOPUZZLESELECT = 2;
 		private const int TASK_GOTOANIMAHJONGSELECT = 3;
-		private const int NEXTGAME_COMIMG_SOON = 1;
-
-		private const int GAMESTATE_PUZZLELEVELSELECT = 9;
-		private const int GAMESTATE_ANIMAHJONGLEVELSELECT = 29;
+		private const int NEXTGAME_COMING_SOON = 1;
 	}
 }

@@ -3,10 +3,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 
-using SCESAMPLE = global::Sce.PlayStation.Core;
-using SCEGRAPHICS = global::Sce.PlayStation.Core.Graphics;
-using SCEIMAGING = global::Sce.PlayStation.Core.Imaging;
-
 namespace Sample
 {
 	public partial class Game

@@ -193,7 +193,7 @@ namespace Sample
 				return;
 						
 			// dont draw background during fade pass
-			if(gameState == GAMESTATE_PUZZLELEVELSELECT && currentFade == targetFade && targetFade == 1.0f)
+			if(gameState == GAMESTATE_LEVELSELECT && currentFade == targetFade && targetFade == 1.0f)
 				return;
 			
 			// in game, draw background only while paused
@@ -616,7 +616,7 @@ namespace Sample
 
                     if (currentWorld >= (NUMWORLDS - 1))
                     {
-                        type = NEXTGAME_COMIMG_SOON;
+                        type = NEXTGAME_COMING_SOON;
                     }
 
                     if (type == 0)
@@ -707,7 +707,7 @@ namespace Sample
 					animahjong_initFallingObjects();
 				
 					gameMode = MODE_NORMAL;
-					switchGameState(GAMESTATE_PUZZLELEVELSELECT);
+					switchGameState(GAMESTATE_LEVELSELECT);
 					targetFade = 0;
 					hideAnimals();
 					break;
@@ -731,7 +731,7 @@ namespace Sample
 
 				case TASK_GOTOANIMAHJONGSELECT:
 				animahjong_initFallingObjects();
-				switchGameState(GAMESTATE_ANIMAHJONGLEVELSELECT);
+				switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_SELECT);
 				targetFade = 0;
 				hideAnimals();
 				animahjong_initLevel(animahjong_currentLevel);
@@ -784,7 +784,7 @@ namespace Sample
 							doubleTapProtection = true;
 						}
 
-						if(gameState == GAMESTATE_PUZZLELEVELSELECT)
+						if(gameState == GAMESTATE_LEVELSELECT)
 						{
 							nextDifficulty = DIFFICULTY_EASY;
 							currentDifficulty = DIFFICULTY_EASY;
@@ -805,7 +805,7 @@ namespace Sample
 							preloadPuzzleLevelSelectAssets();
 						}
 						
-						if(gameState == GAMESTATE_ANIMAHJONGLEVELSELECT)
+						if(gameState == GAMESTATE_ANIMAHJONG_LEVEL_SELECT)
 						{
 							 CurrentTask = TASK_MAIN;
 							 currentFade = 0;

@@ -578,7 +578,7 @@ namespace Sample
     		
     		if (pgrid[row*MAX_LEVEL_X + current].caged != 0) {
     			if (autohelp == 0) if (checkCageVsKey(current, row, ref pgrid) != 0) pgrid[row*MAX_LEVEL_X + current].caged = 0;
-    		} else if (pgrid[row*MAX_LEVEL_X + current].type == (int) ObjectTypes.SingleDinoPart) {
+    		} else if (pgrid[row*MAX_LEVEL_X + current].type == BLOCK_DINO_STONE) {
     			if (autohelp == 0) if (checkDinoVsAxe(current, row, ref pgrid) != 0) {
     				changeBlockType(current, row, ref pgrid, 9);
     				makeBlockFall(current, row, ref pgrid);
@@ -595,12 +595,12 @@ namespace Sample
     				if (current >= currentWidth-1) return;
     				if (type == 8 && checkChameleons == 1) {
     					type = pgrid[row*MAX_LEVEL_X + current+1].type;
-    					if (type == (int)ObjectTypes.TNT || type == 31 || type == 32) return;
+    					if (type == BLOCK_DYNAMITE || type == BLOCK_DYNAMITE_EXPLODING || type == BLOCK_EXPLOSION_SMOKE) return;
     				}
     				for(j=current+1;j<currentWidth;j++) if (pgrid[row*MAX_LEVEL_X + j].caged == 0) {
     					if (pgrid[row*MAX_LEVEL_X + j].type == type) match++; else {
     						if (pgrid[row*MAX_LEVEL_X + j].type == 8 && checkChameleons == 1) {
-    							if (type == (int)ObjectTypes.TNT || type == 31 || type == 32) break; else {
+    							if (type == BLOCK_DYNAMITE || type == BLOCK_DYNAMITE_EXPLODING || type == BLOCK_EXPLOSION_SMOKE) break; else {
     								 match++;
     							}
     						} else {
@@ -628,7 +628,7 @@ namespace Sample
     		if (current >= currentHeight-1) return;
     		if (pgrid[current*MAX_LEVEL_X + col].caged != 0) {
     			if (autohelp == 0) if (checkCageVsKey(col, current, ref pgrid) != 0) pgrid[current*MAX_LEVEL_X + col].caged = 0;
-    		} else if (pgrid[current*MAX_LEVEL_X + col].type == (int) ObjectTypes.SingleDinoPart) {
+    		} else if (pgrid[current*MAX_LEVEL_X + col].type == BLOCK_DINO_STONE) {
     			if (autohelp == 0) if (checkDinoVsAxe(col, current, ref pgrid) != 0) {
     				changeBlockType(col, current, ref pgrid, 9);
     				makeBlockFall(col, current, ref pgrid);
@@ -644,12 +644,12 @@ namespace Sample
     				}
     				if (type == 8 && checkChameleons == 1) {
     					type = pgrid[(current+1)*MAX_LEVEL_X + col].type;
-    					if (type == (int)ObjectTypes.TNT || type == 31 || type == 32) return;
+    					if (type == BLOCK_DYNAMITE || type == BLOCK_DYNAMITE_EXPLODING || type == BLOCK_EXPLOSION_SMOKE) return;
     				}
     				for(j=current+1;j<currentHeight;j++) if (pgrid[j*MAX_LEVEL_X + col].caged == 0) {
     					if (pgrid[j*MAX_LEVEL_X + col].type == type) match++; else {
     						if (pgrid[j*MAX_LEVEL_X + col].type == 8 && checkChameleons == 1) {
-    							if (type == (int)ObjectTypes.TNT || type == 31 || type == 32) break; else {
+    							if (type == BLOCK_DYNAMITE || type == BLOCK_DYNAMITE_EXPLODING || type == BLOCK_EXPLOSION_SMOKE) break; else {
     								match++;
     							}
     						} else {
@@ -837,7 +837,7 @@ namespace Sample
 					prevScore = currentScore;
 					currentScore += scoreNotifications[i].score;
 					scoreNotifications[i].score = -1;
-					if ((gameMode == MODE_FREEPLAY) && (gameState == (int) GameState.GAME_STATE_LOGIC)) if (shouldCompleteLevel(prevScore, currentScore) != 0)
+					if ((gameMode == MODE_FREEPLAY) && (gameState == GAMESTATE_ENDSHUFFLE)) if (shouldCompleteLevel(prevScore, currentScore) != 0)
 					{
 						gameWon = 1;
 					}
@@ -938,7 +938,7 @@ namespace Sample
     		initFallingObjects();
     		preinitFallingTreasuresCnt();
     		
-    		currentPercentage = (int) Percentage.PERCENTAGE_CYAN_YELLOW_CHAMELEON;
+    		currentPercentage = 0;
 
     		boxGenerated = 0;
     	}

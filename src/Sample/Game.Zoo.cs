@@ -297,12 +297,12 @@ namespace Sample
                 }
 
                 if (animahjong_currentLevel < 18)
-                    if (drawBigButtonWithColor(1, cx - (32f * 2), 380, 0, ref fadeCol, 0)) // ANIMAHJONG_BIG_BUTTON_OK
+                    if (drawBigButtonWithColor(BT_PLAY, cx - (32f * 2), 380, 0, ref fadeCol, 0))
                     {
 
                     }
 
-                if (drawBigButtonWithColor(4 /*ANIMAHJONG_BIG_BUTTON_CANCEL*/, cx + (32f * 2), 380, 0, ref fadeCol, 0))
+                if (drawBigButtonWithColor(BT_EXIT, cx + (32f * 2), 380, 0, ref fadeCol, 0))
                 {
           
                 }
@@ -317,7 +317,7 @@ namespace Sample
        
                 }
 
-                if (drawBigButtonWithColor(4 /*ANIMAHJONG_BIG_BUTTON_CANCEL*/, cx + (32f * 2), 364, 0, ref fadeCol, 0))
+                if (drawBigButtonWithColor(BT_EXIT, cx + (32f * 2), 364, 0, ref fadeCol, 0))
                 {
          
                 }
