@@ -1154,8 +1154,8 @@ namespace Sample
 		static LEVEL_DEF[] world6 = new LEVEL_DEF[]{
 			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 50, ref levelDescr_6_1,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
 			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 75, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
-			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, MONEYEY, ref levelDescr_6_x,4,10800,0,0,0,0,0,32, ref moonAnimals, ref level1Helpers), 
-			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, ANIMAHJONG_MAXINTRODUCETIMEOUT, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 100, ref levelDescr_6_x,4,10800,0,0,0,0,0,32, ref moonAnimals, ref level1Helpers), 
+			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 150, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
 			new LEVEL_DEF(6, 6, 9, 0, 0, 0, 0, 0, 200, ref levelDescr_6_x,4,10800,0,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
 			new LEVEL_DEF(4, 4, 4, 0, 0, 0, 0, 0, 200, ref levelDescr_minesweeper,2,7200,3,0,0,0,0,0, ref moonAnimals, ref level1Helpers), 
 			new LEVEL_DEF(-1, -1, -1, -1, -1, -1, 0, -1, 0, ref levelDescr_pick3,5400,0,0,0,0,0,0,0, ref easyAnimals, ref noHelpers),
@@ -1164,10 +1164,10 @@ namespace Sample
 
 		public static WORLD_DEF[] worlds = new WORLD_DEF[]{
 			new WORLD_DEF("BIRDIES BACKYARD", 6, 0, INITIALSCORETIER, 10000, ref world1),
-			new WORLD_DEF("RATTY ROCK", 6, 2, SCORETIERPERLEVEL, 10000, ref world3),
+			new WORLD_DEF("RATTY ROCK", 6, 2, 60000, 10000, ref world3),
 			new WORLD_DEF("PANDA SANDS", 6, 1, 90000, 10000, ref world2),
 			new WORLD_DEF("JUNGLE", 6, 3, 120000, 10000, ref world4),
-			new WORLD_DEF("CAVES", 6, 4, INITIALSCORETIER2, 10000, ref world5),
+			new WORLD_DEF("CAVES", 6, 4, 150000, 10000, ref world5),
 			new WORLD_DEF("MOON", 5, 5, 180000, 10000, ref world6)
 		};
 
@@ -1310,7 +1310,7 @@ namespace Sample
 		static CLOUD cloud2 = new CLOUD(1, 600.0f, 70.0f, 30, 70.0f, 0.075f);
 		static CLOUD cloud3 = new CLOUD(1, 60.0f, 210.0f, 30, 210.0f, 0.075f);
 		static CLOUD cloud4 = new CLOUD(0, 850.0f, 280.0f, 30, 280.0f, 0.075f);
-		static CLOUD cloud5 = new CLOUD(1, 500.0f, GO_MESSAGE_DELAY, 30, GO_MESSAGE_DELAY, 0.075f);
+		static CLOUD cloud5 = new CLOUD(1, 500.0f, 150.0f, 30, 150.0f, 0.075f);
 		
 		static float[] nodes0 = new float[]{
 			// t1 (-70, 480) centre (89, 419) r=126 onetime
@@ -1319,9 +1319,9 @@ namespace Sample
 
 		static float[] nodes1 = new float[]{
 			// t1 (89, 419) centre (110, 405) r=126 
-			89.0f, 419.0f, 110.0f, 405.0f, 126.0f, 110.0f, LEVELSELECT_SCROLLSPEED, 9.0f, 1.0f, 
+			89.0f, 419.0f, 110.0f, 405.0f, 126.0f, 110.0f, 0.02f, 9.0f, 1.0f, 
 			// t1 (110, 405) centre (81, 415) r=110 
-			110.0f, 405.0f, 81.0f, 415.0f, 110.0f, 110.0f, LEVELSELECT_SCROLLSPEED, 7.0f, 1.0f, 
+			110.0f, 405.0f, 81.0f, 415.0f, 110.0f, 110.0f, 0.02f, 7.0f, 1.0f, 
 			// t1 (81, 415) centre (56, 380) r=110 
 			81.0f, 415.0f, 56.0f, 380.0f, 110.0f, 110.0f, 0.008f, 7.0f, 1.0f, 
 			// t1 (56, 380) centre (173, 330) r=110 
@@ -1350,8 +1350,8 @@ namespace Sample
 		};
 						   
 		static float[] nodes4 = new float[]{
-			237.0f, 260.0f, SMALL_GRID_DELAY, 210.0f, 90.0f, 85.0f, 0.004f, 6.0f, 1.0f, 
-			SMALL_GRID_DELAY, 210.0f, 170.0f, 175.0f, 85.0f, 80.0f, 0.004f, 4.0f, 1.0f, 
+			237.0f, 260.0f, 100.0f, 210.0f, 90.0f, 85.0f, 0.004f, 6.0f, 1.0f, 
+			100.0f, 210.0f, 170.0f, 175.0f, 85.0f, 80.0f, 0.004f, 4.0f, 1.0f, 
 			//	t1 (170, 175) centre (105, 145) r=80
 			170.0f, 175.0f, 105.0f, 145.0f, 80.0f, 75.0f, 0.004f, 4.0f, 1.0f, 
 			-1, -1, -1, -1, -1, -1, -1, -1
