@@ -196,13 +196,13 @@ namespace Sample
 			int hh2 = r.Height;
 			float www = (float)ww2;
 			float hhh = (float)hh2;
-			float ddd = (float)0.0f;
-			float xx = (float)0.0f;
-			float yy = (float)0.0f;
+			float ddd = 0.0f;
+			float xx = 0.0f;
+			float yy = 0.0f;
 			float rotangle = (float)3.1415;
 			
-			tt = new Matrix4((float)www * 2.0f / r.Width, 0.0f, 0.0f, 0.0f, 0.0f, (float)hhh * (-2.0f) / r.Height, 0.0f, 0.0f, 0.0f, 0.0f, 1.0f, 0.0f, -1.0f + ((float)ddd - (float)www*ww.X) * 2.0f / ww2,
-					1.0f + ((float)xx - (float)hhh*ww.Y) * (-2.0f) / hh2, 0.0f, 1.0f);
+			tt = new Matrix4(www * 2.0f / r.Width, 0.0f, 0.0f, 0.0f, 0.0f, hhh * (-2.0f) / r.Height, 0.0f, 0.0f, 0.0f, 0.0f, 1.0f, 0.0f, -1.0f + (ddd - www*ww.X) * 2.0f / ww2,
+					1.0f + (xx - hhh*ww.Y) * (-2.0f) / hh2, 0.0f, 1.0f);
 			
 			Matrix4 roll = Matrix4.RotationYxz(0.0f, 0.0f, yy * 2.0f * rotangle);		
 			tt *= roll;
@@ -315,7 +315,7 @@ namespace Sample
         public void clear()
         {
             active = type = data = 0;
-            sx = sy = ex = ey = progress = data1 = (float)0.0f;
+            sx = sy = ex = ey = progress = data1 = 0.0f;
 
         }
     }
@@ -1212,18 +1212,18 @@ namespace Sample
 			int lineHeight = 50;
 			int Ypos = (int)cy - 100;
 			
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line1, cx, Ypos - 100, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line2, cx, Ypos - 100 + lineHeight, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line3, cx, Ypos - 100 + lineHeight * 2, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line4, cx, Ypos - 100 + lineHeight * 3, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line5, cx, Ypos - 100 + lineHeight * 4, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
-		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line6, cx, Ypos - 100 + lineHeight * 5, (float)1.0f, (float)1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line1, cx, Ypos - 100, 1.0f, 1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line2, cx, Ypos - 100 + lineHeight, 1.0f, 1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line3, cx, Ypos - 100 + lineHeight * 2, 1.0f, 1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line4, cx, Ypos - 100 + lineHeight * 3, 1.0f, 1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line5, cx, Ypos - 100 + lineHeight * 4, 1.0f, 1.0f, ref AppMain.game.fullCol); 
+		  AppMain.game.DrawFONTOutline (ref AppMain.game.Font54, ref line6, cx, Ypos - 100 + lineHeight * 5, 1.0f, 1.0f, ref AppMain.game.fullCol); 
 		  
-		  AppMain.game.thisCol.x = AppMain.game.thisCol.y = AppMain.game.thisCol.z = AppMain.game.thisCol.w = (float)1.0f;
+		  AppMain.game.thisCol.x = AppMain.game.thisCol.y = AppMain.game.thisCol.z = AppMain.game.thisCol.w = 1.0f;
 			if(type == 1) { // confirm only
 				if(AppMain.game.drawBigButton(4, cx, cy+h/2, 1, 0 )) { // ok
 			        setAnswer(2);
-			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], (float)1.0f, (float)1.0f, 0);
+			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
                     AppMain.game.shopNextPage = lastShop;
                     AppMain.game.hideShop();
 				}
@@ -1232,13 +1232,13 @@ namespace Sample
 						
 				if(AppMain.game.drawBigButton(5, cx-w/2 + 24, cy+h/2, 1, 0 )) { // no
 			        setAnswer(4);
-			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], (float)1.0f, (float)1.0f, 0);
+			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
                     AppMain.game.shopNextPage = lastShop;
                     AppMain.game.hideShop();
 				}
 				if(AppMain.game.drawBigButton(0, cx+w/2 - 24, cy+h/2, 1, 0 )) { // yes
 			       setAnswer(2);
-			       if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], (float)1.0f, (float)1.0f, 0);
+			       if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
                    AppMain.game.shopNextPage = lastShop;
                    AppMain.game.hideShop();
 				}
