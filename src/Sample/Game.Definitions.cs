@@ -1377,11 +1377,11 @@ namespace Sample
 		private const float TILESPERBLOCKS2 = 8.0f;
 
 		// row stride of grid / pgrid / blocksToRemove (8 * 8 cells)
-		private const int MAX_LEVEL_X = 8;
-		private const int MAX_LEVEL_Y = 8;
+		private const int MAX_LEVEL_X = GRIDW;
+		private const int MAX_LEVEL_Y = GRIDH;
 
-		private const int NUMLEVELS = 21;		// loops run NUMLEVELS-1 = 20 levels a tier
-		private const int MAXLEVELS = 61;		// same +1 convention: 3 puzzle tiers x 20 levels
+		private const int NUMLEVELS = LEVELS_PER_TIER + 1;		// loops run NUMLEVELS-1 = 20 levels a tier
+		private const int MAXLEVELS = DIFFICULTY_MAX * LEVELS_PER_TIER + 1;		// same +1 convention: 3 puzzle tiers x 20 levels
 		private const int ALL_LEVELS = 20;		// animahjong_levelLocks
 		private const int NUMWORLDS = 7;		// 6 worlds; currentWorld 6 = all done -> coming soon
 		private const int NUM_FREEPLAY_BACKGROUND = 3;

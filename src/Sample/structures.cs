@@ -994,7 +994,7 @@ namespace Sample
 				levellocks[i].copyOf(ref toCopy.levellocks[i]);	
 			}
 			for(int i=0; i < 20; i++) animahjong_levellocks[i].copyOf(ref toCopy.animahjong_levellocks[i]);
-			for(int i=0; i < 23; i++) hintsDisplayed[i] = toCopy.hintsDisplayed[i];
+			for(int i=0; i < Game.HINT_MAX; i++) hintsDisplayed[i] = toCopy.hintsDisplayed[i];
 			currentCurrency = toCopy.currentCurrency;
 			for(int i=0; i < 6; i++) {
 				articles[i] = toCopy.articles[i];
@@ -1223,7 +1223,7 @@ namespace Sample
 			if(type == 1) { // confirm only
 				if(AppMain.game.drawBigButton(4, cx, cy+h/2, 1, 0 )) { // ok
 			        setAnswer(2);
-			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
+			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[Game.SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
                     AppMain.game.shopNextPage = lastShop;
                     AppMain.game.hideShop();
 				}
@@ -1232,13 +1232,13 @@ namespace Sample
 						
 				if(AppMain.game.drawBigButton(5, cx-w/2 + 24, cy+h/2, 1, 0 )) { // no
 			        setAnswer(4);
-			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
+			        if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[Game.SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
                     AppMain.game.shopNextPage = lastShop;
                     AppMain.game.hideShop();
 				}
 				if(AppMain.game.drawBigButton(0, cx+w/2 - 24, cy+h/2, 1, 0 )) { // yes
 			       setAnswer(2);
-			       if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[31], 1.0f, 1.0f, 0);
+			       if(!AppMain.game.settings.soundsDisabled) AppMain.game.limePlaySound (ref AppMain.game.sfxs[Game.SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
                    AppMain.game.shopNextPage = lastShop;
                    AppMain.game.hideShop();
 				}
