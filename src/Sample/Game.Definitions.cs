@@ -1373,7 +1373,7 @@ namespace Sample
 
 		public limeShop shop;
 
-		// blocks2.png: 8 rows of tiles (the rows 8-12 branch in local_docs is for a taller sheet)
+		// blocks2.png: 8 rows of tiles
 		private const float TILESPERBLOCKS2 = 8.0f;
 
 		// row stride of grid / pgrid / blocksToRemove (8 * 8 cells)
@@ -1388,7 +1388,7 @@ namespace Sample
 
 		private const float PI = 3.14159265f;
 
-		private const int MODESELECT_CENTERY = 272;	// limeScreenHeight/2, as the animahjong touch test uses
+		private const int MODESELECT_CENTERY = 272;	// limeScreenHeight/2
 		private const float HELPERTOUCHSCALE = 1.0f;
 		private const int HELMETYOFF = 18;
 
@@ -1401,7 +1401,7 @@ namespace Sample
 
 		private const float DEBUG_FALLINGSPEED = 0.02f;
 
-		// level descriptions: hintsDisplayed slots (9, 16, 22 as in drawShopBackground; the others take the free slots)
+		// level descriptions: their hintsDisplayed slots
 		private const int NEWLEVELDESCR_TH01 = 1;
 		private const int NEWLEVELDESCR_TH02 = 3;
 		private const int NEWLEVELDESCR_TH03 = 4;
