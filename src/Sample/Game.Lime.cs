@@ -667,7 +667,7 @@ namespace Sample
 
 			loadCol.w=currentFade;
 
-			if (what > 1) limeDrawSprite(ref splashTexture,(limeScreenWidth - MAXPARTICLES) /2,(limeScreenHeight - MAXPARTICLES)/2, 256, 256, 0f, 0f, 1f, 1f, ref loadCol);
+			if (what > 1) limeDrawSprite(ref splashTexture,(limeScreenWidth - 256) /2,(limeScreenHeight - 256)/2, 256, 256, 0f, 0f, 1f, 1f, ref loadCol);
 
 			if (what == 1)
 			{
@@ -756,7 +756,7 @@ namespace Sample
 				
 			}			
 			
-			if (what==PAGE_ELEPHANT_FOUND2){
+			if (what==55){
 	
 				splashBackgroundTexture = new TEXTURE_HANDLE("splashbackground.png", 0, level, 19);
 			
@@ -790,7 +790,7 @@ namespace Sample
 	
 				meetTheAnimalsTexture = new TEXTURE_HANDLE("meettheanimals.png", 0, level, 50);
 
-				meetTheAnimalsTextTexture = new TEXTURE_HANDLE("meetthaanimalstext.png", 0, level, PAGE_MONKEY_FOUND);
+				meetTheAnimalsTextTexture = new TEXTURE_HANDLE("meetthaanimalstext.png", 0, level, 51);
 
 
 				splashChickMonkeyTexture = new TEXTURE_HANDLE("splashchickmonkeyfrog.png", 0, level, 37);

@@ -399,7 +399,7 @@ namespace Sample
 							}
 							if(pgrid[i].progress < pgrid[i].targetProgress)
 							{
-								if(isSpaceLevel())pgrid[i].progress += ACCY/limeFPSScaleFactor;
+								if(isSpaceLevel())pgrid[i].progress += 0.1f/limeFPSScaleFactor;
 								else pgrid[i].progress += (0.12f)/limeFPSScaleFactor;
 								if(pgrid[i].progress > pgrid[i].targetProgress){
 									pgrid[i].progress = pgrid[i].targetProgress;
@@ -465,7 +465,7 @@ namespace Sample
 					
 					
 					if(gameMode == 1)
-						if(currentTime > 0 && currentTime < SPLASHDELAY){
+						if(currentTime > 0 && currentTime < 5.0f*TICKSPERSEC){
 							float splash = ((rawTicks % 12)/(float)11);
 							
 							xPos += (int)(1.1f*System.Math.Sin(splash*PI*2.0f+y+x));
@@ -629,7 +629,7 @@ namespace Sample
 								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.125f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
 								break;
 							case 3:
-								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, TRAILDIV1, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
+								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.25f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
 								break;
 							case 4:
 								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.3750f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
@@ -779,11 +779,11 @@ namespace Sample
 		
 		private void drawMeter(){
 			if(meterCurrent < meterTarget){
-				meterCurrent += ACCY;
+				meterCurrent += 0.1f;
 				if(meterCurrent > meterTarget)meterCurrent = meterTarget;
 			}
 			if(meterCurrent > meterTarget){
-				meterCurrent -= ACCY;
+				meterCurrent -= 0.1f;
 				if(meterCurrent < meterTarget)meterCurrent = meterTarget;
 			}
 			
@@ -848,7 +848,7 @@ namespace Sample
 					
 					
 					limeDrawSprite(ref progressBarTexture,595, 16, 64, 512, 0, 0, 0.5f, 1, ref meterColor);
-					limeDrawSprite(ref progressBarTexture,595,NEWLEVELDESCRW-pct*512.0f, 64, pct*512.0f, 0.5f,
+					limeDrawSprite(ref progressBarTexture,595,528.0f-pct*512.0f, 64, pct*512.0f, 0.5f,
 						       0,0.5f,(float)(pct*1),
 						       ref meterColor);
 					
