@@ -267,7 +267,7 @@ namespace Sample
 			int unicodeFlag = 0;
 
 			UInt32 lastChar = 0;
-			int doFondsCheck = 0;
+			int firstPart = 0;
 			float orgX = x;
 			float totalwidth = 0;
 			int i;
@@ -280,7 +280,7 @@ namespace Sample
 
 			if (justify == 0)
 			{
-				doFondsCheck = 1;
+				firstPart = 1;
 			}
 			
 
@@ -289,7 +289,7 @@ namespace Sample
 
 			int m = (int)unicode.Length;
 			int s = 1;
-			for (int part = doFondsCheck; part<2; part++){
+			for (int part = firstPart; part<2; part++){
 				for (i = 0; i < m; i+=s)	//LP for each character in string
 				{
 					UInt32 currentChar = 0;

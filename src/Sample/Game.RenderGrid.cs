@@ -22,7 +22,7 @@ namespace Sample
 			bool moving = false;
 			short frame = 0;
 			int blockType;
-			int isx, isStatic, DIDUSECRACK;
+			int isx, isStatic, caged;
 			
 			short timer; float fadeValue;
 			
@@ -64,7 +64,7 @@ namespace Sample
 				for(y=0;y<currentHeight;y++)
 					for(x=0;x<currentWidth;x++)
 				{
-					isx=isStatic=DIDUSECRACK=0;
+					isx=isStatic=caged=0;
 					pTex = blocks1Texture;
 					
 					col.z = 1.0f; col.y = col.z; col.x = 1.0f;
@@ -94,7 +94,7 @@ namespace Sample
 					startX = (int)getStartX (scale) + ox; startY = (int)getStartY (scale) + oy;
 					
 					//caged?
-					DIDUSECRACK = pgrid[i].caged;
+					caged = pgrid[i].caged;
 					
 					if(pgrid[i].type == 10 || pgrid[i].type == 11 )
 					{
@@ -477,7 +477,7 @@ namespace Sample
 					
 					if(isx == 0){
 						//not bomb, fence, cage
-						bool plainBlock = blockType != 8 && blockType != 12 && blockType != 13 && blockType != 10 && blockType != 11 && blockType != 30 && blockType != 31 && DIDUSECRACK == 0;
+						bool plainBlock = blockType != BLOCK_CHAMELEON && blockType != BLOCK_EGG && blockType != BLOCK_EGG_CRACKED && blockType != BLOCK_ROCK && blockType != BLOCK_KEY && blockType != BLOCK_DYNAMITE && blockType != BLOCK_DYNAMITE_EXPLODING && caged == 0;
 						if(plainBlock == drawBlocks2)continue;
 						
 						limeDrawSprite(ref pTex, xPos, yPos, 90*ay*xx, 90*ay*xx, u, v, width, height, ref col);
@@ -521,7 +521,7 @@ namespace Sample
 						if(drawBlocks2 == false)drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col); //draw after block
 						
 						
-						if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*ay*xx, 90*ay*xx, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+						if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*ay*xx, 90*ay*xx, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 					}
 					
 					//draw mine indicator
@@ -534,7 +534,7 @@ namespace Sample
 							if(isx == 0){
 								limeDrawSprite(ref pTex, xPos, yPos, 90*scale, 90*scale, u, v, width, height, ref col);
 								drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col);
-								if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+								if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 							}
 						}
 						if(yPos > startY + ((currentHeight-1)*90-45)*scale){
@@ -542,7 +542,7 @@ namespace Sample
 							if(isx == 0){
 								limeDrawSprite(ref pTex, xPos, yPos, 90*scale, 90*scale, u, v, width, height, ref col);
 								drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col);
-								if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+								if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 							}
 						}
 					}

@@ -38,7 +38,7 @@ namespace Sample
 		
 		public TEXTURE_HANDLE (string fileName, int colourFormat, int useMipmaps, int index)
 		{
-			string args = "/Application/resources/" + fileName;
+			string path = "/Application/resources/" + fileName;
 
 			Name = fileName;
 			bool mipmaps = false;
@@ -47,7 +47,7 @@ namespace Sample
 				mipmaps = true;	
 			}
 
-			var newname = args.Replace("TGA", "png");
+			var newname = path.Replace("TGA", "png");
 
 			id = nextId++%10000;
 			handle = null;
