@@ -48,7 +48,7 @@ namespace Sample
 			//draw fence around our grid
 			int startX = (int)getStartX (scale) + ox; int startY = (int)getStartY (scale) + oy; //for level fence
 			
-			if(gameState == 4 || gameState == 6){
+			if(gameState == GAMESTATE_LEVELWON || gameState == GAMESTATE_PRESENTSCORE){
 				if(original == 0){
 					drawFence(startX, startY, animalOffset, scale);
 				}
@@ -203,8 +203,8 @@ namespace Sample
 												}//empty block??
 												
 												if(popup!= 0){
-													switchGameState(8);
-													levelOutcome=0x04;
+													switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+													levelOutcome=GAMESTATE_LEVELWON;
 												}//popup
 												
 											}//ispick3
@@ -318,7 +318,7 @@ namespace Sample
 					}
 					
 					
-					if(pgrid[i].progress != pgrid[i].targetProgress || gameState == 6)
+					if(pgrid[i].progress != pgrid[i].targetProgress || gameState == GAMESTATE_PRESENTSCORE)
 					{
 						
 						//in motion, what kind of motion?
@@ -496,14 +496,14 @@ namespace Sample
 								str = p.ToString();
 								DrawFONTOutline(ref Font26,ref str, xPos+(float)90*ay*xx/2.0f, yPos+(float)90*ay*xx/2.0f-15.0f, 1.0f, 1.0f, ref fadeCol);
 								
-								if(pgrid[i].data > 0)if(gameState == 3 && gamePaused == 0){
+								if(pgrid[i].data > 0)if(gameState == GAMESTATE_ENDSHUFFLE && gamePaused == 0){
 									
 									//countdown!
 									if(gamePaused == 0 && currentTime > 0)pgrid[i].data--;
 									
 									//explode?
 									if(pgrid[i].data == 0){
-										if(!settings.soundsDisabled)limePlaySound(ref sfxs[34], 1.0f, 1.0f, 0);
+										if(!settings.soundsDisabled)limePlaySound(ref sfxs[SFX_DYNAMITE], 1.0f, 1.0f, 0);
 										
 										changeBlockType(x, y, ref grid, 31);
 										
@@ -794,7 +794,7 @@ namespace Sample
 				meterTarget = 0.0f;
 			
 			//hide on gameover
-			if(gameState == 8 || gameState == 4 || gameState == 5 || gameState == 6)meterTarget = 0.0f;
+			if(gameState == GAMESTATE_GRIDS_SLIDEOUT || gameState == GAMESTATE_LEVELWON || gameState == GAMESTATE_LEVELLOSE || gameState == GAMESTATE_PRESENTSCORE)meterTarget = 0.0f;
 			
 			meterColor.z = meterColor.y = meterColor.x = 1.0f;
 			meterColor.w = meterCurrent;
@@ -805,7 +805,7 @@ namespace Sample
 			
 			if(isPick3Bonus() || isMinesweeperBonus())return;
 			
-			if(gameState == 6)return;
+			if(gameState == GAMESTATE_PRESENTSCORE)return;
 			
 			
 			

@@ -13,7 +13,7 @@ namespace Sample
 			drawBackground();
 
 			s = "MY TREASURE";
-			DrawFONTOutline(ref Font54, ref s, limeScreenWidth / 2, 40, 1, 1, ref fadeCol);
+			DrawFONTOutline(ref Font54, ref s, limeScreenWidth / 2, 40, JUSTIFY_CENTRE, 1, ref fadeCol);
 
 			// two rows of four, 640 x 256, in the middle of the screen
 			drawTreasures((limeScreenWidth - 4 * TREASURES_CELLW * 2.0f) / 2, 150, 2.0f);
