@@ -267,7 +267,7 @@ namespace Sample
 			int unicodeFlag = 0;
 
 			UInt32 lastChar = 0;
-			int doFondsCheck = 0;
+			int firstPart = 0;
 			float orgX = x;
 			float totalwidth = 0;
 			int i;
@@ -280,7 +280,7 @@ namespace Sample
 
 			if (justify == 0)
 			{
-				doFondsCheck = 1;
+				firstPart = 1;
 			}
 			
 
@@ -289,7 +289,7 @@ namespace Sample
 
 			int m = (int)unicode.Length;
 			int s = 1;
-			for (int part = doFondsCheck; part<2; part++){
+			for (int part = firstPart; part<2; part++){
 				for (i = 0; i < m; i+=s)	//LP for each character in string
 				{
 					UInt32 currentChar = 0;
@@ -667,7 +667,7 @@ namespace Sample
 
 			loadCol.w=currentFade;
 
-			if (what > 1) limeDrawSprite(ref splashTexture,(limeScreenWidth - MAXPARTICLES) /2,(limeScreenHeight - MAXPARTICLES)/2, 256, 256, 0f, 0f, 1f, 1f, ref loadCol);
+			if (what > 1) limeDrawSprite(ref splashTexture,(limeScreenWidth - 256) /2,(limeScreenHeight - 256)/2, 256, 256, 0f, 0f, 1f, 1f, ref loadCol);
 
 			if (what == 1)
 			{
@@ -756,7 +756,7 @@ namespace Sample
 				
 			}			
 			
-			if (what==PAGE_ELEPHANT_FOUND2){
+			if (what==55){
 	
 				splashBackgroundTexture = new TEXTURE_HANDLE("splashbackground.png", 0, level, 19);
 			
@@ -790,7 +790,7 @@ namespace Sample
 	
 				meetTheAnimalsTexture = new TEXTURE_HANDLE("meettheanimals.png", 0, level, 50);
 
-				meetTheAnimalsTextTexture = new TEXTURE_HANDLE("meetthaanimalstext.png", 0, level, PAGE_MONKEY_FOUND);
+				meetTheAnimalsTextTexture = new TEXTURE_HANDLE("meetthaanimalstext.png", 0, level, 51);
 
 
 				splashChickMonkeyTexture = new TEXTURE_HANDLE("splashchickmonkeyfrog.png", 0, level, 37);

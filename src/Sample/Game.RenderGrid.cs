@@ -22,7 +22,7 @@ namespace Sample
 			bool moving = false;
 			short frame = 0;
 			int blockType;
-			int isx, isStatic, DIDUSECRACK;
+			int isx, isStatic, caged;
 			
 			short timer; float fadeValue;
 			
@@ -48,7 +48,7 @@ namespace Sample
 			//draw fence around our grid
 			int startX = (int)getStartX (scale) + ox; int startY = (int)getStartY (scale) + oy; //for level fence
 			
-			if(gameState == 4 || gameState == 6){
+			if(gameState == GAMESTATE_LEVELWON || gameState == GAMESTATE_PRESENTSCORE){
 				if(original == 0){
 					drawFence(startX, startY, animalOffset, scale);
 				}
@@ -64,7 +64,7 @@ namespace Sample
 				for(y=0;y<currentHeight;y++)
 					for(x=0;x<currentWidth;x++)
 				{
-					isx=isStatic=DIDUSECRACK=0;
+					isx=isStatic=caged=0;
 					pTex = blocks1Texture;
 					
 					col.z = 1.0f; col.y = col.z; col.x = 1.0f;
@@ -94,7 +94,7 @@ namespace Sample
 					startX = (int)getStartX (scale) + ox; startY = (int)getStartY (scale) + oy;
 					
 					//caged?
-					DIDUSECRACK = pgrid[i].caged;
+					caged = pgrid[i].caged;
 					
 					if(pgrid[i].type == 10 || pgrid[i].type == 11 )
 					{
@@ -203,8 +203,8 @@ namespace Sample
 												}//empty block??
 												
 												if(popup!= 0){
-													switchGameState(8);
-													levelOutcome=0x04;
+													switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+													levelOutcome=GAMESTATE_LEVELWON;
 												}//popup
 												
 											}//ispick3
@@ -318,7 +318,7 @@ namespace Sample
 					}
 					
 					
-					if(pgrid[i].progress != pgrid[i].targetProgress || gameState == 6)
+					if(pgrid[i].progress != pgrid[i].targetProgress || gameState == GAMESTATE_PRESENTSCORE)
 					{
 						
 						//in motion, what kind of motion?
@@ -399,7 +399,7 @@ namespace Sample
 							}
 							if(pgrid[i].progress < pgrid[i].targetProgress)
 							{
-								if(isSpaceLevel())pgrid[i].progress += ACCY/limeFPSScaleFactor;
+								if(isSpaceLevel())pgrid[i].progress += 0.1f/limeFPSScaleFactor;
 								else pgrid[i].progress += (0.12f)/limeFPSScaleFactor;
 								if(pgrid[i].progress > pgrid[i].targetProgress){
 									pgrid[i].progress = pgrid[i].targetProgress;
@@ -465,7 +465,7 @@ namespace Sample
 					
 					
 					if(gameMode == 1)
-						if(currentTime > 0 && currentTime < SPLASHDELAY){
+						if(currentTime > 0 && currentTime < 5.0f*TICKSPERSEC){
 							float splash = ((rawTicks % 12)/(float)11);
 							
 							xPos += (int)(1.1f*System.Math.Sin(splash*PI*2.0f+y+x));
@@ -477,7 +477,7 @@ namespace Sample
 					
 					if(isx == 0){
 						//not bomb, fence, cage
-						bool plainBlock = blockType != 8 && blockType != 12 && blockType != 13 && blockType != 10 && blockType != 11 && blockType != 30 && blockType != 31 && DIDUSECRACK == 0;
+						bool plainBlock = blockType != BLOCK_CHAMELEON && blockType != BLOCK_EGG && blockType != BLOCK_EGG_CRACKED && blockType != BLOCK_ROCK && blockType != BLOCK_KEY && blockType != BLOCK_DYNAMITE && blockType != BLOCK_DYNAMITE_EXPLODING && caged == 0;
 						if(plainBlock == drawBlocks2)continue;
 						
 						limeDrawSprite(ref pTex, xPos, yPos, 90*ay*xx, 90*ay*xx, u, v, width, height, ref col);
@@ -496,14 +496,14 @@ namespace Sample
 								str = p.ToString();
 								DrawFONTOutline(ref Font26,ref str, xPos+(float)90*ay*xx/2.0f, yPos+(float)90*ay*xx/2.0f-15.0f, 1.0f, 1.0f, ref fadeCol);
 								
-								if(pgrid[i].data > 0)if(gameState == 3 && gamePaused == 0){
+								if(pgrid[i].data > 0)if(gameState == GAMESTATE_ENDSHUFFLE && gamePaused == 0){
 									
 									//countdown!
 									if(gamePaused == 0 && currentTime > 0)pgrid[i].data--;
 									
 									//explode?
 									if(pgrid[i].data == 0){
-										if(!settings.soundsDisabled)limePlaySound(ref sfxs[34], 1.0f, 1.0f, 0);
+										if(!settings.soundsDisabled)limePlaySound(ref sfxs[SFX_DYNAMITE], 1.0f, 1.0f, 0);
 										
 										changeBlockType(x, y, ref grid, 31);
 										
@@ -521,7 +521,7 @@ namespace Sample
 						if(drawBlocks2 == false)drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col); //draw after block
 						
 						
-						if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*ay*xx, 90*ay*xx, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+						if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*ay*xx, 90*ay*xx, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 					}
 					
 					//draw mine indicator
@@ -534,7 +534,7 @@ namespace Sample
 							if(isx == 0){
 								limeDrawSprite(ref pTex, xPos, yPos, 90*scale, 90*scale, u, v, width, height, ref col);
 								drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col);
-								if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+								if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 							}
 						}
 						if(yPos > startY + ((currentHeight-1)*90-45)*scale){
@@ -542,7 +542,7 @@ namespace Sample
 							if(isx == 0){
 								limeDrawSprite(ref pTex, xPos, yPos, 90*scale, 90*scale, u, v, width, height, ref col);
 								drawHelmets(pgrid[i].type, xPos, yPos, scale, ay, xx, ref col);
-								if(DIDUSECRACK != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
+								if(caged != 0)limeDrawSprite(ref blocks2Texture, xPos, yPos, 90*scale, 90*scale, 0.125f, 6f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref col);
 							}
 						}
 					}
@@ -629,7 +629,7 @@ namespace Sample
 								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.125f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
 								break;
 							case 3:
-								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, TRAILDIV1, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
+								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.25f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
 								break;
 							case 4:
 								limeDrawSprite(ref blocks2Texture, x, y, 90, 90, 0.3750f, 4f/TILESPERBLOCKS2, 0.125f, 1.0f/TILESPERBLOCKS2, ref fCol);
@@ -779,11 +779,11 @@ namespace Sample
 		
 		private void drawMeter(){
 			if(meterCurrent < meterTarget){
-				meterCurrent += ACCY;
+				meterCurrent += 0.1f;
 				if(meterCurrent > meterTarget)meterCurrent = meterTarget;
 			}
 			if(meterCurrent > meterTarget){
-				meterCurrent -= ACCY;
+				meterCurrent -= 0.1f;
 				if(meterCurrent < meterTarget)meterCurrent = meterTarget;
 			}
 			
@@ -794,7 +794,7 @@ namespace Sample
 				meterTarget = 0.0f;
 			
 			//hide on gameover
-			if(gameState == 8 || gameState == 4 || gameState == 5 || gameState == 6)meterTarget = 0.0f;
+			if(gameState == GAMESTATE_GRIDS_SLIDEOUT || gameState == GAMESTATE_LEVELWON || gameState == GAMESTATE_LEVELLOSE || gameState == GAMESTATE_PRESENTSCORE)meterTarget = 0.0f;
 			
 			meterColor.z = meterColor.y = meterColor.x = 1.0f;
 			meterColor.w = meterCurrent;
@@ -805,7 +805,7 @@ namespace Sample
 			
 			if(isPick3Bonus() || isMinesweeperBonus())return;
 			
-			if(gameState == 6)return;
+			if(gameState == GAMESTATE_PRESENTSCORE)return;
 			
 			
 			
@@ -848,7 +848,7 @@ namespace Sample
 					
 					
 					limeDrawSprite(ref progressBarTexture,595, 16, 64, 512, 0, 0, 0.5f, 1, ref meterColor);
-					limeDrawSprite(ref progressBarTexture,595,NEWLEVELDESCRW-pct*512.0f, 64, pct*512.0f, 0.5f,
+					limeDrawSprite(ref progressBarTexture,595,528.0f-pct*512.0f, 64, pct*512.0f, 0.5f,
 						       0,0.5f,(float)(pct*1),
 						       ref meterColor);
 					
