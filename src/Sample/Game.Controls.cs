@@ -24,10 +24,10 @@ namespace Sample
 			{
 				freemodeHiscore = totalScore;
 			}
-			if (currentScore > Game.MONEYEY)
+			if (currentScore > 100)
 			{
-				totalScore += Game.MONEYEY;
-				currentScore -= Game.MONEYEY;
+				totalScore += 100;
+				currentScore -= 100;
 			}
 			else if (currentScore > 10)
 			{
@@ -64,7 +64,7 @@ namespace Sample
 					{
 						if (this.gameState == 6)
 						{
-							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, Game.TRAILDIV3, 0.0625f, 0.125f, ref this.fadeCol);
+							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, 0.75f, 0.0625f, 0.125f, ref this.fadeCol);
 							this.str = "X" + this.currencyCounter.ToString();
 							if (this.currencyCounter < this.targetCurrency)
 							{
@@ -72,7 +72,7 @@ namespace Sample
 								{
 									limePlaySound(ref this.sfxs[45], 1f, 1f, 0);
 								}
-								if (this.targetCurrency - this.currencyCounter > Game.SPLASHDELAY)
+								if (this.targetCurrency - this.currencyCounter > 300f)
 								{
 									this.currencyCounter += 10f;
 								}
@@ -130,7 +130,7 @@ namespace Sample
 								}
 								if (!this.settings.musicDisabled)
 								{
-									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
 								limeStopSound(ref this.sfxs[45]);
 								break;
@@ -143,7 +143,7 @@ namespace Sample
 								}
 								if (!this.settings.musicDisabled)
 								{
-									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
 								limeStopSound(ref this.sfxs[45]);
 								break;
@@ -184,7 +184,7 @@ namespace Sample
 							}
 							if (!this.settings.musicDisabled)
 							{
-								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
 							limeStopSound(ref this.sfxs[45]);
 							this.stopFireworks();
@@ -198,7 +198,7 @@ namespace Sample
 							}
 							if (!this.settings.musicDisabled)
 							{
-								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
 							limeStopSound(ref this.sfxs[45]);
 							this.stopFireworks();

@@ -279,7 +279,7 @@ namespace Sample
 		private void playShriek(int shriek, int ignorePrev)
 		{
 			int a_ind = -1;
-			int r = random.Next() % MONEYEY;
+			int r = random.Next() % 100;
 			if (ignorePrev != 0)
 				r = 1;
 
@@ -376,7 +376,7 @@ namespace Sample
 					return 137;
 				}
 				else
-					return PAGE_SHOP_BUY_ITEMS;
+					return 47;
 			}
 			else
 			{
@@ -496,7 +496,7 @@ namespace Sample
 						stealAllCows();
 						if (gamePaused == 0)
 						{
-							limeDrawSprite(ref scaledTexture, xx - 64, yy - 64, 128, 128, TRAILDIV1, 2.0f / 3, 1.0f / 8, 1.0f / 6, ref fadeCol);
+							limeDrawSprite(ref scaledTexture, xx - 64, yy - 64, 128, 128, 0.25f, 2.0f / 3, 1.0f / 8, 1.0f / 6, ref fadeCol);
 
 							UFOProgress += (0.005f) / limeFPSScaleFactor;
 							if (UFOProgress > 1)
@@ -594,7 +594,7 @@ namespace Sample
 				if (currentMaxTime == 0)
 					score = 0;
 				else
-					score = (int)(currentWidth * currentHeight * MONEYEY * 10 * (currentMaxTime - currentTime) / currentMaxTime);
+					score = (int)(currentWidth * currentHeight * 100 * 10 * (currentMaxTime - currentTime) / currentMaxTime);
 
 				if (score < 0) score = 0;
 
@@ -607,7 +607,7 @@ namespace Sample
 					str = "BEST SCORE: " + levelLocks[currentLevel].score.ToString();
 					DrawFONTOutline(ref Font26, ref str, 630, 55, 0, 1, ref fCol);
 
-					str = "BEST TIME: " + (levelLocks[currentLevel].time / UFO_TIMER).ToString() + ":" + ((levelLocks[currentLevel].time / 60) % 60).ToString("00");
+					str = "BEST TIME: " + (levelLocks[currentLevel].time / 3600).ToString() + ":" + ((levelLocks[currentLevel].time / 60) % 60).ToString("00");
 					DrawFONTOutline(ref Font26, ref str, 630, 155, 0, 1, ref fCol);
 				}
 				else
@@ -618,13 +618,13 @@ namespace Sample
 					DrawFONTOutline(ref Font26, ref str, 630, 155, 0, 1, ref fCol);
 				}
 				str = ":";
-				DrawFONTOutline(ref Font54, ref str, 830, SMALL_GRID_DELAY, 1, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 830, 100, 1, 1, ref fCol);
 				str = (((int)currentTime / 60) % 60).ToString("00");
-				DrawFONTOutline(ref Font54, ref str, 833, SMALL_GRID_DELAY, 0, 1, ref fCol);
-				str = ((int)currentTime / UFO_TIMER).ToString();
-				DrawFONTOutline(ref Font54, ref str, 827, SMALL_GRID_DELAY, 2, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 833, 100, 0, 1, ref fCol);
+				str = ((int)currentTime / 3600).ToString();
+				DrawFONTOutline(ref Font54, ref str, 827, 100, 2, 1, ref fCol);
 				str = "TIME:";
-				DrawFONTOutline(ref Font54, ref str, 630, SMALL_GRID_DELAY, 0, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 630, 100, 0, 1, ref fCol);
 			}
 
 			else if (gameMode == 1)
@@ -654,7 +654,7 @@ namespace Sample
 				DrawFONTOutline(ref Font54, ref str, 870, 65, 1, 1, ref fCol);
 				str = (((int)currentTime / 60) % 60).ToString("00");
 				DrawFONTOutline(ref Font54, ref str, 873, 65, 0, 1, ref fCol);
-				str = ((int)currentTime / UFO_TIMER).ToString();
+				str = ((int)currentTime / 3600).ToString();
 				DrawFONTOutline(ref Font54, ref str, 867, 65, 2, 1, ref fCol);
 
 				str = "LEVEL:";
@@ -766,7 +766,7 @@ namespace Sample
 					{
 						newX = (int)(posx + movx * f);
 						newY = (int)(posy + movy * f);
-						size = (int)(90 + f * TRAILDIV3 * 90);
+						size = (int)(90 + f * 0.75f * 90);
 					}
 				}
 				else if (progress < 0.7)

@@ -20,7 +20,7 @@ namespace Sample
     		// if regen event with eggs in play is on, populate alien will alway return 1
     		if (isEggstatic()) populate_alien = 1;
     			
-    		if (totalBlocksCleared < MONEYEY) {
+    		if (totalBlocksCleared < 100) {
     			t = 5;
     		} else 		if (totalBlocksCleared < 200) {
     			t = 6;
@@ -57,7 +57,7 @@ namespace Sample
 		    				int alienRandomizer = 5;
 		    				if (activeItems[3] != 0.0f) 
 		    					alienRandomizer = 101;
-		    				if ((random.Next()%MONEYEY) < alienRandomizer) {
+		    				if ((random.Next()%100) < alienRandomizer) {
 		    					fallingBuffer[k].type = 8;
 		    					eggNum++;
 		    				}
@@ -72,17 +72,17 @@ namespace Sample
     					fallingBuffer[k].type = 10;
     				}
     			} else if (m < 700) { // CAGE
-    				if ((random.Next()%MONEYEY) < 20) 
+    				if ((random.Next()%100) < 20) 
     				if (countCaged() < levels[currentStage].maxCages) {
     					fallingBuffer[k].caged = 1;
     				}
     			} else if (m < 850) { // KEY
-    				if ((random.Next()%MONEYEY) < 20) 
+    				if ((random.Next()%100) < 20) 
     				if (countBlocksOfType(11) < levels[currentStage].maxKeys) {
     					fallingBuffer[k].type = 11;
     				}
     			} else if (m < 1000) { // EGG
-    				if ((random.Next()%MONEYEY) < 20 || populate_alien != 0) 
+    				if ((random.Next()%100) < 20 || populate_alien != 0) 
     				if (countBlocksOfType(12) < levels[currentStage].maxEggs || populate_alien != 0) {
     					fallingBuffer[k].type = 12;	
     					fallingBuffer[k].frame = 0;
@@ -102,7 +102,7 @@ namespace Sample
     	private int getTreasure(int x, int y)
     	{
     		int  t = 0;
-    		int  n = random.Next()%MONEYEY;
+    		int  n = random.Next()%100;
     		bool populationControl=false;
     		
     		if (n < 8 || populationControl) {//this range
@@ -146,7 +146,7 @@ namespace Sample
     			t = 2;
     			savegame.treasures[2]++;
     			gainedTreasures[2]++;
-    			insertFlyingCurrency(2,0,x,y, 725.0f, SMALL_GRID_DELAY, SMALL_GRID_DELAY);
+    			insertFlyingCurrency(TREASURE_CURRENCY,0,x,y, MONEYEX, MONEYEY, 100);
     		} else if (n < 58) {
     			t = 4;
     			savegame.treasures[4]++;
@@ -233,7 +233,7 @@ namespace Sample
 
 	    			if (calculateCentre(ref sx, ref sy) == 1) {
 						if (ty != 0) {
-							insertFlyingCurrency(2, 0, sx,sy, 725.0f, SMALL_GRID_DELAY, ty*comboNum);
+							insertFlyingCurrency(TREASURE_CURRENCY, 0, sx,sy, MONEYEX, MONEYEY, ty*comboNum);
 						}
 	    				
 		    			str = "X";
@@ -412,7 +412,7 @@ namespace Sample
     		    breakCage(getXForBlock(x),getYForBlock(y), 3);
     			
    		    	insertFallingObject(getXForBlock(x), getYForBlock(y),getXForBlock(x), getYForBlock(y) + 480, 1, 0, 0.0f);
-    			addMoneyAt(x,y,MONEYEY);
+    			addMoneyAt(x,y,100);
     			r = getTreasure((int)getXForBlock(x), (int)getYForBlock(y));
                 insertTreasure(r, (int)getXForBlock(x), (int)getYForBlock(y));
                 if (!settings.soundsDisabled) limePlaySound(ref sfxs[32], 1.0f, 1.0f, 0);
