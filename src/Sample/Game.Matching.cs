@@ -14,7 +14,7 @@ namespace Sample
     	{
     		int  populate_alien = 0;
     		int  k, m, t;
-    		int eggNum = 0;
+    		int chameleonCount = 0;
     		int sunErected = 1;
 
     		// if regen event with eggs in play is on, populate alien will alway return 1
@@ -38,7 +38,7 @@ namespace Sample
     			t = levels[currentStage].maxAnimals;
     		}
 
-    		eggNum = countChameleons();
+    		chameleonCount = countChameleons();
     		
     		for(k=0;k < currentWidth; k++) if (fallingBuffer[k].type == -1) {
     			fallingBuffer[k].clear();
@@ -51,15 +51,15 @@ namespace Sample
     			fallingBuffer[k].targetY = 0.0f;
     			m = random.Next()%1000;
     			if (populate_alien != 0) m = 999;
-    			if (m < 300  || (activeItems[3] != 0.0f && eggNum == 0)) {
+    			if (m < 300  || (activeItems[3] != 0.0f && chameleonCount == 0)) {
     				if (t >= 9 || activeItems[3] != 0.0f || sunErected != 0) {
-	    				if (eggNum == 0) {
+	    				if (chameleonCount == 0) {
 		    				int alienRandomizer = 5;
 		    				if (activeItems[3] != 0.0f) 
 		    					alienRandomizer = 101;
 		    				if ((random.Next()%100) < alienRandomizer) {
 		    					fallingBuffer[k].type = 8;
-		    					eggNum++;
+		    					chameleonCount++;
 		    				}
 	    				}
     				}
@@ -67,7 +67,7 @@ namespace Sample
     				if (random.Next()%1000 > 900) 
     				if (countBlocksOfType(10) < levels[currentStage].maxRocks) {
     					if (fallingBuffer[k].type == 8) {
-    						eggNum--;
+    						chameleonCount--;
     					}
     					fallingBuffer[k].type = 10;
     				}
