@@ -68,9 +68,9 @@ namespace Sample
 							this.str = "X" + this.currencyCounter.ToString();
 							if (this.currencyCounter < this.targetCurrency)
 							{
-								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !limeIsPlaying(ref this.sfxs[45]))
+								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !limeIsPlaying(ref this.sfxs[SFX_COINS]))
 								{
-									limePlaySound(ref this.sfxs[45], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_COINS], 1f, 1f, 0);
 								}
 								if (this.targetCurrency - this.currencyCounter > 300f)
 								{
@@ -83,7 +83,7 @@ namespace Sample
 								if (this.currencyCounter >= this.targetCurrency)
 								{
 									this.currencyCounter = this.targetCurrency;
-									limeStopSound(ref this.sfxs[45]);
+									limeStopSound(ref this.sfxs[SFX_COINS]);
 								}
 							}
 							this.DrawFONTOutline(ref this.Font54, ref this.str, 445f, 462f, 0f, 1f, ref this.fadeCol);
@@ -126,26 +126,26 @@ namespace Sample
 								this.nextAction = 28;
 								if (!this.settings.soundsDisabled)
 								{
-									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
 									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
-								limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[SFX_COINS]);
 								break;
 							case 25:
 								this.targetFade = 1f;
 								this.nextAction = 25;
 								if (!this.settings.soundsDisabled)
 								{
-									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
 									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
-								limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[SFX_COINS]);
 								break;
 							}
 						}
@@ -180,13 +180,13 @@ namespace Sample
 							this.nextAction = 9;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
 								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
-							limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[SFX_COINS]);
 							this.stopFireworks();
 							break;
 						case 18:
@@ -194,13 +194,13 @@ namespace Sample
 							this.nextAction = 18;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
 								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
-							limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[SFX_COINS]);
 							this.stopFireworks();
 							break;
 						}
@@ -365,7 +365,7 @@ namespace Sample
 										buttonsArray[i].delay = 10;
 										if (!this.settings.soundsDisabled)
 										{
-											limePlaySound(ref this.sfxs[30], 1f, 1f, 0);
+											limePlaySound(ref this.sfxs[SFX_MENU_NAV], 1f, 1f, 0);
 										}
 										result = buttonsArray[i].id;
 										return result;
@@ -659,7 +659,7 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 				}
 			}
 			else
@@ -859,7 +859,7 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 				}
 			}
 			if (this.getEggsLeft() + this.minesweeperCobrasFound <= levelDefs[this.currentStage].cobras || allCobrasFound != 0)
@@ -972,7 +972,7 @@ namespace Sample
 						this.grid[col + row * 8].updateEvery = 10;
 						if (!this.settings.soundsDisabled)
 						{
-							limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+							limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 						}
 						return;
 					}
@@ -1022,7 +1022,7 @@ namespace Sample
 							this.grid[col + row * 8].updateEvery = 10;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 							}
 						}
 					}

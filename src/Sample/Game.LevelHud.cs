@@ -463,7 +463,7 @@ namespace Sample
 					}
 					limeStopTune();
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[42], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_STAGEFAILED], 1, 1, 0);
 				}
 				if (comboTimer > 0)
 				{
@@ -485,7 +485,7 @@ namespace Sample
 								spawnUFO = 2;
 								UFOProgress = 0;
 								if (!settings.soundsDisabled)
-									limePlaySound(ref sfxs[39], 1, 0.5f, 1);
+									limePlaySound(ref sfxs[SFX_SPACESHIP_LOOP], 1, 0.5f, 1);
 							}
 					}
 					else if (spawnUFO == 2)
@@ -503,7 +503,7 @@ namespace Sample
 							{
 								spawnUFO = 0;
 								UFOTimer = UFO_TIMER;
-								limeStopSound(ref sfxs[39]);
+								limeStopSound(ref sfxs[SFX_SPACESHIP_LOOP]);
 							}
 						}
 					}
@@ -535,7 +535,7 @@ namespace Sample
 
 							limeStopTune();
 							if (!settings.soundsDisabled)
-								limePlaySound(ref sfxs[42], 1, 1, 0);
+								limePlaySound(ref sfxs[SFX_STAGEFAILED], 1, 1, 0);
 						}
 					}
 
@@ -722,7 +722,7 @@ namespace Sample
 						case 6:
 						case 7:
 							if (!settings.soundsDisabled)
-								limePlaySound(ref sfxs[32], 1, 1, 0);
+								limePlaySound(ref sfxs[SFX_TREASURE], 1, 1, 0);
 							break;
 					}
 					break;

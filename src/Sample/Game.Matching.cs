@@ -415,7 +415,7 @@ namespace Sample
     			addMoneyAt(x,y,100);
     			r = getTreasure((int)getXForBlock(x), (int)getYForBlock(y));
                 insertTreasure(r, (int)getXForBlock(x), (int)getYForBlock(y));
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[32], 1.0f, 1.0f, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_TREASURE], 1.0f, 1.0f, 0);
     		}
     		return removeBloco;
     	}
@@ -470,7 +470,7 @@ namespace Sample
                 // Insert that flying dino part!
                 insertFallingObject(getXForBlock(x), getYForBlock(y), partX + (DINOSC/2.0f), partY + (DINOSC/2.0f), 5, dinoPartToGet, 0.0f);
                 
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
                 addMoneyAt(x, y, 500);
 
                 insertScoreNotification((int)getXForBlock(x), (int)getYForBlock(y), 500, 500, 1);
@@ -564,7 +564,7 @@ namespace Sample
     			pgrid[x + (y*MAX_LEVEL_X)].type = 13;
     			pgrid[x + (y*MAX_LEVEL_X)].frame = 1;
     			pgrid[x + (y*MAX_LEVEL_X)].updateEvery = 10;
-    			if (!settings.soundsDisabled) limePlaySound(ref sfxs[35], 1.0f, 1.0f, 0);
+    			if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_EGGCRACK], 1.0f, 1.0f, 0);
     		} 
     	}
     	
