@@ -62,7 +62,7 @@ namespace Sample
 					this.drawTreasures(320f + this.th_x, this.th_y, this.th_s);
 					if (!(this.shopDraw != 0 && (this.shopThisPage == 46 || this.shopThisPage == 45 || this.shopThisPage == PAGE_SHOP_BUY_ITEMS)))
 					{
-						if (this.gameState == 6)
+						if (this.gameState == GAMESTATE_PRESENTSCORE)
 						{
 							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, 0.75f, 0.0625f, 0.125f, ref this.fadeCol);
 							this.str = "X" + this.currencyCounter.ToString();
@@ -91,9 +91,9 @@ namespace Sample
 					}
 					this.fCol.x = (this.fCol.y = (this.fCol.z = 1f));
 					this.fCol.w = this.currentFade;
-					if (this.levelOutcome != 5)
+					if (this.levelOutcome != GAMESTATE_LEVELLOSE)
 					{
-						if (this.levelOutcome == 4)
+						if (this.levelOutcome == GAMESTATE_LEVELWON)
 						{
 							int lastLevel = 0;
 							if (this.currentWorld == 5)
@@ -211,13 +211,13 @@ namespace Sample
 						if (this.currentFade == 0f && this.targetFade == 0f)
 						{
 							this.nextAction = 0;
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 						}
 						break;
 					case 18:
 						this.nextAction = 0;
-						this.switchGameState(7);
+						this.switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 						this.targetFade = 1f;
 						this.totalScore = this.replayTotalScore;
 						this.currentScore = this.replayCurrentScore;
@@ -247,11 +247,11 @@ namespace Sample
 						this.nextAction = 0;
 						if (this.currentStage == 0)
 						{
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 							return;
 						}
-						this.switchGameState(7);
+						this.switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 						this.targetFade = 1f;
 						int hintIndex = this.isNewLevelDescription(1);
 						if (hintIndex != 0 && this.savegame.hintsDisplayed[hintIndex] == 0)
@@ -277,7 +277,7 @@ namespace Sample
 								}
 							}
 							this.nextAction = 0;
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 							this.savegame.lastWorld = (this.lastWorld = this.currentWorld);
 							this.savegame.lastStage = (this.lastStage = this.currentStage);
@@ -864,8 +864,8 @@ namespace Sample
 			}
 			if (this.getEggsLeft() + this.minesweeperCobrasFound <= levelDefs[this.currentStage].cobras || allCobrasFound != 0)
 			{
-				this.switchGameState(8);
-				this.levelOutcome = 4;
+				this.switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+				this.levelOutcome = GAMESTATE_LEVELWON;
 				if (this.minesweeperCobrasFound == 0)
 				{
 					this.minesweeperOutcome = 0;

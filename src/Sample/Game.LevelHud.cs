@@ -233,7 +233,7 @@ namespace Sample
 
 		private void updateAnimSlots()
 		{
-			if (gameState != 3)
+			if (gameState != GAMESTATE_ENDSHUFFLE)
 				return;
 			for (int x = 0; x < currentAnimSlots; x++)
 			{
@@ -432,7 +432,7 @@ namespace Sample
 
 			if (gameMode == 0)
 			{
-				if (gameState == 3)
+				if (gameState == GAMESTATE_ENDSHUFFLE)
 				{
 					currentTime += 1.0f / (limeFPSScaleFactor);
 				}
@@ -440,20 +440,20 @@ namespace Sample
 
 			else if (gameMode == 1)
 			{
-				if (gameState == 3)
+				if (gameState == GAMESTATE_ENDSHUFFLE)
 				{
 					if (activeItems[0] == 0)
 						currentTime -= 1.0f / (limeFPSScaleFactor);
 
 				}
-				if (currentTime < 0 && levelOutcome != 8)
+				if (currentTime < 0 && levelOutcome != GAMESTATE_GRIDS_SLIDEOUT)
 				{
 					currentTime = 0;
-					switchGameState(8);
-					levelOutcome = 5;
+					switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+					levelOutcome = GAMESTATE_LEVELLOSE;
 					if (isMinesweeperBonus() || isPick3Bonus())
 					{
-						levelOutcome = 4;
+						levelOutcome = GAMESTATE_LEVELWON;
 						pick3BonusOutcome = 0;
 						minesweeperOutcome = 0;
 					}
@@ -509,7 +509,7 @@ namespace Sample
 					}
 					else
 					{
-						if (gamePaused == 0 && gameState == 3)
+						if (gamePaused == 0 && gameState == GAMESTATE_ENDSHUFFLE)
 						{
 							UFOTimer -= 1.0f / (limeFPSScaleFactor);
 							if (UFOTimer < 0)
@@ -523,14 +523,14 @@ namespace Sample
 			}
 			else if (gameMode == 2)
 			{
-				if (gameState == 21)
+				if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 					if (currentTime > 0)
 					{
 						currentTime -= 1.0f / (limeFPSScaleFactor);
 						if (currentTime <= 0)
 						{
 							animahjong_levelOutcome = 1;
-							switchGameState(24);
+							switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_LOST);
 							saveData();
 
 							limeStopTune();
@@ -639,7 +639,7 @@ namespace Sample
 			{
 				int score = currentScore;
 				if (!isShopShowing() && gamePaused == 0)
-					if (gameState == 21)
+					if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 						if (currentScore > 0)
 						{
 							currentScore--;
@@ -665,7 +665,7 @@ namespace Sample
 
 			if (gameMode == 0)
 			{
-				if (gameState != 3 || gamePaused != 0)
+				if (gameState != GAMESTATE_ENDSHUFFLE || gamePaused != 0)
 				{
 					fCol.x = fCol.y = fCol.z = 1;
 					fCol.w = 0.2f * currentFade;
@@ -683,7 +683,7 @@ namespace Sample
 				}
 				else
 				{
-					if (gameState != 3 || gamePaused != 0)
+					if (gameState != GAMESTATE_ENDSHUFFLE || gamePaused != 0)
 					{
 						fCol.x = fCol.y = fCol.z = 1;
 					}
@@ -692,7 +692,7 @@ namespace Sample
 			}
 			else if (gameMode == 2)
 			{
-				if (gameState != 21 || gamePaused != 0)
+				if (gameState != GAMESTATE_ANIMAHJONG_PLAY || gamePaused != 0)
 				{
 					fCol.x = fCol.y = fCol.z = 1;
 				}
