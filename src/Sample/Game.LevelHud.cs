@@ -286,59 +286,59 @@ namespace Sample
 			if (r < 10)
 				switch (shriek)
 				{
-					case 0: a_ind = 4;	break;
-					case 1: a_ind = 18;break;
-					case 2: a_ind = 17;break;
-					case 3: a_ind = 6;break;
+					case BLOCK0: a_ind = SFX_CAT;	break;
+					case BLOCK1: a_ind = SFX_PANDA;break;
+					case BLOCK2: a_ind = SFX_MOUSE;break;
+					case BLOCK3: a_ind = SFX_CHICK;break;
 				
-					case 4: a_ind = 19;break;
-					case 5: a_ind = 12;break;
-					case 6: a_ind = 11;break;
-					case 7: a_ind = 16;break;
+					case BLOCK4: a_ind = SFX_PARROT;break;
+					case BLOCK5: a_ind = SFX_FROG;break;
+					case BLOCK6: a_ind = SFX_ELEPHANT;break;
+					case BLOCK7: a_ind = SFX_MONKEY;break;
 				
-					case 8: a_ind = 5;break;
+					case BLOCK_CHAMELEON: a_ind = SFX_CHAMELEON;break;
 				
-					case 14: a_ind = 20;break;
-					case 15: a_ind = 21;break;
+					case BLOCK_PENGUIN: a_ind = SFX_PENGUIN;break;
+					case BLOCK_PIG: a_ind = SFX_PIG;break;
 				
-					case 17: a_ind = 10;break;
+					case BLOCK_EAGLE: a_ind = SFX_EAGLE;break;
 				
-					case 18: a_ind = 13;break;
+					case BLOCK_HIPPO: a_ind = SFX_HIPPO;break;
 				
-					case 19: a_ind = 7;break;
+					case BLOCK_COBRA: a_ind = SFX_COBRA;break;
 				
-					case 20: a_ind = 29;break;
-					case 21: a_ind = 22;break;
+					case BLOCK_ZEBRA: a_ind = SFX_ZEBRA;break;
+					case BLOCK_WHITE_BEAR: a_ind = SFX_POLAR_BEAR;break;
 				
-					case 22: a_ind = 14;break;
+					case BLOCK_LION: a_ind = SFX_LION;break;
 				
-					case 24: a_ind = 2;break;
+					case BLOCK_BAT: a_ind = SFX_BAT;break;
 				
-					case 25: a_ind = 15;break;
+					case BLOCK_MEERKAT: a_ind = SFX_MEERKAT;break;
 				
-					case 26: a_ind = 26;break;
+					case BLOCK_WALRUS: a_ind = SFX_WALRUS;break;
 				
-					case 27: a_ind = 8;break;
+					case BLOCK_COW: a_ind = SFX_COW;break;
 				
-					case 28: a_ind = 25;break;
+					case BLOCK_SHEEP: a_ind = SFX_SHEEP;break;
 				
-					case 29: a_ind = 23;break;
+					case BLOCK_RHINO: a_ind = SFX_RHINO;break;
 				
-					case 33: a_ind = 1;break;
+					case BLOCK_SNOWFOX: a_ind = SFX_ARCTIC_FOX;break;
 				
-					case 34: a_ind = 24;break;
+					case BLOCK_SEAL: a_ind = SFX_SEAL;break;
 				
-					case 35: a_ind = 27;break;
+					case BLOCK_ORCA: a_ind = SFX_WHALE;break;
 				
-					case 36: a_ind = 3;break;
+					case BLOCK_BEAR: a_ind = SFX_BEAR;break;
 				
-					case 38: a_ind = 28;break;
+					case BLOCK_WOLF: a_ind = SFX_WOLF;break;
 				
-					case 42: a_ind = 0;break;
+					case BLOCK_ALIEN_GREEN: a_ind = SFX_ALIEN;break;
 				
-					case 16: a_ind = 33;break;
+					case BLOCK_CROCODILE: a_ind = SFX_CROCODILE;break;
 				
-					case 45: a_ind = 9;break;
+					case BLOCK_BAXTER: a_ind = SFX_DOG;break;
 				}
 
 			if (a_ind != lastShriek || ignorePrev != 0)
