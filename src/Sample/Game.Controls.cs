@@ -543,7 +543,7 @@ namespace Sample
 									int row = (int)(pos / (90f * scale));
 									if (row < this.currentHeight && row >= 0)
 									{
-										if (howManyBlocksInRow(row, ref this.grid, 10) == 0)
+										if (howManyBlocksInRow(row, ref this.grid, BLOCK_ROCK) == 0)
 										{
 											this.lockAxis = 1;
 											this.rows[row] = (short)(dx * 4);
@@ -581,7 +581,7 @@ namespace Sample
 									int col = (int)(pos / (90f * scale));
 									if (col < this.currentWidth && col >= 0)
 									{
-										if (howManyBlocksInColumn(col, ref this.grid, 10) == 0)
+										if (howManyBlocksInColumn(col, ref this.grid, BLOCK_ROCK) == 0)
 										{
 											this.lockAxis = 2;
 											this.cols[col] = (short)(dy * 4);

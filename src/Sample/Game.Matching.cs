@@ -125,11 +125,11 @@ namespace Sample
     					resetTouch();
     				}
     				if (t == 7) {
-    					gainedTreasures[7]++;
+    					gainedTreasures[TREASURE_MONKEY]++;
     					savegame.treasures[7]++;
     				}
     				if (t == 5) {
-    					gainedTreasures[5]++;
+    					gainedTreasures[TREASURE_ELEPHANT]++;
     					savegame.treasures[5]++;
     				}
     				
@@ -201,7 +201,7 @@ namespace Sample
     							playShriek(k, 1);
     						}
     					}
-    					if (k != 10 && k < 32) {
+    					if (k != BLOCK_ROCK && k < 32) {
     						savegame.typesSaved |= (1 << k);
     					}
     					if (k == 8 || k == 44) {
