@@ -24,10 +24,10 @@ namespace Sample
 			{
 				freemodeHiscore = totalScore;
 			}
-			if (currentScore > Game.MONEYEY)
+			if (currentScore > 100)
 			{
-				totalScore += Game.MONEYEY;
-				currentScore -= Game.MONEYEY;
+				totalScore += 100;
+				currentScore -= 100;
 			}
 			else if (currentScore > 10)
 			{
@@ -62,17 +62,17 @@ namespace Sample
 					this.drawTreasures(320f + this.th_x, this.th_y, this.th_s);
 					if (!(this.shopDraw != 0 && (this.shopThisPage == 46 || this.shopThisPage == 45 || this.shopThisPage == PAGE_SHOP_BUY_ITEMS)))
 					{
-						if (this.gameState == 6)
+						if (this.gameState == GAMESTATE_PRESENTSCORE)
 						{
-							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, Game.TRAILDIV3, 0.0625f, 0.125f, ref this.fadeCol);
+							limeDrawSprite(ref this.treasureChestBlackedOutTexture, 380f, 466f, 64f, 64f, 0f, 0.75f, 0.0625f, 0.125f, ref this.fadeCol);
 							this.str = "X" + this.currencyCounter.ToString();
 							if (this.currencyCounter < this.targetCurrency)
 							{
-								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !limeIsPlaying(ref this.sfxs[45]))
+								if (this.currentFade <= this.targetFade && !this.settings.soundsDisabled && !limeIsPlaying(ref this.sfxs[SFX_COINS]))
 								{
-									limePlaySound(ref this.sfxs[45], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_COINS], 1f, 1f, 0);
 								}
-								if (this.targetCurrency - this.currencyCounter > Game.SPLASHDELAY)
+								if (this.targetCurrency - this.currencyCounter > 300f)
 								{
 									this.currencyCounter += 10f;
 								}
@@ -83,7 +83,7 @@ namespace Sample
 								if (this.currencyCounter >= this.targetCurrency)
 								{
 									this.currencyCounter = this.targetCurrency;
-									limeStopSound(ref this.sfxs[45]);
+									limeStopSound(ref this.sfxs[SFX_COINS]);
 								}
 							}
 							this.DrawFONTOutline(ref this.Font54, ref this.str, 445f, 462f, 0f, 1f, ref this.fadeCol);
@@ -91,9 +91,9 @@ namespace Sample
 					}
 					this.fCol.x = (this.fCol.y = (this.fCol.z = 1f));
 					this.fCol.w = this.currentFade;
-					if (this.levelOutcome != 5)
+					if (this.levelOutcome != GAMESTATE_LEVELLOSE)
 					{
-						if (this.levelOutcome == 4)
+						if (this.levelOutcome == GAMESTATE_LEVELWON)
 						{
 							int lastLevel = 0;
 							if (this.currentWorld == 5)
@@ -126,26 +126,26 @@ namespace Sample
 								this.nextAction = 28;
 								if (!this.settings.soundsDisabled)
 								{
-									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
-									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
-								limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[SFX_COINS]);
 								break;
 							case 25:
 								this.targetFade = 1f;
 								this.nextAction = 25;
 								if (!this.settings.soundsDisabled)
 								{
-									limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+									limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 								}
 								if (!this.settings.musicDisabled)
 								{
-									limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+									limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 								}
-								limeStopSound(ref this.sfxs[45]);
+								limeStopSound(ref this.sfxs[SFX_COINS]);
 								break;
 							}
 						}
@@ -180,13 +180,13 @@ namespace Sample
 							this.nextAction = 9;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
-								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
-							limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[SFX_COINS]);
 							this.stopFireworks();
 							break;
 						case 18:
@@ -194,13 +194,13 @@ namespace Sample
 							this.nextAction = 18;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[31], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_MENU_CONFIRM], 1f, 1f, 0);
 							}
 							if (!this.settings.musicDisabled)
 							{
-								limePlayTune("Puzzle_Zoo_4a.mp3", Game.MONEYEY, 1);
+								limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 							}
-							limeStopSound(ref this.sfxs[45]);
+							limeStopSound(ref this.sfxs[SFX_COINS]);
 							this.stopFireworks();
 							break;
 						}
@@ -211,13 +211,13 @@ namespace Sample
 						if (this.currentFade == 0f && this.targetFade == 0f)
 						{
 							this.nextAction = 0;
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 						}
 						break;
 					case 18:
 						this.nextAction = 0;
-						this.switchGameState(7);
+						this.switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 						this.targetFade = 1f;
 						this.totalScore = this.replayTotalScore;
 						this.currentScore = this.replayCurrentScore;
@@ -247,11 +247,11 @@ namespace Sample
 						this.nextAction = 0;
 						if (this.currentStage == 0)
 						{
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 							return;
 						}
-						this.switchGameState(7);
+						this.switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 						this.targetFade = 1f;
 						int hintIndex = this.isNewLevelDescription(1);
 						if (hintIndex != 0 && this.savegame.hintsDisplayed[hintIndex] == 0)
@@ -277,7 +277,7 @@ namespace Sample
 								}
 							}
 							this.nextAction = 0;
-							this.switchGameState(27);
+							this.switchGameState(GAMESTATE_SHOWMAP);
 							this.targetFade = 1f;
 							this.savegame.lastWorld = (this.lastWorld = this.currentWorld);
 							this.savegame.lastStage = (this.lastStage = this.currentStage);
@@ -365,7 +365,7 @@ namespace Sample
 										buttonsArray[i].delay = 10;
 										if (!this.settings.soundsDisabled)
 										{
-											limePlaySound(ref this.sfxs[30], 1f, 1f, 0);
+											limePlaySound(ref this.sfxs[SFX_MENU_NAV], 1f, 1f, 0);
 										}
 										result = buttonsArray[i].id;
 										return result;
@@ -543,7 +543,7 @@ namespace Sample
 									int row = (int)(pos / (90f * scale));
 									if (row < this.currentHeight && row >= 0)
 									{
-										if (howManyBlocksInRow(row, ref this.grid, 10) == 0)
+										if (howManyBlocksInRow(row, ref this.grid, BLOCK_ROCK) == 0)
 										{
 											this.lockAxis = 1;
 											this.rows[row] = (short)(dx * 4);
@@ -581,7 +581,7 @@ namespace Sample
 									int col = (int)(pos / (90f * scale));
 									if (col < this.currentWidth && col >= 0)
 									{
-										if (howManyBlocksInColumn(col, ref this.grid, 10) == 0)
+										if (howManyBlocksInColumn(col, ref this.grid, BLOCK_ROCK) == 0)
 										{
 											this.lockAxis = 2;
 											this.cols[col] = (short)(dy * 4);
@@ -659,7 +659,7 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 				}
 			}
 			else
@@ -859,13 +859,13 @@ namespace Sample
 				this.grid[x + y * 8].updateEvery = 10;
 				if (!this.settings.soundsDisabled)
 				{
-					limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+					limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 				}
 			}
 			if (this.getEggsLeft() + this.minesweeperCobrasFound <= levelDefs[this.currentStage].cobras || allCobrasFound != 0)
 			{
-				this.switchGameState(8);
-				this.levelOutcome = 4;
+				this.switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+				this.levelOutcome = GAMESTATE_LEVELWON;
 				if (this.minesweeperCobrasFound == 0)
 				{
 					this.minesweeperOutcome = 0;
@@ -972,7 +972,7 @@ namespace Sample
 						this.grid[col + row * 8].updateEvery = 10;
 						if (!this.settings.soundsDisabled)
 						{
-							limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+							limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 						}
 						return;
 					}
@@ -1022,7 +1022,7 @@ namespace Sample
 							this.grid[col + row * 8].updateEvery = 10;
 							if (!this.settings.soundsDisabled)
 							{
-								limePlaySound(ref this.sfxs[35], 1f, 1f, 0);
+								limePlaySound(ref this.sfxs[SFX_EGGCRACK], 1f, 1f, 0);
 							}
 						}
 					}

@@ -233,7 +233,7 @@ namespace Sample
 
 		private void updateAnimSlots()
 		{
-			if (gameState != 3)
+			if (gameState != GAMESTATE_ENDSHUFFLE)
 				return;
 			for (int x = 0; x < currentAnimSlots; x++)
 			{
@@ -279,66 +279,66 @@ namespace Sample
 		private void playShriek(int shriek, int ignorePrev)
 		{
 			int a_ind = -1;
-			int r = random.Next() % MONEYEY;
+			int r = random.Next() % 100;
 			if (ignorePrev != 0)
 				r = 1;
 
 			if (r < 10)
 				switch (shriek)
 				{
-					case 0: a_ind = 4;	break;
-					case 1: a_ind = 18;break;
-					case 2: a_ind = 17;break;
-					case 3: a_ind = 6;break;
+					case BLOCK0: a_ind = SFX_CAT;	break;
+					case BLOCK1: a_ind = SFX_PANDA;break;
+					case BLOCK2: a_ind = SFX_MOUSE;break;
+					case BLOCK3: a_ind = SFX_CHICK;break;
 				
-					case 4: a_ind = 19;break;
-					case 5: a_ind = 12;break;
-					case 6: a_ind = 11;break;
-					case 7: a_ind = 16;break;
+					case BLOCK4: a_ind = SFX_PARROT;break;
+					case BLOCK5: a_ind = SFX_FROG;break;
+					case BLOCK6: a_ind = SFX_ELEPHANT;break;
+					case BLOCK7: a_ind = SFX_MONKEY;break;
 				
-					case 8: a_ind = 5;break;
+					case BLOCK_CHAMELEON: a_ind = SFX_CHAMELEON;break;
 				
-					case 14: a_ind = 20;break;
-					case 15: a_ind = 21;break;
+					case BLOCK_PENGUIN: a_ind = SFX_PENGUIN;break;
+					case BLOCK_PIG: a_ind = SFX_PIG;break;
 				
-					case 17: a_ind = 10;break;
+					case BLOCK_EAGLE: a_ind = SFX_EAGLE;break;
 				
-					case 18: a_ind = 13;break;
+					case BLOCK_HIPPO: a_ind = SFX_HIPPO;break;
 				
-					case 19: a_ind = 7;break;
+					case BLOCK_COBRA: a_ind = SFX_COBRA;break;
 				
-					case 20: a_ind = 29;break;
-					case 21: a_ind = 22;break;
+					case BLOCK_ZEBRA: a_ind = SFX_ZEBRA;break;
+					case BLOCK_WHITE_BEAR: a_ind = SFX_POLAR_BEAR;break;
 				
-					case 22: a_ind = 14;break;
+					case BLOCK_LION: a_ind = SFX_LION;break;
 				
-					case 24: a_ind = 2;break;
+					case BLOCK_BAT: a_ind = SFX_BAT;break;
 				
-					case 25: a_ind = 15;break;
+					case BLOCK_MEERKAT: a_ind = SFX_MEERKAT;break;
 				
-					case 26: a_ind = 26;break;
+					case BLOCK_WALRUS: a_ind = SFX_WALRUS;break;
 				
-					case 27: a_ind = 8;break;
+					case BLOCK_COW: a_ind = SFX_COW;break;
 				
-					case 28: a_ind = 25;break;
+					case BLOCK_SHEEP: a_ind = SFX_SHEEP;break;
 				
-					case 29: a_ind = 23;break;
+					case BLOCK_RHINO: a_ind = SFX_RHINO;break;
 				
-					case 33: a_ind = 1;break;
+					case BLOCK_SNOWFOX: a_ind = SFX_ARCTIC_FOX;break;
 				
-					case 34: a_ind = 24;break;
+					case BLOCK_SEAL: a_ind = SFX_SEAL;break;
 				
-					case 35: a_ind = 27;break;
+					case BLOCK_ORCA: a_ind = SFX_WHALE;break;
 				
-					case 36: a_ind = 3;break;
+					case BLOCK_BEAR: a_ind = SFX_BEAR;break;
 				
-					case 38: a_ind = 28;break;
+					case BLOCK_WOLF: a_ind = SFX_WOLF;break;
 				
-					case 42: a_ind = 0;break;
+					case BLOCK_ALIEN_GREEN: a_ind = SFX_ALIEN;break;
 				
-					case 16: a_ind = 33;break;
+					case BLOCK_CROCODILE: a_ind = SFX_CROCODILE;break;
 				
-					case 45: a_ind = 9;break;
+					case BLOCK_BAXTER: a_ind = SFX_DOG;break;
 				}
 
 			if (a_ind != lastShriek || ignorePrev != 0)
@@ -376,7 +376,7 @@ namespace Sample
 					return 137;
 				}
 				else
-					return PAGE_SHOP_BUY_ITEMS;
+					return 47;
 			}
 			else
 			{
@@ -432,7 +432,7 @@ namespace Sample
 
 			if (gameMode == 0)
 			{
-				if (gameState == 3)
+				if (gameState == GAMESTATE_ENDSHUFFLE)
 				{
 					currentTime += 1.0f / (limeFPSScaleFactor);
 				}
@@ -440,20 +440,20 @@ namespace Sample
 
 			else if (gameMode == 1)
 			{
-				if (gameState == 3)
+				if (gameState == GAMESTATE_ENDSHUFFLE)
 				{
 					if (activeItems[0] == 0)
 						currentTime -= 1.0f / (limeFPSScaleFactor);
 
 				}
-				if (currentTime < 0 && levelOutcome != 8)
+				if (currentTime < 0 && levelOutcome != GAMESTATE_GRIDS_SLIDEOUT)
 				{
 					currentTime = 0;
-					switchGameState(8);
-					levelOutcome = 5;
+					switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+					levelOutcome = GAMESTATE_LEVELLOSE;
 					if (isMinesweeperBonus() || isPick3Bonus())
 					{
-						levelOutcome = 4;
+						levelOutcome = GAMESTATE_LEVELWON;
 						pick3BonusOutcome = 0;
 						minesweeperOutcome = 0;
 					}
@@ -463,7 +463,7 @@ namespace Sample
 					}
 					limeStopTune();
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[42], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_STAGEFAILED], 1, 1, 0);
 				}
 				if (comboTimer > 0)
 				{
@@ -485,7 +485,7 @@ namespace Sample
 								spawnUFO = 2;
 								UFOProgress = 0;
 								if (!settings.soundsDisabled)
-									limePlaySound(ref sfxs[39], 1, 0.5f, 1);
+									limePlaySound(ref sfxs[SFX_SPACESHIP_LOOP], 1, 0.5f, 1);
 							}
 					}
 					else if (spawnUFO == 2)
@@ -496,20 +496,20 @@ namespace Sample
 						stealAllCows();
 						if (gamePaused == 0)
 						{
-							limeDrawSprite(ref scaledTexture, xx - 64, yy - 64, 128, 128, TRAILDIV1, 2.0f / 3, 1.0f / 8, 1.0f / 6, ref fadeCol);
+							limeDrawSprite(ref scaledTexture, xx - 64, yy - 64, 128, 128, 0.25f, 2.0f / 3, 1.0f / 8, 1.0f / 6, ref fadeCol);
 
 							UFOProgress += (0.005f) / limeFPSScaleFactor;
 							if (UFOProgress > 1)
 							{
 								spawnUFO = 0;
 								UFOTimer = UFO_TIMER;
-								limeStopSound(ref sfxs[39]);
+								limeStopSound(ref sfxs[SFX_SPACESHIP_LOOP]);
 							}
 						}
 					}
 					else
 					{
-						if (gamePaused == 0 && gameState == 3)
+						if (gamePaused == 0 && gameState == GAMESTATE_ENDSHUFFLE)
 						{
 							UFOTimer -= 1.0f / (limeFPSScaleFactor);
 							if (UFOTimer < 0)
@@ -523,19 +523,19 @@ namespace Sample
 			}
 			else if (gameMode == 2)
 			{
-				if (gameState == 21)
+				if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 					if (currentTime > 0)
 					{
 						currentTime -= 1.0f / (limeFPSScaleFactor);
 						if (currentTime <= 0)
 						{
 							animahjong_levelOutcome = 1;
-							switchGameState(24);
+							switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_LOST);
 							saveData();
 
 							limeStopTune();
 							if (!settings.soundsDisabled)
-								limePlaySound(ref sfxs[42], 1, 1, 0);
+								limePlaySound(ref sfxs[SFX_STAGEFAILED], 1, 1, 0);
 						}
 					}
 
@@ -594,7 +594,7 @@ namespace Sample
 				if (currentMaxTime == 0)
 					score = 0;
 				else
-					score = (int)(currentWidth * currentHeight * MONEYEY * 10 * (currentMaxTime - currentTime) / currentMaxTime);
+					score = (int)(currentWidth * currentHeight * 100 * 10 * (currentMaxTime - currentTime) / currentMaxTime);
 
 				if (score < 0) score = 0;
 
@@ -607,7 +607,7 @@ namespace Sample
 					str = "BEST SCORE: " + levelLocks[currentLevel].score.ToString();
 					DrawFONTOutline(ref Font26, ref str, 630, 55, 0, 1, ref fCol);
 
-					str = "BEST TIME: " + (levelLocks[currentLevel].time / UFO_TIMER).ToString() + ":" + ((levelLocks[currentLevel].time / 60) % 60).ToString("00");
+					str = "BEST TIME: " + (levelLocks[currentLevel].time / 3600).ToString() + ":" + ((levelLocks[currentLevel].time / 60) % 60).ToString("00");
 					DrawFONTOutline(ref Font26, ref str, 630, 155, 0, 1, ref fCol);
 				}
 				else
@@ -618,13 +618,13 @@ namespace Sample
 					DrawFONTOutline(ref Font26, ref str, 630, 155, 0, 1, ref fCol);
 				}
 				str = ":";
-				DrawFONTOutline(ref Font54, ref str, 830, SMALL_GRID_DELAY, 1, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 830, 100, 1, 1, ref fCol);
 				str = (((int)currentTime / 60) % 60).ToString("00");
-				DrawFONTOutline(ref Font54, ref str, 833, SMALL_GRID_DELAY, 0, 1, ref fCol);
-				str = ((int)currentTime / UFO_TIMER).ToString();
-				DrawFONTOutline(ref Font54, ref str, 827, SMALL_GRID_DELAY, 2, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 833, 100, 0, 1, ref fCol);
+				str = ((int)currentTime / 3600).ToString();
+				DrawFONTOutline(ref Font54, ref str, 827, 100, 2, 1, ref fCol);
 				str = "TIME:";
-				DrawFONTOutline(ref Font54, ref str, 630, SMALL_GRID_DELAY, 0, 1, ref fCol);
+				DrawFONTOutline(ref Font54, ref str, 630, 100, 0, 1, ref fCol);
 			}
 
 			else if (gameMode == 1)
@@ -639,7 +639,7 @@ namespace Sample
 			{
 				int score = currentScore;
 				if (!isShopShowing() && gamePaused == 0)
-					if (gameState == 21)
+					if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 						if (currentScore > 0)
 						{
 							currentScore--;
@@ -654,7 +654,7 @@ namespace Sample
 				DrawFONTOutline(ref Font54, ref str, 870, 65, 1, 1, ref fCol);
 				str = (((int)currentTime / 60) % 60).ToString("00");
 				DrawFONTOutline(ref Font54, ref str, 873, 65, 0, 1, ref fCol);
-				str = ((int)currentTime / UFO_TIMER).ToString();
+				str = ((int)currentTime / 3600).ToString();
 				DrawFONTOutline(ref Font54, ref str, 867, 65, 2, 1, ref fCol);
 
 				str = "LEVEL:";
@@ -665,7 +665,7 @@ namespace Sample
 
 			if (gameMode == 0)
 			{
-				if (gameState != 3 || gamePaused != 0)
+				if (gameState != GAMESTATE_ENDSHUFFLE || gamePaused != 0)
 				{
 					fCol.x = fCol.y = fCol.z = 1;
 					fCol.w = 0.2f * currentFade;
@@ -683,7 +683,7 @@ namespace Sample
 				}
 				else
 				{
-					if (gameState != 3 || gamePaused != 0)
+					if (gameState != GAMESTATE_ENDSHUFFLE || gamePaused != 0)
 					{
 						fCol.x = fCol.y = fCol.z = 1;
 					}
@@ -692,7 +692,7 @@ namespace Sample
 			}
 			else if (gameMode == 2)
 			{
-				if (gameState != 21 || gamePaused != 0)
+				if (gameState != GAMESTATE_ANIMAHJONG_PLAY || gamePaused != 0)
 				{
 					fCol.x = fCol.y = fCol.z = 1;
 				}
@@ -722,7 +722,7 @@ namespace Sample
 						case 6:
 						case 7:
 							if (!settings.soundsDisabled)
-								limePlaySound(ref sfxs[32], 1, 1, 0);
+								limePlaySound(ref sfxs[SFX_TREASURE], 1, 1, 0);
 							break;
 					}
 					break;
@@ -766,7 +766,7 @@ namespace Sample
 					{
 						newX = (int)(posx + movx * f);
 						newY = (int)(posy + movy * f);
-						size = (int)(90 + f * TRAILDIV3 * 90);
+						size = (int)(90 + f * 0.75f * 90);
 					}
 				}
 				else if (progress < 0.7)

@@ -14,13 +14,13 @@ namespace Sample
     	{
     		int  populate_alien = 0;
     		int  k, m, t;
-    		int eggNum = 0;
+    		int chameleonCount = 0;
     		int sunErected = 1;
 
     		// if regen event with eggs in play is on, populate alien will alway return 1
     		if (isEggstatic()) populate_alien = 1;
     			
-    		if (totalBlocksCleared < MONEYEY) {
+    		if (totalBlocksCleared < 100) {
     			t = 5;
     		} else 		if (totalBlocksCleared < 200) {
     			t = 6;
@@ -38,7 +38,7 @@ namespace Sample
     			t = levels[currentStage].maxAnimals;
     		}
 
-    		eggNum = countChameleons();
+    		chameleonCount = countChameleons();
     		
     		for(k=0;k < currentWidth; k++) if (fallingBuffer[k].type == -1) {
     			fallingBuffer[k].clear();
@@ -51,15 +51,15 @@ namespace Sample
     			fallingBuffer[k].targetY = 0.0f;
     			m = random.Next()%1000;
     			if (populate_alien != 0) m = 999;
-    			if (m < 300  || (activeItems[3] != 0.0f && eggNum == 0)) {
+    			if (m < 300  || (activeItems[3] != 0.0f && chameleonCount == 0)) {
     				if (t >= 9 || activeItems[3] != 0.0f || sunErected != 0) {
-	    				if (eggNum == 0) {
+	    				if (chameleonCount == 0) {
 		    				int alienRandomizer = 5;
 		    				if (activeItems[3] != 0.0f) 
 		    					alienRandomizer = 101;
-		    				if ((random.Next()%MONEYEY) < alienRandomizer) {
+		    				if ((random.Next()%100) < alienRandomizer) {
 		    					fallingBuffer[k].type = 8;
-		    					eggNum++;
+		    					chameleonCount++;
 		    				}
 	    				}
     				}
@@ -67,22 +67,22 @@ namespace Sample
     				if (random.Next()%1000 > 900) 
     				if (countBlocksOfType(10) < levels[currentStage].maxRocks) {
     					if (fallingBuffer[k].type == 8) {
-    						eggNum--;
+    						chameleonCount--;
     					}
     					fallingBuffer[k].type = 10;
     				}
     			} else if (m < 700) { // CAGE
-    				if ((random.Next()%MONEYEY) < 20) 
+    				if ((random.Next()%100) < 20) 
     				if (countCaged() < levels[currentStage].maxCages) {
     					fallingBuffer[k].caged = 1;
     				}
     			} else if (m < 850) { // KEY
-    				if ((random.Next()%MONEYEY) < 20) 
+    				if ((random.Next()%100) < 20) 
     				if (countBlocksOfType(11) < levels[currentStage].maxKeys) {
     					fallingBuffer[k].type = 11;
     				}
     			} else if (m < 1000) { // EGG
-    				if ((random.Next()%MONEYEY) < 20 || populate_alien != 0) 
+    				if ((random.Next()%100) < 20 || populate_alien != 0) 
     				if (countBlocksOfType(12) < levels[currentStage].maxEggs || populate_alien != 0) {
     					fallingBuffer[k].type = 12;	
     					fallingBuffer[k].frame = 0;
@@ -102,7 +102,7 @@ namespace Sample
     	private int getTreasure(int x, int y)
     	{
     		int  t = 0;
-    		int  n = random.Next()%MONEYEY;
+    		int  n = random.Next()%100;
     		bool populationControl=false;
     		
     		if (n < 8 || populationControl) {//this range
@@ -125,11 +125,11 @@ namespace Sample
     					resetTouch();
     				}
     				if (t == 7) {
-    					gainedTreasures[7]++;
+    					gainedTreasures[TREASURE_MONKEY]++;
     					savegame.treasures[7]++;
     				}
     				if (t == 5) {
-    					gainedTreasures[5]++;
+    					gainedTreasures[TREASURE_ELEPHANT]++;
     					savegame.treasures[5]++;
     				}
     				
@@ -146,7 +146,7 @@ namespace Sample
     			t = 2;
     			savegame.treasures[2]++;
     			gainedTreasures[2]++;
-    			insertFlyingCurrency(2,0,x,y, 725.0f, SMALL_GRID_DELAY, SMALL_GRID_DELAY);
+    			insertFlyingCurrency(TREASURE_CURRENCY,0,x,y, MONEYEX, MONEYEY, 100);
     		} else if (n < 58) {
     			t = 4;
     			savegame.treasures[4]++;
@@ -201,7 +201,7 @@ namespace Sample
     							playShriek(k, 1);
     						}
     					}
-    					if (k != 10 && k < 32) {
+    					if (k != BLOCK_ROCK && k < 32) {
     						savegame.typesSaved |= (1 << k);
     					}
     					if (k == 8 || k == 44) {
@@ -233,7 +233,7 @@ namespace Sample
 
 	    			if (calculateCentre(ref sx, ref sy) == 1) {
 						if (ty != 0) {
-							insertFlyingCurrency(2, 0, sx,sy, 725.0f, SMALL_GRID_DELAY, ty*comboNum);
+							insertFlyingCurrency(TREASURE_CURRENCY, 0, sx,sy, MONEYEX, MONEYEY, ty*comboNum);
 						}
 	    				
 		    			str = "X";
@@ -412,10 +412,10 @@ namespace Sample
     		    breakCage(getXForBlock(x),getYForBlock(y), 3);
     			
    		    	insertFallingObject(getXForBlock(x), getYForBlock(y),getXForBlock(x), getYForBlock(y) + 480, 1, 0, 0.0f);
-    			addMoneyAt(x,y,MONEYEY);
+    			addMoneyAt(x,y,100);
     			r = getTreasure((int)getXForBlock(x), (int)getYForBlock(y));
                 insertTreasure(r, (int)getXForBlock(x), (int)getYForBlock(y));
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[32], 1.0f, 1.0f, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_TREASURE], 1.0f, 1.0f, 0);
     		}
     		return removeBloco;
     	}
@@ -470,7 +470,7 @@ namespace Sample
                 // Insert that flying dino part!
                 insertFallingObject(getXForBlock(x), getYForBlock(y), partX + (DINOSC/2.0f), partY + (DINOSC/2.0f), 5, dinoPartToGet, 0.0f);
                 
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
                 addMoneyAt(x, y, 500);
 
                 insertScoreNotification((int)getXForBlock(x), (int)getYForBlock(y), 500, 500, 1);
@@ -564,7 +564,7 @@ namespace Sample
     			pgrid[x + (y*MAX_LEVEL_X)].type = 13;
     			pgrid[x + (y*MAX_LEVEL_X)].frame = 1;
     			pgrid[x + (y*MAX_LEVEL_X)].updateEvery = 10;
-    			if (!settings.soundsDisabled) limePlaySound(ref sfxs[35], 1.0f, 1.0f, 0);
+    			if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_EGGCRACK], 1.0f, 1.0f, 0);
     		} 
     	}
     	
