@@ -23,19 +23,19 @@ public partial class Game
 			limeDrawSprite(ref buttonsSmallTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0f, 0.5f, 0.5f, ref thisCol);
 			break;
 		case 4:
-			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0.25f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 0:
 			limeDrawSprite(ref buttonsSmallTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0f, 0.5f, 0.5f, ref thisCol);
 			break;
 		case 2:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0.5f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0.5f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 18:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV1, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.25f, 0.75f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 3:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0.5f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0.5f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 5:
 			limeDrawSprite(ref buttonsSmallTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0.5f, 0.5f, 0.5f, ref thisCol);
@@ -44,46 +44,46 @@ public partial class Game
 			limeDrawSprite(ref buttonsSmallTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0.5f, 0.5f, 0.5f, ref thisCol);
 			break;
 		case 7:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0.75f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 8:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV1, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.25f, 0.25f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 9:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV3, 0.5f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.75f, 0.5f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 10:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV3, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.75f, 0.25f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 11:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV3, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.75f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 12:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0.75f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 13:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 14:
-			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV3, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.75f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 15:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV1, 0.5f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.25f, 0.5f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 16:
-			limeDrawSprite(ref titleTexture, x - size / 2f, y - size / 2f, size, size, 0.7480469f, 0.7480469f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref titleTexture, x - size / 2f, y - size / 2f, size, size, 0.7480469f, 0.7480469f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 17:
-			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV3, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref buttonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.75f, 0.75f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 19:
-			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, TRAILDIV1, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.25f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 20:
-			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		case 21:
-			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0f, TRAILDIV1, TRAILDIV1, ref thisCol);
+			limeDrawSprite(ref extraButtonsMedTexture, x - size / 2f, y - size / 2f, size, size, 0.5f, 0f, 0.25f, 0.25f, ref thisCol);
 			break;
 		default:
 			return false;
@@ -368,7 +368,7 @@ public partial class Game
 		matchMarkers[matchMarkersNum].arrowX = ax;
 		matchMarkers[matchMarkersNum].arrowY = ay;
 		matchMarkers[matchMarkersNum].arrowType = atype;
-		if (matchMarkersNum > ANIMAHJONG_ERASER)
+		if (matchMarkersNum > 255)
 			return;
 		matchMarkersNum++;
 	}
@@ -573,7 +573,7 @@ public partial class Game
 				} else if (fallingObjects[i].type == 5) {
 					fallingObjects[i].progress += 0.01f / limeFPSScaleFactor;
 				} else {
-					fallingObjects[i].progress += LEVELSELECT_SCROLLSPEED / limeFPSScaleFactor;
+					fallingObjects[i].progress += 0.02f / limeFPSScaleFactor;
 				}
 				if (fallingObjects[i].progress >= 1f) {
 					fallingObjects[i].active = 0;

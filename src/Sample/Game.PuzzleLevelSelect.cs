@@ -62,8 +62,8 @@ namespace Sample
 			if (pass == 1) {
 				
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
 	            
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -76,7 +76,7 @@ namespace Sample
 		     
 		    if (pass == 2) {		
 			//Check for completeness
-	            if (levelLocks[n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);
+	            if (levelLocks[n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);
 	        }    
 		    return 0;
 		}
@@ -95,8 +95,8 @@ namespace Sample
 	        }
 			if (pass == 1) {
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
 	            
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -108,7 +108,7 @@ namespace Sample
        			
        		if (pass == 2) {		
 			//Check for completeness
-	            if (levelLocks[20+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);	
+	            if (levelLocks[20+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);	
             }	
 		    return 0;
 		}
@@ -129,8 +129,8 @@ namespace Sample
 			
 			if (pass == 1) {
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
             
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -142,7 +142,7 @@ namespace Sample
        		   
        		if (pass == 2) {
 			//Check for completeness
-	            if (levelLocks[40+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);
+	            if (levelLocks[40+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);
 	        }
 	        		     			     
 		    return 0;
@@ -164,7 +164,7 @@ namespace Sample
 				
 					//Background
 				limeDrawSprite(ref background1Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background1Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background1Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background1Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -195,11 +195,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawFlowerAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawFlowerAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawFlowerAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawFlowerAt(3, 2, x + 434, 57, b);
+					colHit |= drawFlowerAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawFlowerAt(5, 1, x + (434 + 240), 57, b);
 					
 					colHit |= drawFlowerAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawFlowerAt(9, 0, x + (434 - 120), 177, b);
@@ -228,7 +228,7 @@ namespace Sample
 				
 						//Background
 				limeDrawSprite(ref background2Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background2Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background2Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background2Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -259,11 +259,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawPyramidAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawPyramidAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawPyramidAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawPyramidAt(3, 2, x + 434, 57, b);
+					colHit |= drawPyramidAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawPyramidAt(5, 1, x + (434 + 240), 57, b);
 					
 					colHit |= drawPyramidAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawPyramidAt(9, 0, x + (434 - 120), 177, b);
@@ -291,7 +291,7 @@ namespace Sample
 
 						//Background
 				limeDrawSprite(ref background3Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background3Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background3Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background3Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -322,11 +322,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawIglooAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawIglooAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawIglooAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawIglooAt(3, 2, x + 434, 57, b);
+					colHit |= drawIglooAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawIglooAt(5, 1, x + (434 + 240), 57, b);
 										
 					colHit |= drawIglooAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawIglooAt(9, 0, x + (434 - 120), 177, b);

@@ -939,7 +939,7 @@ namespace Sample
                             float w = scale * 256.0f;
                             float h = scale * 128.0f;
                             goMsgCol.w = (float)td / 50.0f;
-                            limeDrawSprite(ref treasureChestBlackedOutTexture,480.0f - w / 2.0f, 250.0f - h / 2.0f, w, h, 0.5f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref goMsgCol);
+                            limeDrawSprite(ref treasureChestBlackedOutTexture,480.0f - w / 2.0f, 250.0f - h / 2.0f, w, h, 0.5f, 0.75f, 0.25f, 0.25f, ref goMsgCol);
                         }
                         else if (delay > 50.0f) 
                         {
@@ -953,7 +953,7 @@ namespace Sample
                             float w = scale * 256.0f;
                             float h = scale * 128.0f;
                             goMsgCol.w = (float)td / 50.0f;
-                            limeDrawSprite(ref treasureChestBlackedOutTexture, 480.0f - w / 2.0f, 250.0f - h / 2.0f, w, h, 0.5f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref goMsgCol);
+                            limeDrawSprite(ref treasureChestBlackedOutTexture, 480.0f - w / 2.0f, 250.0f - h / 2.0f, w, h, 0.5f, 0.75f, 0.25f, 0.25f, ref goMsgCol);
                             Console.WriteLine(String.Format("Scale:{0} ", scale));
 
                         }

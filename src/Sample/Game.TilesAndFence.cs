@@ -67,7 +67,7 @@ private void getTextureCoords(int type, out float u, out float v, out float uv, 
 
       if(isPick3Bonus() || isMinesweeperBonus())
       {
-          u = 0.5f;  v = 0f;  uv = TRAILDIV1;		//floater
+          u = 0.5f;  v = 0f;  uv = 0.25f;		//floater
           uh = 1f; 
           currTexture = bonusTexture;
       }
@@ -193,7 +193,7 @@ private void getTextureCoords(int type, out float u, out float v, out float uv, 
 
       if(isPick3Bonus() || isMinesweeperBonus())
       {
-          u = 0.0f;  v = 0f;  uv = TRAILDIV1;		//floater
+          u = 0.0f;  v = 0f;  uv = 0.25f;		//floater
           uh = 1f; 
           currTexture = bonusTexture;
       }
@@ -216,7 +216,7 @@ private void getTextureCoords(int type, out float u, out float v, out float uv, 
 
       if(isPick3Bonus() || isMinesweeperBonus())
       {
-          u = TRAILDIV1;  v = 0f;  uv = TRAILDIV1;		//floater
+          u = 0.25f;  v = 0f;  uv = 0.25f;		//floater
           uh = 1f; 
           currTexture = bonusTexture;
       }
@@ -413,7 +413,7 @@ private void getTextureCoords(int type, out float u, out float v, out float uv, 
   }
   if(type == 41) // chest4 skull
   {
-      u = TRAILDIV3;  v = 0.625f;  uv = 0.0625f;		//floater
+      u = 0.75f;  v = 0.625f;  uv = 0.0625f;		//floater
       uh = 0.125f;
     currTexture = treasureChestBlackedOutTexture;
   }
