@@ -16,8 +16,8 @@ namespace Sample
 
 			if (difficulty < 0 || difficulty >= 3) return -1;
 			
-			int b, d, e;
-            float g;
+			int b, dx, dy;
+            float dist;
             
 			for(b=0;b < 20; b++)
 			{
@@ -26,15 +26,15 @@ namespace Sample
 					{
 
 				     
-				     d = limeTouchScreenX[0] - (posx + levelSelectionPositions[b * 2]);
-					 e = limeTouchScreenY[0] - (levelSelectionPositions[(b * 2) + 1] + 30);
+				     dx = limeTouchScreenX[0] - (posx + levelSelectionPositions[b * 2]);
+					 dy = limeTouchScreenY[0] - (levelSelectionPositions[(b * 2) + 1] + 30);
 							
 						//Calc the distance
-						g = (float)(Math.Sqrt(d * d + e * e));
+						dist = (float)(Math.Sqrt(dx * dx + dy * dy));
 						
 						//Only react to a touch that was not there last frame
 						if (limeLastTouchScreenX[0] == -1) {
-							 if (g < 30) 
+							 if (dist < LEVELSELECTION_RADIUS) 
 							 {
                                 return b;
                              }	
