@@ -379,7 +379,7 @@ namespace Sample
 				if (colHit != 0) {
 					if (doubleTapProtection == false) {
 					 					
-						if (settings.soundsDisabled == false) limePlaySound(ref sfxs[31],1.0f, 1.0f, 0);
+						if (settings.soundsDisabled == false) limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f, 1.0f, 0);
 						currentLevel = (short)(levToRun + 20*b);
 						initGrid();
 						initRowsAndCols();
@@ -467,7 +467,7 @@ namespace Sample
 			//Quit back to main
             if ( drawQuitToMainMenuButton(ref fCol) == true ) {
 				
-				if (settings.soundsDisabled == false) limePlaySound(ref sfxs[31],1.0f, 1.0f, 0);
+				if (settings.soundsDisabled == false) limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f, 1.0f, 0);
 				targetFade = 0;
 				nextAction = 1;
 			}
@@ -478,7 +478,7 @@ namespace Sample
 					if (selectLevelCounter == 3) {
 						selectLevelCounter = 0;
 						if (nextAction == 7) {
-							switchGameState(7);
+							switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 							targetFade 			= 1;
 		 						
 		 					 //preload the next assets
@@ -486,8 +486,8 @@ namespace Sample
 				        
          					 gameMode = 0;
             			} else {
-							switchGameState(1);
-							CurrentTask = 4;
+							switchGameState(GAMESTATE_MAINMENU);
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1;
 							showAnimals();						
 						}

@@ -41,7 +41,7 @@ namespace Sample
                                 grid[x + y * 8].type = 13;
                                 grid[x + y * 8].frame = 1;
                                 grid[x + y * 8].updateEvery = 10;
-                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[35], 1.0f, 1.0f, 0);
+                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_EGGCRACK], 1.0f, 1.0f, 0);
                             }
 						}
 					}
@@ -53,7 +53,7 @@ namespace Sample
         {
             int i;
             int action = 0;
-	        if (gameState == 3)
+	        if (gameState == GAMESTATE_ENDSHUFFLE)
 	        {	
 		        if (isInSwapMode())
 				{
@@ -108,22 +108,22 @@ namespace Sample
 							if (canScroll())
 							{
 								initLevel();
-								switchGameState(0);
+								switchGameState(GAMESTATE_INITSHUFFLE);
 							}
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break; 
 						case 14:
 							nextAction = 0;
 							gamePaused = 1;
 							targetFade = 0.0f;
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break;
 						case 5:
 							flashDiffs();
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break;
 						case 16:
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break;
 						case 20:
 							int nextLevelBase = (((currentLevel - 1) / 20) * 20);
@@ -139,17 +139,17 @@ namespace Sample
 							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
 						break;
 						case 6:
-							switchGameState(8);
-							levelOutcome = 4;
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+							levelOutcome = GAMESTATE_LEVELWON;
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break;
 						case 9:
 							reminderCnt = (reminderCnt + 1) % 4;
-							switchGameState(9);
-							CurrentTask = 4;
+							switchGameState(GAMESTATE_LEVELSELECT);
+							CurrentTask = TASK_MAINMENU;
 							preloadAssets(0);
 							saveData();
-							if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 						break;
 					}
 
@@ -212,14 +212,14 @@ namespace Sample
 								System.Console.WriteLine("RESUME pressed");
 								action = 11;
 								resetTouch();
-								if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+								if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 							}
 							if (isCircleTouched(608, 264, 64))
 							{
                                 popupCtrl.show(2, "WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 0, 1);
 								System.Console.WriteLine("QUIT TO MAIN pressed");
-								if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+								if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 
 							}
 							if (isCircleTouched(480, 392, 64))
@@ -227,12 +227,12 @@ namespace Sample
 								System.Console.WriteLine("HELP pressed");
 								action = 12;
 								resetTouch();
-								if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+								if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 							}
 							if (isCircleTouched(480, 136, 64))
 							{
                                 popupCtrl.show(2, "WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 1, 1);
-								if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1.0f, 1.0f, 0);
+								if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
 								System.Console.WriteLine("LEVEL SELECT pressed");
 							}
 						}
@@ -290,8 +290,8 @@ namespace Sample
 						switch(nextAction)
 						{
 							case 9:
-								switchGameState(1);
-								CurrentTask = 4;
+								switchGameState(GAMESTATE_MAINMENU);
+								CurrentTask = TASK_MAINMENU;
 								gamePaused = 0;
 								targetFade = 1.0f;
 								nextAction = 0;
@@ -304,7 +304,7 @@ namespace Sample
 								targetFade = 1.0f;
 							break;
 							case 13:
-								switchGameState(9);
+								switchGameState(GAMESTATE_LEVELSELECT);
 								CurrentTask = TASK_MAIN;
 								gamePaused = 0;
 								targetFade = 1.0f;
@@ -317,7 +317,7 @@ namespace Sample
 								break;
 							case 30:
 								gamePaused = 0;
-								switchGameState(27);
+								switchGameState(GAMESTATE_SHOWMAP);
 								targetFade = 1.0f;
 								nextAction = 0;
 							break;
@@ -697,7 +697,7 @@ namespace Sample
             }
             else
             {
-                if (gameState != 2)
+                if (gameState != GAMESTATE_SHUFFLE)
                 {
                     if (lastPos.rewind != 0)
                     {
@@ -726,7 +726,7 @@ namespace Sample
                     pgrid = grid;
                     if (position > 0)
                     {
-                        if (gameState != 2)
+                        if (gameState != GAMESTATE_SHUFFLE)
                         {
                             if (gameMode == 1)
                             {
@@ -758,7 +758,7 @@ namespace Sample
                     }
                     else if (position < 0)
                     {
-                        if (gameState != 2)
+                        if (gameState != GAMESTATE_SHUFFLE)
                         {
                             if (gameMode == 1)
                             {
@@ -796,7 +796,7 @@ namespace Sample
                     pgrid = grid;
                     if (position > 0)
                     {
-                        if (gameState != 2)
+                        if (gameState != GAMESTATE_SHUFFLE)
                         {
                             if (gameMode == 1)
                             {
@@ -829,7 +829,7 @@ namespace Sample
                     }
                     else if (position < 0)
                     {
-                        if (gameState != 2)
+                        if (gameState != GAMESTATE_SHUFFLE)
                         {
                             if (gameMode == 1)
                             {
@@ -861,15 +861,15 @@ namespace Sample
                         rows[r] = position;
                     }
                 }
-                if (gameState == 3) if (canScroll()) if (isSame())
+                if (gameState == GAMESTATE_ENDSHUFFLE) if (canScroll()) if (isSame())
                         {
-                            switchGameState(8);
-                            levelOutcome = 4;
+                            switchGameState(GAMESTATE_GRIDS_SLIDEOUT);
+                            levelOutcome = GAMESTATE_LEVELWON;
                             wellDoneTick = 1.0f;
 
                             limeStopTune();
 
-                            if (!settings.soundsDisabled) limePlaySound(ref sfxs[41], 1.0f, 1.0f, 0);
+                            if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_STAGECOMPLETE], 1.0f, 1.0f, 0);
 
 
 
@@ -931,7 +931,7 @@ namespace Sample
                             if (soundsInd == 0)
                             {
                                 soundsInd++;
-                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[43], 1.0f, 1.0f, 0);
+                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_ZOO], 1.0f, 1.0f, 0);
                             }
 
                             int td = (int)(delay - SMALL_GRID_DELAY);
@@ -946,7 +946,7 @@ namespace Sample
                             if (soundsInd == 1)
                             {
                                 soundsInd++;
-                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[43], 1.0f, 1.0f, 0);
+                                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_ZOO], 1.0f, 1.0f, 0);
                             }
                             int td = (int)(delay -50);
                             float scale = (1.0f + 1.5f * (1.0f - ((float)td / 50.0f)));
@@ -964,8 +964,8 @@ namespace Sample
                                 soundsInd = 0;
                                 if (!settings.soundsDisabled)
                                 {
-                                    limePlaySound(ref sfxs[16], 1.0f, 1.0f, 0);
-                                    limePlaySound(ref sfxs[44], 1.0f, 1.0f, 0);
+                                    limePlaySound(ref sfxs[SFX_MONKEY], 1.0f, 1.0f, 0);
+                                    limePlaySound(ref sfxs[SFX_GO], 1.0f, 1.0f, 0);
                                 }
                             }
 
@@ -978,7 +978,7 @@ namespace Sample
                         }
                     }
                     else { 
-                        switchGameState(3);
+                        switchGameState(GAMESTATE_ENDSHUFFLE);
                         for (i = 0; i < 64; i++)
                         {
                             shuffledGrid[i].copyOf(ref grid[i]);

@@ -464,7 +464,7 @@ private void getAnimalsAreDimensions(out int x, out int y, out int w, out int h)
 }
 private void drawTopFence()
 {
-  if(gameState == 6) return;
+  if(gameState == GAMESTATE_PRESENTSCORE) return;
    // draw horozontal
     // fence.png
   meterColor.w = currentFade;
@@ -496,7 +496,7 @@ private void drawTopFence()
 }
 private void drawBottomFence()
 {
-  if(gameState == 6) return;
+  if(gameState == GAMESTATE_PRESENTSCORE) return;
    // draw horozontal
     // fence.png
 
