@@ -16,8 +16,8 @@ namespace Sample
 
 			if (difficulty < 0 || difficulty >= 3) return -1;
 			
-			int b, d, e;
-            float g;
+			int b, dx, dy;
+            float dist;
             
 			for(b=0;b < 20; b++)
 			{
@@ -26,15 +26,15 @@ namespace Sample
 					{
 
 				     
-				     d = limeTouchScreenX[0] - (posx + levelSelectionPositions[b * 2]);
-					 e = limeTouchScreenY[0] - (levelSelectionPositions[(b * 2) + 1] + 30);
+				     dx = limeTouchScreenX[0] - (posx + levelSelectionPositions[b * 2]);
+					 dy = limeTouchScreenY[0] - (levelSelectionPositions[(b * 2) + 1] + 30);
 							
 						//Calc the distance
-						g = (float)(Math.Sqrt(d * d + e * e));
+						dist = (float)(Math.Sqrt(dx * dx + dy * dy));
 						
 						//Only react to a touch that was not there last frame
 						if (limeLastTouchScreenX[0] == -1) {
-							 if (g < 30) 
+							 if (dist < LEVELSELECTION_RADIUS) 
 							 {
                                 return b;
                              }	
@@ -62,8 +62,8 @@ namespace Sample
 			if (pass == 1) {
 				
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
 	            
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -76,7 +76,7 @@ namespace Sample
 		     
 		    if (pass == 2) {		
 			//Check for completeness
-	            if (levelLocks[n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);
+	            if (levelLocks[n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);
 	        }    
 		    return 0;
 		}
@@ -95,8 +95,8 @@ namespace Sample
 	        }
 			if (pass == 1) {
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
 	            
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -108,7 +108,7 @@ namespace Sample
        			
        		if (pass == 2) {		
 			//Check for completeness
-	            if (levelLocks[20+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);	
+	            if (levelLocks[20+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);	
             }	
 		    return 0;
 		}
@@ -129,8 +129,8 @@ namespace Sample
 			
 			if (pass == 1) {
 				//Draw the numbers
-				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
-				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, TRAILDIV1, TRAILDIV1, ref fadeCol);
+				if (n > 15)  limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
+				if (n <= 15) limeDrawSprite(ref level_numbers[0], x + 16, y + 16, 64, 64,  a, b, 0.25f, 0.25f, ref fadeCol);
             
 	            //Return 1 if we hit
 				if (isBoxClicked(x,y, 96, 96) == true) {
@@ -142,7 +142,7 @@ namespace Sample
        		   
        		if (pass == 2) {
 			//Check for completeness
-	            if (levelLocks[40+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, TRAILDIV1, TRAILDIV1, TRAILDIV1, ref fadeCol);
+	            if (levelLocks[40+n].score != 0) limeDrawSprite(ref level_numbers[1], x + 16, y + 16, 64, 64,  0, 0.25f, 0.25f, 0.25f, ref fadeCol);
 	        }
 	        		     			     
 		    return 0;
@@ -164,7 +164,7 @@ namespace Sample
 				
 					//Background
 				limeDrawSprite(ref background1Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background1Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background1Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background1Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -195,11 +195,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawFlowerAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawFlowerAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawFlowerAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawFlowerAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawFlowerAt(3, 2, x + 434, 57, b);
+					colHit |= drawFlowerAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawFlowerAt(5, 1, x + (434 + 240), 57, b);
 					
 					colHit |= drawFlowerAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawFlowerAt(9, 0, x + (434 - 120), 177, b);
@@ -228,7 +228,7 @@ namespace Sample
 				
 						//Background
 				limeDrawSprite(ref background2Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background2Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background2Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background2Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -259,11 +259,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawPyramidAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawPyramidAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawPyramidAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawPyramidAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawPyramidAt(3, 2, x + 434, 57, b);
+					colHit |= drawPyramidAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawPyramidAt(5, 1, x + (434 + 240), 57, b);
 					
 					colHit |= drawPyramidAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawPyramidAt(9, 0, x + (434 - 120), 177, b);
@@ -291,7 +291,7 @@ namespace Sample
 
 						//Background
 				limeDrawSprite(ref background3Texture, x, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
-				limeDrawSprite(ref background3Texture, x + SCREENOFFSETX, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
+				limeDrawSprite(ref background3Texture, x + 320, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 				limeDrawSprite(ref background3Texture, x + 640, 0, 320, 544, 0, 0, 1, 1, ref fadeCol);
 
 				//Draw Backing Graphics
@@ -322,11 +322,11 @@ namespace Sample
 				//Draw numbers and check for clicks
 				for(b = 0; b < 3; b++) {
 					
-					colHit |= drawIglooAt(1, 0, x + (434 - 240), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(2, 1, x + (434 - 120), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(3, 2, x + 434, PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(4, 3, x + (434 + 120), PAGE_AMSUMMARY, b);
-					colHit |= drawIglooAt(5, 1, x + (434 + 240), PAGE_AMSUMMARY, b);
+					colHit |= drawIglooAt(1, 0, x + (434 - 240), 57, b);
+					colHit |= drawIglooAt(2, 1, x + (434 - 120), 57, b);
+					colHit |= drawIglooAt(3, 2, x + 434, 57, b);
+					colHit |= drawIglooAt(4, 3, x + (434 + 120), 57, b);
+					colHit |= drawIglooAt(5, 1, x + (434 + 240), 57, b);
 										
 					colHit |= drawIglooAt(10, 1, x + (434 - 240), 177, b);
 					colHit |= drawIglooAt(9, 0, x + (434 - 120), 177, b);
@@ -379,7 +379,7 @@ namespace Sample
 				if (colHit != 0) {
 					if (doubleTapProtection == false) {
 					 					
-						if (settings.soundsDisabled == false) limePlaySound(ref sfxs[31],1.0f, 1.0f, 0);
+						if (settings.soundsDisabled == false) limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f, 1.0f, 0);
 						currentLevel = (short)(levToRun + 20*b);
 						initGrid();
 						initRowsAndCols();
@@ -467,7 +467,7 @@ namespace Sample
 			//Quit back to main
             if ( drawQuitToMainMenuButton(ref fCol) == true ) {
 				
-				if (settings.soundsDisabled == false) limePlaySound(ref sfxs[31],1.0f, 1.0f, 0);
+				if (settings.soundsDisabled == false) limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f, 1.0f, 0);
 				targetFade = 0;
 				nextAction = 1;
 			}
@@ -478,7 +478,7 @@ namespace Sample
 					if (selectLevelCounter == 3) {
 						selectLevelCounter = 0;
 						if (nextAction == 7) {
-							switchGameState(7);
+							switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 							targetFade 			= 1;
 		 						
 		 					 //preload the next assets
@@ -486,8 +486,8 @@ namespace Sample
 				        
          					 gameMode = 0;
             			} else {
-							switchGameState(1);
-							CurrentTask = 4;
+							switchGameState(GAMESTATE_MAINMENU);
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1;
 							showAnimals();						
 						}
