@@ -640,7 +640,7 @@ namespace Sample
 			  if (j==12) stock = articlesAM[1].howManyInStock;
 			                         
  			Single u = (0+0.21875f*((i)%4));
-			Single v = (TRAILDIV1+0.15625f*((i)/4));      
+			Single v = (0.25f+0.15625f*((i)/4));      
         
         Int32 offsetX = index*960-(Int32)((currentShopProgress)*960);
         

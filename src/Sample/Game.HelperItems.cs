@@ -110,7 +110,7 @@ namespace Sample
 			else
 			if (option == 2)
 			{
-				str = ((int)activeItems[article] / UFO_TIMER).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
+				str = ((int)activeItems[article] / 3600).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
 				DrawFONTOutline(ref Font20, ref str, cx, cy + (32-10), 1.0f, 1.0f, ref tcol);				
 			}
 			else
@@ -126,7 +126,7 @@ namespace Sample
 				
 				limeDrawSprite(ref blocks2Texture,
 				               cx - swidth/2, cy+36+16, 16, 16, 
-				               TRAILDIV1, 7.0f/TILESPERBLOCKS2, 
+				               0.25f, 7.0f/TILESPERBLOCKS2, 
 				               1.0f/1024*128, 1.0f/TILESPERBLOCKS2, ref fadeCol);
 					
 				limeDrawFONT(ref MyFont, ref str, cx - swidth/2 + 16, cy+36+16-3, 0, HUD_FONTSCALE, ref tcol);
@@ -239,7 +239,7 @@ namespace Sample
 			else
 			if (option == 2)
 			{
-				str = ((int)activeItems[article] / UFO_TIMER).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
+				str = ((int)activeItems[article] / 3600).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
 				DrawFONTOutline(ref Font20, ref str, cx, cy + (32-10), 1.0f, 1.0f, ref tcol);				
 			}
 			else
@@ -255,7 +255,7 @@ namespace Sample
 				
 				limeDrawSprite(ref blocks2Texture,
 				               cx - swidth/2, cy+36+16, 16, 16, 
-				               TRAILDIV1, 7.0f/TILESPERBLOCKS2, 
+				               0.25f, 7.0f/TILESPERBLOCKS2, 
 				               1.0f/1024*128, 1.0f/TILESPERBLOCKS2, ref fadeCol);
 				
 				limeDrawFONT(ref MyFont, ref str, cx - swidth/2 + 16, cy+36+16-3, 0, HUD_FONTSCALE, ref tcol);
@@ -391,8 +391,8 @@ namespace Sample
 
 				if (rechargingItems[article] != 0.0f)
 				{
-					float ah = rechargingItems[article] / maxRechargingItems[article] * SMALL_GRID_DELAY;
-					float bh = SMALL_GRID_DELAY-ah;
+					float ah = rechargingItems[article] / maxRechargingItems[article] * 100;
+					float bh = 100-ah;
 
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.5f*currentFade;				
 					if (!textOnly)
@@ -574,8 +574,8 @@ namespace Sample
 
 				if (rechargingItems[article] != 0.0f)
 				{
-					float ah = rechargingItems[article] / maxRechargingItems[article] * SMALL_GRID_DELAY;
-					float bh = SMALL_GRID_DELAY-ah;
+					float ah = rechargingItems[article] / maxRechargingItems[article] * 100;
+					float bh = 100-ah;
 
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.5f*currentFade;				
 					if (!textOnly)

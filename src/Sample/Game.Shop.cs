@@ -448,7 +448,7 @@ namespace Sample
 			{
 				drawNewLevelDescr(cx, cy, 280f, NEWLEVELDESCRH, shopThisPage);
 			}
-			res = updateProgress(ref shopCurrentProgress, ref shopTargetProgress, shopCurrentProgress<shopTargetProgress?LEVELSELECT_SCROLLSPEED:0.052f);
+			res = updateProgress(ref shopCurrentProgress, ref shopTargetProgress, shopCurrentProgress<shopTargetProgress?0.02f:0.052f);
 			if(res == -1)
 			{
 				if(shopNextPage != 0)
@@ -526,7 +526,7 @@ namespace Sample
 					maxRechargingItems[6]=30*60;
 					break;
 				case ITEM_REMOVEBLOCKS:
-					activeItems[5]=SPLASHDELAY;
+					activeItems[ITEM_REMOVEBLOCKS]=5*60;
 					rechargingItems[5]=15*60;
 					maxRechargingItems[5]=15*60;
 					break;
@@ -539,25 +539,25 @@ namespace Sample
 			{
 				case AMITEM_HIGHLIGHT_PAIR:
 					activeItems[AMITEM_HIGHLIGHT_PAIR]=rechargingItems[AMITEM_HIGHLIGHT_PAIR]=
-					maxRechargingItems[AMITEM_HIGHLIGHT_PAIR]=SPLASHDELAY;
+					maxRechargingItems[AMITEM_HIGHLIGHT_PAIR]=5*60;
 					animahjong_findTilesToHighlight();
 					break;
 				case AMITEM_ADDTIME:
 					rechargingItems[AMITEM_ADDTIME]=
-					maxRechargingItems[AMITEM_ADDTIME]=SPLASHDELAY;
+					maxRechargingItems[AMITEM_ADDTIME]=5*60;
 					currentTime+=1500;
 					break;
 				case AMITEM_RESHUFFLE_BOARD:
 					rechargingItems[AMITEM_RESHUFFLE_BOARD]=
-					maxRechargingItems[AMITEM_RESHUFFLE_BOARD]=SPLASHDELAY;
+					maxRechargingItems[AMITEM_RESHUFFLE_BOARD]=5*60;
 					animahjong_reshuffleBoard();
-					activeItems[AMITEM_RESHUFFLE_BOARD]=SPLASHDELAY;
+					activeItems[AMITEM_RESHUFFLE_BOARD]=5*60;
 					break;
 				case AMITEM_REMOVE_ANY:
 					markedTile=-1;
 					activeItems[AMITEM_REMOVE_ANY]=10*60;
 					rechargingItems[AMITEM_REMOVE_ANY]=
-					maxRechargingItems[AMITEM_REMOVE_ANY]=SPLASHDELAY;
+					maxRechargingItems[AMITEM_REMOVE_ANY]=5*60;
 					break;
 			}
 			itemToUseAM = ITEM_NONE;

@@ -523,8 +523,8 @@ namespace Sample
 				drawArticle(cx, cy-h/2+130+32 + i*85, p, 4, 1.0f);
 				if (limeLastTouchScreenX[0] == -1 )	
 				if (currentCurrency == targetCurrency)	
-				if (limeTouchScreenX[0] > cx - w/2 + 50+ i%2*SCORE_FP_POSX-32)
-				if (limeTouchScreenX[0] < cx - w/2 + 50 + i%2*SCORE_FP_POSX+32+64)
+				if (limeTouchScreenX[0] > cx - w/2 + 50+ i%2*140-32)
+				if (limeTouchScreenX[0] < cx - w/2 + 50 + i%2*140+32+64)
 				if (limeTouchScreenY[0] > cy-h/2+130+32 + i*80-32)
 				if (limeTouchScreenY[0] < cy-h/2+130+32+ i*80+32)
 				{
@@ -632,8 +632,8 @@ namespace Sample
 				{
 
 					if (limeLastTouchScreenX[0] == -1 )	
-					if (limeTouchScreenX[0] > cx - w/2 + 50+ i%2*SCORE_FP_POSX-32)
-					if (limeTouchScreenX[0] < cx - w/2 + 50 + i%2*SCORE_FP_POSX+32+64)
+					if (limeTouchScreenX[0] > cx - w/2 + 50+ i%2*140-32)
+					if (limeTouchScreenX[0] < cx - w/2 + 50 + i%2*140+32+64)
 					if (limeTouchScreenY[0] > cy-h/2+130+32 + i*80-32)
 					if (limeTouchScreenY[0] < cy-h/2+130+32+ i*80+32)
 					{
