@@ -494,15 +494,12 @@ namespace Sample
 			Int32 buyTap = 1;
 			Int32 needsCoins = 0;
 			
-			limeVECTOR4 farriedCol = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
-	     limeVECTOR4 fanrriedCol = farriedCol;
-	     limeVECTOR4 famrriedCol = farriedCol;
-	     limeVECTOR4 falrriedCol = farriedCol;
+			limeVECTOR4 dimCol = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			
 			limeVECTOR4 leftArrowCol = fadeCol;
 			limeVECTOR4 rightArrowCol = fadeCol;		
 			
-			     farriedCol.w = falrriedCol.z = famrriedCol.y = fanrriedCol.x = 
+			     dimCol.w = dimCol.z = dimCol.y = dimCol.x = 
 			      fadeCol.w*0.3f;
 			
 			if (currentShopItem<=0)
@@ -521,11 +518,11 @@ namespace Sample
 			
 			if (leftTap==0)
 			{
-				 leftArrowCol = farriedCol;
+				 leftArrowCol = dimCol;
 			}
 			if (rightTap==0)
 			{
-				rightArrowCol = farriedCol;
+				rightArrowCol = dimCol;
 			}		
 			
 				if (currentShopProgress==0)
@@ -693,7 +690,7 @@ namespace Sample
 			  cx-320/2+79, 30+cy-480/2+264, 
 			  160, 64, 0.15625f, 0.0f, 
 			  0.15625f, 0.0625f, 
-			  ref farriedCol);   
+			  ref dimCol);   
       
 			if (buyTap != 0)
 			if (isBoxClicked(330+40, 30+cy-480/2+264, 220, 64))
@@ -778,7 +775,7 @@ namespace Sample
 			  limeDrawSprite(ref shopTexture, 
 			  cx-320/2+39, 30+cy-480/2+342, 256, 64, 0.46875f, 
 			  0.000f, 0.28125f-0.0625f/2.0f, 0.0625f, 
-			  ref farriedCol); 
+			  ref dimCol); 
 			  
 			if (needsCoins!=0)
 			if (isBoxClicked(330+40, 30+cy-480/2+342, 220, 64))
@@ -818,10 +815,10 @@ namespace Sample
       
       Int32 touch = 0;
 
-			limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			touch = 0;
 
-			  if (drawQuitToMainMenuButton(ref agedBlackVector) == true)
+			  if (drawQuitToMainMenuButton(ref palWhiteVector) == true)
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
@@ -920,10 +917,10 @@ namespace Sample
        CurrentTask  = 4;
 			showAnimals();
 			}
-			  limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			  limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			Int32 touch = 0;
 
-			  if (drawQuitToMainMenuButton(ref agedBlackVector) == true)
+			  if (drawQuitToMainMenuButton(ref palWhiteVector) == true)
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
@@ -957,11 +954,11 @@ namespace Sample
 			limeDrawFONT(ref MyFont, ref s, limeScreenWidth/2, 16, 
 			JUSTIFY_CENTRE, 1, ref fadeCol);
 			
-			limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			touch = 0;
-			if (drawAnySmallButton(4, 
+			if (drawAnySmallButton(BT_EXIT, 
                             288, 448, 
-                            touch, 85, ref agedBlackVector, 0) == true)
+                            touch, 85, ref palWhiteVector, 0) == true)
 			{
 			 touch = 9;
 			}
@@ -972,7 +969,7 @@ namespace Sample
         break;
 			}
 			
-			if (drawBigButtonWithColor(13, 96, 145, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_SOUND, 96, 145, 0, ref palWhiteVector, 0))
 			{
 				  settings.soundsDisabled = !settings.soundsDisabled; 
 				  if (settings.soundsDisabled == false) 
@@ -980,12 +977,12 @@ namespace Sample
 				  saveSettings();
 			}
 			
-			if (drawBigButtonWithColor(15, 224, 145, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_MUSIC, 224, 145, 0, ref palWhiteVector, 0))
 			{
 				  settings.musicDisabled = !settings.musicDisabled;
 			}
 			
-			if (drawBigButtonWithColor(17, 160, 225, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_RESET, 160, 225, 0, ref palWhiteVector, 0))
 			{
 				  if (settings.soundsDisabled == false) 
 				     		limePlaySound(ref sfxs[31],1,1,0);

@@ -39,13 +39,13 @@ namespace Sample
 			float bh;
 			if (rechargingItems[article] != 0.0f && option == 1)
 			{
-				float thssa = (60 * 48)*scale;
-				if (article == 0)	thssa = (8 * 8)*scale;
-				if (article == 4)	thssa = (60 * 48 * 2)*scale;
-				float ah = 128 * scale * rechargingItems[article]/thssa; 
-				bh = 64 * scale * rechargingItems[article]/thssa; 
-				float wrt = ah/1024/TILESPERBLOCKS2/8;
-				float sagsd = (0.125f-wrt)/TILESPERBLOCKS2/8;
+				float fullRecharge = (60 * 48)*scale;
+				if (article == ITEM_STOPTHECLOCK)	fullRecharge = (8 * 8)*scale;
+				if (article == ITEM_NOSNAP)	fullRecharge = (60 * 48 * 2)*scale;
+				float ah = 128 * scale * rechargingItems[article]/fullRecharge; 
+				bh = 64 * scale * rechargingItems[article]/fullRecharge; 
+				float topV = ah/1024/TILESPERBLOCKS2/8;
+				float restV = (0.125f-topV)/TILESPERBLOCKS2/8;
 				
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -56,7 +56,7 @@ namespace Sample
 					articles[article].x*1.0f/8, 
 					articles[article].y*1.0f/TILESPERBLOCKS2, 
 					1.0f/1024*126,
-					wrt, ref tcol);				
+					topV, ref tcol);				
 
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -65,9 +65,9 @@ namespace Sample
 					scale*64, 
 					scale*64-bh, 
 					articles[article].x*1.0f/8, 
-					articles[article].y*1.0f/TILESPERBLOCKS2+wrt,
+					articles[article].y*1.0f/TILESPERBLOCKS2+topV,
 					1.0f/1024*126,
-					sagsd, ref tcol);				
+					restV, ref tcol);				
 			}
 			else
 			{
@@ -168,13 +168,13 @@ namespace Sample
 			float bh;
 			if (rechargingItems[article] != 0.0f && option == 1)
 			{
-				float thssa = (64 * 5)*scale;
-				if (article == 0)	thssa = (64 * 5)*scale;
-				if (article == 5)	thssa = (60 * 48 * 2)*scale;
-				float ah = 128 * scale * rechargingItems[article]/thssa; 
-				bh = 64 * scale * rechargingItems[article]/thssa; 
-				float wrt = ah/1024/TILESPERBLOCKS2/8;
-				float sagsd = (0.125f-wrt)/TILESPERBLOCKS2/8;
+				float fullRecharge = (64 * 5)*scale;
+				if (article == AMITEM_HIGHLIGHT_PAIR)	fullRecharge = (64 * 5)*scale;
+				if (article == 5)	fullRecharge = (60 * 48 * 2)*scale;
+				float ah = 128 * scale * rechargingItems[article]/fullRecharge; 
+				bh = 64 * scale * rechargingItems[article]/fullRecharge; 
+				float topV = ah/1024/TILESPERBLOCKS2/8;
+				float restV = (0.125f-topV)/TILESPERBLOCKS2/8;
 				
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -185,7 +185,7 @@ namespace Sample
 					articlesAM[article].x*1.0f/8, 
 					articlesAM[article].y*1.0f/TILESPERBLOCKS2, 
 					1.0f/1024*126,
-					wrt, ref tcol);				
+					topV, ref tcol);				
 
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -194,9 +194,9 @@ namespace Sample
 					scale*64, 
 					scale*64-bh, 
 					articlesAM[article].x*1.0f/8, 
-					articlesAM[article].y*1.0f/8+wrt,
+					articlesAM[article].y*1.0f/8+topV,
 					1.0f/1024*126,
-					sagsd, ref tcol);				
+					restV, ref tcol);				
 			}
 			else
 			{
