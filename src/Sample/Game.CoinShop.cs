@@ -269,7 +269,7 @@ namespace Sample
 			if (isBoxClicked(330+40, 30+(Int32)cy-480/2+213, 220, 64))
 		  {
 		    if (settings.soundsDisabled == false) 
-		     	limePlaySound(ref sfxs[31],1,1,0);
+		     	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 		    
 		    shopNextPage = 47;
 				hideShop();
@@ -304,7 +304,7 @@ namespace Sample
 		    if (isBoxClicked(cx-220/2, 30+(Int32)cy-480/2+276, 220, 128))
 		    {
 		        if (settings.soundsDisabled == false)
-		     	 limePlaySound(ref sfxs[31],1,1,0);         
+		     	 limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);         
 
 			    popupCtrl.show(
 				2, "WARNING", "", "ALL YOUR PROGRESS",
@@ -319,7 +319,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -458,7 +458,7 @@ namespace Sample
 			if (isBoxClicked((Int32)cx-320/2+76, 30+(Int32)cy-480/2+213, 160, 64))
 		  {
 		    if (settings.soundsDisabled == false) 
-		     	limePlaySound(ref sfxs[31],1,1,0);
+		     	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 		    
 		    shopNextPage = 47;
 				hideShop();
@@ -471,7 +471,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -531,14 +531,14 @@ namespace Sample
 			      if (isBoxClicked(cx-320/2+21-44, 30+cy-480/2+130, 64, 64))
 			      {
 			      	 if (settings.soundsDisabled == false) 
-			      	 	limePlaySound(ref sfxs[31],1,1,0);
+			      	 	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      	 targetShopProgress = -1;
 			      }
 			      if (rightTap==1)
 			      if (isBoxClicked(cx-320/2+236+44, 30+cy-480/2+130, 64, 64))
 			      {
 			      	 if (settings.soundsDisabled == false) 
-			      	 	limePlaySound(ref sfxs[31],1,1,0);
+			      	 	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      	 targetShopProgress = 1;
 			      }      
 			  }
@@ -696,7 +696,7 @@ namespace Sample
 			if (isBoxClicked(330+40, 30+cy-480/2+264, 220, 64))
 			{
 			      	 if (settings.soundsDisabled == false) 
-			      		limePlaySound(ref sfxs[31],1,1,0);
+			      		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      		
 			      		targetCurrency -= 3000;
 			      		if (targetCurrency<0)
@@ -781,7 +781,7 @@ namespace Sample
 			if (isBoxClicked(330+40, 30+cy-480/2+342, 220, 64))
 			{
 			      	 if (settings.soundsDisabled == false) 
-			      		limePlaySound(ref sfxs[31],1,1,0);
+			      		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      		
 			        
 			      shopNextPage = 45;
@@ -796,7 +796,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -822,7 +822,7 @@ namespace Sample
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
-			     		limePlaySound(ref sfxs[31],1,1,0);
+			     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			  }          
 
       switch (touch) {
@@ -924,7 +924,7 @@ namespace Sample
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
-			     		limePlaySound(ref sfxs[31],1,1,0);
+			     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			  }          
 			  
 
@@ -973,7 +973,7 @@ namespace Sample
 			{
 				  settings.soundsDisabled = !settings.soundsDisabled; 
 				  if (settings.soundsDisabled == false) 
-				     		limePlaySound(ref sfxs[31],1,1,0);
+				     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 				  saveSettings();
 			}
 			
@@ -985,7 +985,7 @@ namespace Sample
 			if (drawBigButtonWithColor(BT_RESET, 160, 225, 0, ref palWhiteVector, 0))
 			{
 				  if (settings.soundsDisabled == false) 
-				     		limePlaySound(ref sfxs[31],1,1,0);
+				     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			}
 			
 			

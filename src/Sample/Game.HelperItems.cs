@@ -303,7 +303,7 @@ namespace Sample
 				if (limeTouchScreenY[0] > cy - h/2 + 35 +32 + t*85 - (32) && limeTouchScreenY[0] < cy - h/2 + 35 + 32 + t*85 + (32))
 				{							
 					if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 				
 					if (articles[article].howManyInStock != 0)
 					{
@@ -326,7 +326,7 @@ namespace Sample
 			if (drawSmallButton(1, cx,cy+h/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 	
 				hideShop();
 				shopNextPage = 0;
@@ -345,7 +345,7 @@ namespace Sample
 			if (limeTouchScreenY[0] > cy+h/2 - 64 + 39 && limeTouchScreenY[0] < cy+h/2 - 64 + 39+50)
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 			
 				hideShop();
 				shopNextPage = 7;
@@ -455,7 +455,7 @@ namespace Sample
 					if (limeTouchScreenY[0] > cy - (wh/2)*HELPERTOUCHSCALE && limeTouchScreenY[0] < cy + (wh/2)*HELPERTOUCHSCALE)
 					{
 						if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					
 						if (articles[article].howManyInStock != 0 && (shopDraw == 0) && (shopCurrentProgress == 0))
 						{
@@ -638,7 +638,7 @@ namespace Sample
 					if (limeTouchScreenY[0] > cy - (wh/2)*HELPERTOUCHSCALE && limeTouchScreenY[0] < cy + (wh/2)*HELPERTOUCHSCALE)
 					{
 						if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 						
 						if (articlesAM[article].howManyInStock != 0 && (shopDraw == 0) && (shopCurrentProgress == 0))
 						{
@@ -713,7 +713,7 @@ namespace Sample
 				if (limeTouchScreenY[0] > cy - h/2 + 35 +32 + t*85 - (32) && limeTouchScreenY[0] < cy - h/2 + 35 + 32 + t*85 + (32))
 				{							
 					if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					
 					if (articlesAM[t].howManyInStock != 0)
 					{
@@ -736,7 +736,7 @@ namespace Sample
 			if (drawSmallButton(1, cx,cy+h/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 	
 				hideShop();
 				shopNextPage = 0;
@@ -755,7 +755,7 @@ namespace Sample
 			if (limeTouchScreenY[0] > cy+h/2 - 64 + 39 && limeTouchScreenY[0] < cy+h/2 - 64 + 39+50)
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 			
 				hideShop();
 				shopNextPage = 23;

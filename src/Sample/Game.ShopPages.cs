@@ -239,7 +239,7 @@ namespace Sample
 				if (isBoxClicked(cx-sw/2,cy+130, sw,20))
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					hideShop();
 				
 					shopNextPage = 21;
@@ -261,7 +261,7 @@ namespace Sample
 				if (drawAMLockedDelay == -1)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				
 					drawAMLockedDelay = 120;
 				
@@ -279,7 +279,7 @@ namespace Sample
 			if (drawSmallButton(4,cx,cy+h/2, 0,0) == true)
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				hideShop();
 				shopNextPage = 0;
 
@@ -347,7 +347,7 @@ namespace Sample
 			{
 				hideShop();
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31], 1, 1, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				
 				if (isInMenu(8) || gameState == 6)
 				{
@@ -431,14 +431,14 @@ namespace Sample
 				if (isBoxClicked(50, cy-200, 220, 40))
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				}
 			}
 			
 			if (isBoxClicked(50, cy-140, 220, 40))
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31], 1, 1, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 			}
 			
 			if (extras.claimedItems.likeUs == 0)
@@ -446,7 +446,7 @@ namespace Sample
 				if (isBoxClicked(50, cy-80, 220, 40))
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					extras.claimedItems.likeUs = 1;
 					currentCurrency = targetCurrency = currentCurrency + 1000;
 					saveData();
@@ -459,7 +459,7 @@ namespace Sample
 				if (isBoxClicked(50, cy-20, 220, 40))
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					extras.claimedItems.checkOpenfeint = 1;
 					currentCurrency = targetCurrency = currentCurrency + 500;
 					saveData();
@@ -472,7 +472,7 @@ namespace Sample
 			if (isBoxClicked(50, cy+40, 220, 40))
 			{
 				if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31], 1, 1, 0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 			}
 			
 			
@@ -482,7 +482,7 @@ namespace Sample
 				mainMenuCurrentMenu = 0;
 
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				hideShop();
 				shopNextPage = 0;
 				
@@ -535,7 +535,7 @@ namespace Sample
 					else
 					{
 						if (!settings.soundsDisabled)
-							limePlaySound(ref sfxs[31], 1, 1, 0);
+							limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 						articles[p].howManyInStock+=articles[p].perPack;
 						targetCurrency-=articles[p].price;								
 					}
@@ -552,7 +552,7 @@ namespace Sample
 			if (drawSmallButton(5,cx,cy+h/2, 0,0) == true)
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				hideShop();
 				if (gameMode == 1)
 				{
@@ -576,7 +576,7 @@ namespace Sample
 				if (limeTouchScreenY[0] <cy+h/2-64 + 39+50)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					hideShop();
 					shopNextPage = 9;
 					showNotEnoughDelay = 0;
@@ -587,7 +587,7 @@ namespace Sample
 				if (limeTouchScreenY[0] <cy+h/2-35-16+24)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					hideShop();
 					shopNextPage = 21;
 					showNotEnoughDelay = 0;
@@ -640,7 +640,7 @@ namespace Sample
 						if (articlesAM[p].price <= targetCurrency)
 						{
 							if (!settings.soundsDisabled)
-								limePlaySound(ref sfxs[31], 1, 1, 0);
+								limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 							articlesAM[p].howManyInStock+=articlesAM[p].perPack;
 							targetCurrency-=articlesAM[p].price;								
 						}
@@ -651,7 +651,7 @@ namespace Sample
 			if (drawSmallButton(5,cx,cy+h/2, 0,0) == true)
 			{
 				if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				hideShop();
 				if (gameMode == 2)
 				{
@@ -674,7 +674,7 @@ namespace Sample
 				if (limeTouchScreenY[0] <cy+h/2-64 + 39+50)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					hideShop();
 					shopNextPage = 9;
 				}
@@ -684,7 +684,7 @@ namespace Sample
 				if (limeTouchScreenY[0] <cy+h/2-35-16+24)
 				{
 					if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31], 1, 1, 0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 					hideShop();
 					shopNextPage = 21;
 				}
