@@ -839,7 +839,7 @@ namespace Sample
       	if(currentFade==targetFade) 
       	{
 			            switchGameState(1);
-			            CurrentTask = 4;
+			            CurrentTask = TASK_MAINMENU;
           targetFade = 1;
           gamePaused = 0;
 				}      
@@ -856,7 +856,7 @@ namespace Sample
       			if(currentFade==targetFade) 
       			{
           switchGameState(1);
-          CurrentTask = 4;
+          CurrentTask = TASK_MAINMENU;
           targetFade = 1.0f;
           preloadAssets(0);
 				}      
@@ -895,7 +895,7 @@ namespace Sample
       	if(currentFade==targetFade) 
       	{
           switchGameState(15);
-          CurrentTask = 10;
+          CurrentTask = TASK_EXTRAS;
           targetFade = 1.0f;
 				}      
     }
@@ -914,7 +914,7 @@ namespace Sample
        targetFade = 1.0f;
        gamePaused = 0;
 			switchGameState(1);
-       CurrentTask  = 4;
+       CurrentTask  = TASK_MAINMENU;
 			showAnimals();
 			}
 			  limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
@@ -1010,7 +1010,7 @@ namespace Sample
 			if(currentFade==targetFade) 
 			{
 				switchGameState(1);
-				CurrentTask = 4;
+				CurrentTask = TASK_MAINMENU;
 				 targetFade = 1.0f;
 			}      
     }

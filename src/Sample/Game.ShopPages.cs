@@ -349,7 +349,7 @@ namespace Sample
 				if (!settings.soundsDisabled)
 					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
 				
-				if (isInMenu(8) || gameState == 6)
+				if (isInMenu(TASK_MODESELECT) || gameState == GAMESTATE_PRESENTSCORE)
 				{
 					shopNextPage = enteredFrom;
 					drawAMLockedDelay = -1;
