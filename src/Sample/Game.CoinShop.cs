@@ -269,7 +269,7 @@ namespace Sample
 			if (isBoxClicked(330+40, 30+(Int32)cy-480/2+213, 220, 64))
 		  {
 		    if (settings.soundsDisabled == false) 
-		     	limePlaySound(ref sfxs[31],1,1,0);
+		     	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 		    
 		    shopNextPage = 47;
 				hideShop();
@@ -304,7 +304,7 @@ namespace Sample
 		    if (isBoxClicked(cx-220/2, 30+(Int32)cy-480/2+276, 220, 128))
 		    {
 		        if (settings.soundsDisabled == false)
-		     	 limePlaySound(ref sfxs[31],1,1,0);         
+		     	 limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);         
 
 			    popupCtrl.show(
 				2, "WARNING", "", "ALL YOUR PROGRESS",
@@ -319,7 +319,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -458,7 +458,7 @@ namespace Sample
 			if (isBoxClicked((Int32)cx-320/2+76, 30+(Int32)cy-480/2+213, 160, 64))
 		  {
 		    if (settings.soundsDisabled == false) 
-		     	limePlaySound(ref sfxs[31],1,1,0);
+		     	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 		    
 		    shopNextPage = 47;
 				hideShop();
@@ -471,7 +471,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -494,15 +494,12 @@ namespace Sample
 			Int32 buyTap = 1;
 			Int32 needsCoins = 0;
 			
-			limeVECTOR4 farriedCol = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
-	     limeVECTOR4 fanrriedCol = farriedCol;
-	     limeVECTOR4 famrriedCol = farriedCol;
-	     limeVECTOR4 falrriedCol = farriedCol;
+			limeVECTOR4 dimCol = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			
 			limeVECTOR4 leftArrowCol = fadeCol;
 			limeVECTOR4 rightArrowCol = fadeCol;		
 			
-			     farriedCol.w = falrriedCol.z = famrriedCol.y = fanrriedCol.x = 
+			     dimCol.w = dimCol.z = dimCol.y = dimCol.x = 
 			      fadeCol.w*0.3f;
 			
 			if (currentShopItem<=0)
@@ -521,11 +518,11 @@ namespace Sample
 			
 			if (leftTap==0)
 			{
-				 leftArrowCol = farriedCol;
+				 leftArrowCol = dimCol;
 			}
 			if (rightTap==0)
 			{
-				rightArrowCol = farriedCol;
+				rightArrowCol = dimCol;
 			}		
 			
 				if (currentShopProgress==0)
@@ -534,14 +531,14 @@ namespace Sample
 			      if (isBoxClicked(cx-320/2+21-44, 30+cy-480/2+130, 64, 64))
 			      {
 			      	 if (settings.soundsDisabled == false) 
-			      	 	limePlaySound(ref sfxs[31],1,1,0);
+			      	 	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      	 targetShopProgress = -1;
 			      }
 			      if (rightTap==1)
 			      if (isBoxClicked(cx-320/2+236+44, 30+cy-480/2+130, 64, 64))
 			      {
 			      	 if (settings.soundsDisabled == false) 
-			      	 	limePlaySound(ref sfxs[31],1,1,0);
+			      	 	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      	 targetShopProgress = 1;
 			      }      
 			  }
@@ -640,7 +637,7 @@ namespace Sample
 			  if (j==12) stock = articlesAM[1].howManyInStock;
 			                         
  			Single u = (0+0.21875f*((i)%4));
-			Single v = (TRAILDIV1+0.15625f*((i)/4));      
+			Single v = (0.25f+0.15625f*((i)/4));      
         
         Int32 offsetX = index*960-(Int32)((currentShopProgress)*960);
         
@@ -693,13 +690,13 @@ namespace Sample
 			  cx-320/2+79, 30+cy-480/2+264, 
 			  160, 64, 0.15625f, 0.0f, 
 			  0.15625f, 0.0625f, 
-			  ref farriedCol);   
+			  ref dimCol);   
       
 			if (buyTap != 0)
 			if (isBoxClicked(330+40, 30+cy-480/2+264, 220, 64))
 			{
 			      	 if (settings.soundsDisabled == false) 
-			      		limePlaySound(ref sfxs[31],1,1,0);
+			      		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      		
 			      		targetCurrency -= 3000;
 			      		if (targetCurrency<0)
@@ -778,13 +775,13 @@ namespace Sample
 			  limeDrawSprite(ref shopTexture, 
 			  cx-320/2+39, 30+cy-480/2+342, 256, 64, 0.46875f, 
 			  0.000f, 0.28125f-0.0625f/2.0f, 0.0625f, 
-			  ref farriedCol); 
+			  ref dimCol); 
 			  
 			if (needsCoins!=0)
 			if (isBoxClicked(330+40, 30+cy-480/2+342, 220, 64))
 			{
 			      	 if (settings.soundsDisabled == false) 
-			      		limePlaySound(ref sfxs[31],1,1,0);
+			      		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			      		
 			        
 			      shopNextPage = 45;
@@ -799,7 +796,7 @@ namespace Sample
 							touch, 0))
 	    {
 	      if (settings.soundsDisabled == false) 
-	      	limePlaySound(ref sfxs[31],1,1,0);
+	      	limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 	      	      
 	      shopNextPage = 0;
 	      hideShop();	        
@@ -818,14 +815,14 @@ namespace Sample
       
       Int32 touch = 0;
 
-			limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			touch = 0;
 
-			  if (drawQuitToMainMenuButton(ref agedBlackVector) == true)
+			  if (drawQuitToMainMenuButton(ref palWhiteVector) == true)
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
-			     		limePlaySound(ref sfxs[31],1,1,0);
+			     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			  }          
 
       switch (touch) {
@@ -842,7 +839,7 @@ namespace Sample
       	if(currentFade==targetFade) 
       	{
 			            switchGameState(1);
-			            CurrentTask = 4;
+			            CurrentTask = TASK_MAINMENU;
           targetFade = 1;
           gamePaused = 0;
 				}      
@@ -859,7 +856,7 @@ namespace Sample
       			if(currentFade==targetFade) 
       			{
           switchGameState(1);
-          CurrentTask = 4;
+          CurrentTask = TASK_MAINMENU;
           targetFade = 1.0f;
           preloadAssets(0);
 				}      
@@ -898,7 +895,7 @@ namespace Sample
       	if(currentFade==targetFade) 
       	{
           switchGameState(15);
-          CurrentTask = 10;
+          CurrentTask = TASK_EXTRAS;
           targetFade = 1.0f;
 				}      
     }
@@ -917,17 +914,17 @@ namespace Sample
        targetFade = 1.0f;
        gamePaused = 0;
 			switchGameState(1);
-       CurrentTask  = 4;
+       CurrentTask  = TASK_MAINMENU;
 			showAnimals();
 			}
-			  limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			  limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			Int32 touch = 0;
 
-			  if (drawQuitToMainMenuButton(ref agedBlackVector) == true)
+			  if (drawQuitToMainMenuButton(ref palWhiteVector) == true)
 			  {
 			   touch = 9;
 			   if (settings.soundsDisabled == false) 
-			     		limePlaySound(ref sfxs[31],1,1,0);
+			     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			  }          
 			  
 
@@ -957,11 +954,11 @@ namespace Sample
 			limeDrawFONT(ref MyFont, ref s, limeScreenWidth/2, 16, 
 			JUSTIFY_CENTRE, 1, ref fadeCol);
 			
-			limeVECTOR4 agedBlackVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
+			limeVECTOR4 palWhiteVector = new limeVECTOR4(1.0f, 1f, 1f, 1.0f);
 			touch = 0;
-			if (drawAnySmallButton(4, 
+			if (drawAnySmallButton(BT_EXIT, 
                             288, 448, 
-                            touch, 85, ref agedBlackVector, 0) == true)
+                            touch, 85, ref palWhiteVector, 0) == true)
 			{
 			 touch = 9;
 			}
@@ -972,23 +969,23 @@ namespace Sample
         break;
 			}
 			
-			if (drawBigButtonWithColor(13, 96, 145, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_SOUND, 96, 145, 0, ref palWhiteVector, 0))
 			{
 				  settings.soundsDisabled = !settings.soundsDisabled; 
 				  if (settings.soundsDisabled == false) 
-				     		limePlaySound(ref sfxs[31],1,1,0);
+				     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 				  saveSettings();
 			}
 			
-			if (drawBigButtonWithColor(15, 224, 145, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_MUSIC, 224, 145, 0, ref palWhiteVector, 0))
 			{
 				  settings.musicDisabled = !settings.musicDisabled;
 			}
 			
-			if (drawBigButtonWithColor(17, 160, 225, 0, ref agedBlackVector, 0))
+			if (drawBigButtonWithColor(BT_RESET, 160, 225, 0, ref palWhiteVector, 0))
 			{
 				  if (settings.soundsDisabled == false) 
-				     		limePlaySound(ref sfxs[31],1,1,0);
+				     		limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1,1,0);
 			}
 			
 			
@@ -1013,7 +1010,7 @@ namespace Sample
 			if(currentFade==targetFade) 
 			{
 				switchGameState(1);
-				CurrentTask = 4;
+				CurrentTask = TASK_MAINMENU;
 				 targetFade = 1.0f;
 			}      
     }

@@ -39,13 +39,13 @@ namespace Sample
 			float bh;
 			if (rechargingItems[article] != 0.0f && option == 1)
 			{
-				float thssa = (60 * 48)*scale;
-				if (article == 0)	thssa = (8 * 8)*scale;
-				if (article == 4)	thssa = (60 * 48 * 2)*scale;
-				float ah = 128 * scale * rechargingItems[article]/thssa; 
-				bh = 64 * scale * rechargingItems[article]/thssa; 
-				float wrt = ah/1024/TILESPERBLOCKS2/8;
-				float sagsd = (0.125f-wrt)/TILESPERBLOCKS2/8;
+				float fullRecharge = (60 * 48)*scale;
+				if (article == ITEM_STOPTHECLOCK)	fullRecharge = (8 * 8)*scale;
+				if (article == ITEM_NOSNAP)	fullRecharge = (60 * 48 * 2)*scale;
+				float ah = 128 * scale * rechargingItems[article]/fullRecharge; 
+				bh = 64 * scale * rechargingItems[article]/fullRecharge; 
+				float topV = ah/1024/TILESPERBLOCKS2/8;
+				float restV = (0.125f-topV)/TILESPERBLOCKS2/8;
 				
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -56,7 +56,7 @@ namespace Sample
 					articles[article].x*1.0f/8, 
 					articles[article].y*1.0f/TILESPERBLOCKS2, 
 					1.0f/1024*126,
-					wrt, ref tcol);				
+					topV, ref tcol);				
 
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -65,9 +65,9 @@ namespace Sample
 					scale*64, 
 					scale*64-bh, 
 					articles[article].x*1.0f/8, 
-					articles[article].y*1.0f/TILESPERBLOCKS2+wrt,
+					articles[article].y*1.0f/TILESPERBLOCKS2+topV,
 					1.0f/1024*126,
-					sagsd, ref tcol);				
+					restV, ref tcol);				
 			}
 			else
 			{
@@ -110,7 +110,7 @@ namespace Sample
 			else
 			if (option == 2)
 			{
-				str = ((int)activeItems[article] / UFO_TIMER).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
+				str = ((int)activeItems[article] / 3600).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
 				DrawFONTOutline(ref Font20, ref str, cx, cy + (32-10), 1.0f, 1.0f, ref tcol);				
 			}
 			else
@@ -126,7 +126,7 @@ namespace Sample
 				
 				limeDrawSprite(ref blocks2Texture,
 				               cx - swidth/2, cy+36+16, 16, 16, 
-				               TRAILDIV1, 7.0f/TILESPERBLOCKS2, 
+				               0.25f, 7.0f/TILESPERBLOCKS2, 
 				               1.0f/1024*128, 1.0f/TILESPERBLOCKS2, ref fadeCol);
 					
 				limeDrawFONT(ref MyFont, ref str, cx - swidth/2 + 16, cy+36+16-3, 0, HUD_FONTSCALE, ref tcol);
@@ -168,13 +168,13 @@ namespace Sample
 			float bh;
 			if (rechargingItems[article] != 0.0f && option == 1)
 			{
-				float thssa = (64 * 5)*scale;
-				if (article == 0)	thssa = (64 * 5)*scale;
-				if (article == 5)	thssa = (60 * 48 * 2)*scale;
-				float ah = 128 * scale * rechargingItems[article]/thssa; 
-				bh = 64 * scale * rechargingItems[article]/thssa; 
-				float wrt = ah/1024/TILESPERBLOCKS2/8;
-				float sagsd = (0.125f-wrt)/TILESPERBLOCKS2/8;
+				float fullRecharge = (64 * 5)*scale;
+				if (article == AMITEM_HIGHLIGHT_PAIR)	fullRecharge = (64 * 5)*scale;
+				if (article == 5)	fullRecharge = (60 * 48 * 2)*scale;
+				float ah = 128 * scale * rechargingItems[article]/fullRecharge; 
+				bh = 64 * scale * rechargingItems[article]/fullRecharge; 
+				float topV = ah/1024/TILESPERBLOCKS2/8;
+				float restV = (0.125f-topV)/TILESPERBLOCKS2/8;
 				
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -185,7 +185,7 @@ namespace Sample
 					articlesAM[article].x*1.0f/8, 
 					articlesAM[article].y*1.0f/TILESPERBLOCKS2, 
 					1.0f/1024*126,
-					wrt, ref tcol);				
+					topV, ref tcol);				
 
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 				limeDrawSprite(ref blocks2Texture,
@@ -194,9 +194,9 @@ namespace Sample
 					scale*64, 
 					scale*64-bh, 
 					articlesAM[article].x*1.0f/8, 
-					articlesAM[article].y*1.0f/8+wrt,
+					articlesAM[article].y*1.0f/8+topV,
 					1.0f/1024*126,
-					sagsd, ref tcol);				
+					restV, ref tcol);				
 			}
 			else
 			{
@@ -239,7 +239,7 @@ namespace Sample
 			else
 			if (option == 2)
 			{
-				str = ((int)activeItems[article] / UFO_TIMER).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
+				str = ((int)activeItems[article] / 3600).ToString() + ":" + ((int)activeItems[article] / 60 % 60).ToString();
 				DrawFONTOutline(ref Font20, ref str, cx, cy + (32-10), 1.0f, 1.0f, ref tcol);				
 			}
 			else
@@ -255,7 +255,7 @@ namespace Sample
 				
 				limeDrawSprite(ref blocks2Texture,
 				               cx - swidth/2, cy+36+16, 16, 16, 
-				               TRAILDIV1, 7.0f/TILESPERBLOCKS2, 
+				               0.25f, 7.0f/TILESPERBLOCKS2, 
 				               1.0f/1024*128, 1.0f/TILESPERBLOCKS2, ref fadeCol);
 				
 				limeDrawFONT(ref MyFont, ref str, cx - swidth/2 + 16, cy+36+16-3, 0, HUD_FONTSCALE, ref tcol);
@@ -303,7 +303,7 @@ namespace Sample
 				if (limeTouchScreenY[0] > cy - h/2 + 35 +32 + t*85 - (32) && limeTouchScreenY[0] < cy - h/2 + 35 + 32 + t*85 + (32))
 				{							
 					if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 				
 					if (articles[article].howManyInStock != 0)
 					{
@@ -326,7 +326,7 @@ namespace Sample
 			if (drawSmallButton(1, cx,cy+h/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 	
 				hideShop();
 				shopNextPage = 0;
@@ -345,7 +345,7 @@ namespace Sample
 			if (limeTouchScreenY[0] > cy+h/2 - 64 + 39 && limeTouchScreenY[0] < cy+h/2 - 64 + 39+50)
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 			
 				hideShop();
 				shopNextPage = 7;
@@ -391,8 +391,8 @@ namespace Sample
 
 				if (rechargingItems[article] != 0.0f)
 				{
-					float ah = rechargingItems[article] / maxRechargingItems[article] * SMALL_GRID_DELAY;
-					float bh = SMALL_GRID_DELAY-ah;
+					float ah = rechargingItems[article] / maxRechargingItems[article] * 100;
+					float bh = 100-ah;
 
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.5f*currentFade;				
 					if (!textOnly)
@@ -455,7 +455,7 @@ namespace Sample
 					if (limeTouchScreenY[0] > cy - (wh/2)*HELPERTOUCHSCALE && limeTouchScreenY[0] < cy + (wh/2)*HELPERTOUCHSCALE)
 					{
 						if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					
 						if (articles[article].howManyInStock != 0 && (shopDraw == 0) && (shopCurrentProgress == 0))
 						{
@@ -574,8 +574,8 @@ namespace Sample
 
 				if (rechargingItems[article] != 0.0f)
 				{
-					float ah = rechargingItems[article] / maxRechargingItems[article] * SMALL_GRID_DELAY;
-					float bh = SMALL_GRID_DELAY-ah;
+					float ah = rechargingItems[article] / maxRechargingItems[article] * 100;
+					float bh = 100-ah;
 
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.5f*currentFade;				
 					if (!textOnly)
@@ -638,7 +638,7 @@ namespace Sample
 					if (limeTouchScreenY[0] > cy - (wh/2)*HELPERTOUCHSCALE && limeTouchScreenY[0] < cy + (wh/2)*HELPERTOUCHSCALE)
 					{
 						if (!settings.soundsDisabled)
-						limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+						limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 						
 						if (articlesAM[article].howManyInStock != 0 && (shopDraw == 0) && (shopCurrentProgress == 0))
 						{
@@ -713,7 +713,7 @@ namespace Sample
 				if (limeTouchScreenY[0] > cy - h/2 + 35 +32 + t*85 - (32) && limeTouchScreenY[0] < cy - h/2 + 35 + 32 + t*85 + (32))
 				{							
 					if (!settings.soundsDisabled)
-					limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+					limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					
 					if (articlesAM[t].howManyInStock != 0)
 					{
@@ -736,7 +736,7 @@ namespace Sample
 			if (drawSmallButton(1, cx,cy+h/2, 0, 0))
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 	
 				hideShop();
 				shopNextPage = 0;
@@ -755,7 +755,7 @@ namespace Sample
 			if (limeTouchScreenY[0] > cy+h/2 - 64 + 39 && limeTouchScreenY[0] < cy+h/2 - 64 + 39+50)
 			{
 				if (!settings.soundsDisabled)
-				limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+				limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 			
 				hideShop();
 				shopNextPage = 23;
