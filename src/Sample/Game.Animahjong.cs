@@ -21,7 +21,7 @@ namespace Sample
 
 			animahjong_backgroundProgress += 3.0f / limeFPSScaleFactor;
 			animahjong_treeProgress += 4.0f / limeFPSScaleFactor;
-			if (animahjong_treeProgress > 69) animahjong_treeProgress = -128 - (random.Next() % MONEYEY);
+			if (animahjong_treeProgress > 69) animahjong_treeProgress = -128 - (random.Next() % 100);
 
 			if (animahjong_backgroundProgress > 256) animahjong_backgroundProgress -= 256;
 
@@ -131,7 +131,7 @@ namespace Sample
 				if (animahjong_introduceTimeout / GO_MESSAGE_DELAY > 0.8f) scale = 1.0f - (animahjong_introduceTimeout / GO_MESSAGE_DELAY - 0.8f) * 5; else scale = 1.0f;
 				drawAnimahjongTiles(fadeCol.w * scale, animahjong_screenOX, animahjong_screenOY);
 				goMsgCol.z = goMsgCol.y = goMsgCol.x = 1.0f;
-				if (animahjong_introduceTimeout > SMALL_GRID_DELAY)
+				if (animahjong_introduceTimeout > 100)
 				{
 					if (soundsInd == 0)
 					{
@@ -141,7 +141,7 @@ namespace Sample
 							limePlaySound(ref(sfxs[43]), 1.0f, 1.0f, 0);
 						}
 					}
-					timer = animahjong_introduceTimeout - SMALL_GRID_DELAY;
+					timer = animahjong_introduceTimeout - 100;
 					scale = 1 + (1.5f * (1.0f - timer / 50.0f));
 					float w = scale * 256;
 					float h = scale * 128;
@@ -710,7 +710,7 @@ namespace Sample
 				delay = 10;
 				if (gameMode == 0)
 				{
-					currentScore = currentWidth * currentHeight * MONEYEY * 10 * (currentMaxTime - (int)currentTime) / currentMaxTime;
+					currentScore = currentWidth * currentHeight * 100 * 10 * (currentMaxTime - (int)currentTime) / currentMaxTime;
 					if (currentScore < 0) currentScore = 0;
 					levelLocks[currentLevel].unlocked = 1;
 				}

@@ -36,7 +36,7 @@ namespace Sample
 		{
 			if (type == 28) type = 41;
 			for (int loop=0; loop < 16; loop++) {
-				animahjong_insertFallingObject (1, x + 14 * tilescale, y + 28 * tilescale, -1 + random.Next () % 200 / SMALL_GRID_DELAY, -1 + random.Next () % 200 / SMALL_GRID_DELAY, 0, type, 1f);
+				animahjong_insertFallingObject (1, x + 14 * tilescale, y + 28 * tilescale, -1 + random.Next () % 200 / 100f, -1 + random.Next () % 200 / 100f, 0, type, 1f);
 			}
 			animahjong_insertFallingObject (2, x + 14 * tilescale, y + 28 * tilescale, 0, -1.5f, 0.2f, type, 1f);
 			ignoreNoMoreMovesInfo = false;
@@ -46,14 +46,14 @@ namespace Sample
 		{
 			for (int loop=0;loop<16;loop++)
 			{
-				animahjong_insertFallingObject (4, getXForBlock ( x), getYForBlock (y), -1 + random.Next () % 200 / SMALL_GRID_DELAY, -1 + random.Next () % 200 / SMALL_GRID_DELAY, 0, type, 1f);
+				animahjong_insertFallingObject (4, getXForBlock ( x), getYForBlock (y), -1 + random.Next () % 200 / 100f, -1 + random.Next () % 200 / 100f, 0, type, 1f);
 			}
 		}
 		private void breakBox (int x, int y, int type)
 		{
 			for (int loop=0;loop<16;loop++)
 			{
-				animahjong_insertFallingObject (1, getXForBlock ( x), getYForBlock (y), -1 + random.Next () % 200 / SMALL_GRID_DELAY, -1 + random.Next () % 200 / SMALL_GRID_DELAY, 0, type, 1f);
+				animahjong_insertFallingObject (1, getXForBlock ( x), getYForBlock (y), -1 + random.Next () % 200 / 100f, -1 + random.Next () % 200 / 100f, 0, type, 1f);
 			}
 		}
 		private void breakCage (float x, float y, int type)
@@ -155,7 +155,7 @@ namespace Sample
 						tt = 0;
 						sx = ox + AMOFFX + (limeScreenWidth - 9*OFFX*tilescale)/ 2 - (k * 7 + i *  OFFX) * tilescale ;
 						sy = oy + AMOFFY + (k * -7 + j * OFFY) * tilescale;
-						if (currentTime > 0 && currentTime < SPLASHDELAY)
+						if (currentTime > 0 && currentTime < 5f * TICKSPERSEC)
 						{
 							sx += 1f * (float)Math.Sin ( 2*Math.PI*currentTime/10 + (i*j) );
 						}
@@ -208,7 +208,7 @@ namespace Sample
 											animahjong_breakBox (sx, sy, animahjong_currentGrid [81 * k + j * 9 + i]);
 											animahjong_currentGrid [81 * k + j * 9 + i] = ANIMAHJONG_ERASER;
 											markedTile = -1;
-											if (!settings.soundsDisabled) limePlaySound (ref sfxs [36], 0.2f, TRAILDIV1, 0);
+											if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_FIREWORK], 0.2f, 0.25f, 0);
 
 											int shriekType = animahjongToTreasureHuntConversion [tileType];
 											if (shriekType == 42) shriekType = 34;
@@ -430,7 +430,7 @@ namespace Sample
 					animahjong_FallingObjects [loop].vy = ey;
 					animahjong_FallingObjects [loop].type = type;
 					animahjong_FallingObjects [loop].progress = lifeTime;
-					animahjong_FallingObjects [loop].aprogress = random.Next () % MONEYEY / SMALL_GRID_DELAY;
+					animahjong_FallingObjects [loop].aprogress = random.Next () % 100 / 100f;
 					animahjong_FallingObjects [loop].active = 1;
 					animahjong_FallingObjects [loop].g = speed;
 					animahjong_FallingObjects [loop].data = data;

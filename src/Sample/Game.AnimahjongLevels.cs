@@ -26,10 +26,10 @@ namespace Sample
 					animahjong_FallingObjects[i].vy += animahjong_FallingObjects[i].g/limeFPSScaleFactor;
 
 					if(animahjong_FallingObjects[i].type==2)
-						animahjong_FallingObjects[i].progress -= LEVELSELECT_SCROLLSPEED/limeFPSScaleFactor;
+						animahjong_FallingObjects[i].progress -= 0.02f/limeFPSScaleFactor;
 					else
 					if(animahjong_FallingObjects[i].type==3)
-						animahjong_FallingObjects[i].progress -= LEVELSELECT_SCROLLSPEED/limeFPSScaleFactor;
+						animahjong_FallingObjects[i].progress -= 0.02f/limeFPSScaleFactor;
 					else
 					animahjong_FallingObjects[i].progress -= 0.015f/limeFPSScaleFactor;
 
@@ -205,7 +205,7 @@ namespace Sample
 				num = i % 16;
 				uv_x = (num % 4)*64f/(float)256;
 				uv_y = (num / 4)*64f/(float)256;
-				uv_w = uv_h = TRAILDIV1;
+				uv_w = uv_h = 0.25f;
 
 				if(justNumbers)
 				limeDrawSprite(ref th,posx + cx - step/2,cy - step/2,step,step,
@@ -281,7 +281,7 @@ namespace Sample
 
 			}
 			
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,-40,160,160,
+			limeDrawSprite(ref carriageTexture,400,-40,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
@@ -301,27 +301,27 @@ namespace Sample
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400-DIFF,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400-DIFF,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400-DIFF*2,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400-DIFF*2,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400+DIFF,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400+DIFF,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400+DIFF*2,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400+DIFF*2,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,240,160,160,
+			limeDrawSprite(ref carriageTexture,400,240,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
@@ -341,7 +341,7 @@ namespace Sample
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,380,160,160,
+			limeDrawSprite(ref carriageTexture,400,380,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);

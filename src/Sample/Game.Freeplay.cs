@@ -92,7 +92,7 @@ namespace Sample
 				doCheck (1);
 
 				if (explosionDelay > 0) {
-					limeDrawSprite (ref level_images [0], explosionX - 135, explosionY - 135, 270, 270, 383f / 512, 0.5f, 127f / 512, TRAILDIV1, ref fadeCol);
+					limeDrawSprite (ref level_images [0], explosionX - 135, explosionY - 135, 270, 270, 383f / 512, 0.5f, 127f / 512, 0.25f, ref fadeCol);
 					explosionDelay -= 1f / limeFPSScaleFactor;
 					if (explosionDelay < 0) explosionDelay = 0;
 				}
@@ -378,11 +378,11 @@ namespace Sample
 			drawFlyingCurrency ();
 			doCheck (64);
 			updateFlyingCurrency ();
-			doCheck (PAGE_CONGRATULATIONS_AM);
+			doCheck (63);
 			drawParticles ();
-			doCheck (PAGE_CONGRATULATIONS_PQ);
+			doCheck (62);
 			updateParticles ();
-			doCheck (PAGE_CONGRATULATIONS_TH);
+			doCheck (61);
 			shootFireWorks ();
 			doCheck (6);
 

@@ -261,7 +261,7 @@ namespace Sample
                         animahjong_clearGrid();
                         animahjong_initLevel(animahjong_currentLevel);
                         animahjong_introduceTimeout = GO_MESSAGE_DELAY;
-                        if (!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3", MONEYEY, 1);
+                        if (!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
                         break;
                     }
             }
