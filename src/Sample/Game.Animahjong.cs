@@ -971,7 +971,7 @@ namespace Sample
 			int validAnimalFound = 0;
 			int chameleonLimit = 0;
 			
-			LEVEL_DEF[] limeLevelsInWorld = worlds[currentWorld].levelDefs;
+			LEVEL_DEF[] levelDefs = worlds[currentWorld].levelDefs;
 			
 			if (isEggstatic()) eggstatic = 1;
 
@@ -1023,7 +1023,7 @@ namespace Sample
 							validAnimalFound = 1;
 							maxDinoMatchingParts--;
 						}
-						else if ((random.Next() % 100 < 10 && countBlocksOfType(12) < limeLevelsInWorld[currentStage].maxEggs) || eggstatic != 0)
+						else if ((random.Next() % 100 < 10 && countBlocksOfType(BLOCK_EGG) < levelDefs[currentStage].maxEggs) || eggstatic != 0)
 						{
 							fallingBuffer[b].type = 12;
 							fallingBuffer[b].frame = 0;
@@ -1031,18 +1031,18 @@ namespace Sample
 							fallingBuffer[b].data = (short)animalPick;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(11) < limeLevelsInWorld[currentStage].maxKeys)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_KEY) < levelDefs[currentStage].maxKeys)
 						{
 							fallingBuffer[b].type = 11;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(30) < limeLevelsInWorld[currentStage].maxDynamites)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_DYNAMITE) < levelDefs[currentStage].maxDynamites)
 						{
 							fallingBuffer[b].type = 30;
 							fallingBuffer[b].data = DYNAMITE_TIMER;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(10) < limeLevelsInWorld[currentStage].maxRocks)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_ROCK) < levelDefs[currentStage].maxRocks)
 						{
 							if (savegame.hintsDisplayed[21] == 0)
 							{
@@ -1057,7 +1057,7 @@ namespace Sample
 						}
 						else
 						{
-							if (random.Next() % 100 < 10 && countCaged() < limeLevelsInWorld[currentStage].maxCages) fallingBuffer[b].caged = 1;
+							if (random.Next() % 100 < 10 && countCaged() < levelDefs[currentStage].maxCages) fallingBuffer[b].caged = 1;
 							fallingBuffer[b].type = (short)animalPick;
 							validAnimalFound = 1;
 						}

@@ -313,21 +313,21 @@ namespace Sample
 				{
 					for (i=0;i<9;i++)
 					{
-						int sx;
+						int tile;
 						index = 81*k + j*9 + i;
-						sx = animahjong_currentGrid [index];
-						if (sx==ANIMAHJONG_ERASER) continue;
+						tile = animahjong_currentGrid [index];
+						if (tile==ANIMAHJONG_ERASER) continue;
 						if (animahjong_isTileFree (k,i,j))
 						{
-							animahjong_highlightItemCnt [sx]++;
-							if (animahjong_highlightItemCnt[sx]>1)
+							animahjong_highlightItemCnt [tile]++;
+							if (animahjong_highlightItemCnt[tile]>1)
 							{
 								animahjong_highlightedTile = index;
-								animahjong_highlightedTile2 = animahjong_highlightItemIndex [sx];
+								animahjong_highlightedTile2 = animahjong_highlightItemIndex [tile];
 								markedTile = -1;
 								return;
 							}
-							animahjong_highlightItemIndex [sx] = index;
+							animahjong_highlightItemIndex [tile] = index;
 						}
 					}
 				}
@@ -343,7 +343,7 @@ namespace Sample
 
 			int i, j, k;
 			int index;
-			int sx;
+			int tile;
 			int cnt = 0;
 			for (k=0;k<5;k++)
 			{
@@ -352,13 +352,13 @@ namespace Sample
 					for (i=0;i<9;i++)
 					{
 						index = 81*k + j*9 + i;
-						sx = animahjong_currentGrid [index];
-						if (sx==ANIMAHJONG_ERASER) continue;
+						tile = animahjong_currentGrid [index];
+						if (tile==ANIMAHJONG_ERASER) continue;
 						cnt ++;
 						if (animahjong_isTileFree (k,i,j))
 						{
-							animahjong_IsThereMoveCnt [sx]++;
-							if (animahjong_IsThereMoveCnt[sx]>1)
+							animahjong_IsThereMoveCnt [tile]++;
+							if (animahjong_IsThereMoveCnt[tile]>1)
 							{
 								return true;
 							}
@@ -371,16 +371,16 @@ namespace Sample
 
 		private int animahjong_getRandomTileReshuffle()
 		{
-			int sx;
+			int tile;
 			int found = 0;
 
 			while (found == 0)
 			{
-				sx = random.Next () % 32;
-				if (animahjong_reshuffleCnt [sx]!=0)
+				tile = random.Next () % ANIMAHJONG_MAXTILETYPES;
+				if (animahjong_reshuffleCnt [tile]!=0)
 				{
-					animahjong_reshuffleCnt [sx]--;
-					return sx;
+					animahjong_reshuffleCnt [tile]--;
+					return tile;
 				}
 			}
 			return 0;
@@ -420,19 +420,19 @@ namespace Sample
 			}
 		}
 
-		private int animahjong_insertFallingObject (int type, float sx, float sy, float ex, float ey, float speed, int data, float lifeTime)
+		private int animahjong_insertFallingObject (int type, float sx, float sy, float vx, float vy, float gravity, int data, float lifeTime)
 		{
 			for (int loop=0; loop < 512; loop++) {
 				if (animahjong_FallingObjects [loop].active == 0) {
 					animahjong_FallingObjects [loop].cx = sx;
 					animahjong_FallingObjects [loop].cy = sy;
-					animahjong_FallingObjects [loop].vx = ex;
-					animahjong_FallingObjects [loop].vy = ey;
+					animahjong_FallingObjects [loop].vx = vx;
+					animahjong_FallingObjects [loop].vy = vy;
 					animahjong_FallingObjects [loop].type = type;
 					animahjong_FallingObjects [loop].progress = lifeTime;
 					animahjong_FallingObjects [loop].aprogress = random.Next () % 100 / 100f;
 					animahjong_FallingObjects [loop].active = 1;
-					animahjong_FallingObjects [loop].g = speed;
+					animahjong_FallingObjects [loop].g = gravity;
 					animahjong_FallingObjects [loop].data = data;
 					if (random.Next () % 4 < 2) animahjong_FallingObjects [loop].dir =  1 + random.Next () % 2; else animahjong_FallingObjects [loop].dir =  -1 * (1 + random.Next () % 2);
 					return 1;

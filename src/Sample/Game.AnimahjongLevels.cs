@@ -245,7 +245,7 @@ namespace Sample
 
 		void animahjong_levelSelect()
 		{
-			int prioset=-1;
+			int touchedLevel=-1;
 			int DIFF = 134;
 			limeVECTOR4 c = new limeVECTOR4(1f,1f,1f,1f);
 			
@@ -380,10 +380,10 @@ namespace Sample
 			               512f/512f,64f/64f,
 			               ref c);
 
-			prioset = animahjong_processLevelSelectKeys(0,0);
+			touchedLevel = animahjong_processLevelSelectKeys(0,0);
 			
 			if(limeLastTouchScreenX[0]==-1 && limeTouchScreenX[0]!=-1)
-			if(prioset != -1)
+			if(touchedLevel != -1)
 			if(isShopShowing()==false)
 			if(animahjong_levelselectTimeout==0f)
 			if(currentFade==targetFade && currentFade>0f)
@@ -391,7 +391,7 @@ namespace Sample
 				if(!settings.soundsDisabled)
 					limePlaySound(ref sfxs[40],1f,1f,0);
 
-				animahjong_currentLevel = prioset;
+				animahjong_currentLevel = touchedLevel;
 				animahjong_clearGrid();
 				animahjong_initLevel(animahjong_currentLevel);
 				animahjong_levelselectTimeout=60f;

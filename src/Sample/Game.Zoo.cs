@@ -12,14 +12,14 @@ namespace Sample
     {
         void Task_Zoo()
         {
-            int thestate = 0;
+            int action = 0;
             int ww = 0;
 
             limeEnableAlphaBlending_Basic();
             zooAnimalTouched = 0;
             drawBackground();
 
-            thestate = 0;
+            action = 0;
 
             if ((limeTouchScreenX[0] == -1) && (limeTouchScreenY[0] == -1)) doubleTapProtection = false;
 
@@ -151,16 +151,16 @@ namespace Sample
 
             if (drawQuitToMainMenuButton(ref fadeCol))
             {
-                thestate = 9;
+                action = BUTTON_QUITTOMAIN;
                 if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
                 zooAnimalTouched = 0;
             }
             if (zooAnimalTouched != 0)
             {
-                thestate = 27;
+                action = BUTTON_VISITTHEZOO;
                 if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
             }
-            switch (thestate)
+            switch (action)
             {
                 case 9:
                     hideShop();
