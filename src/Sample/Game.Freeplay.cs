@@ -118,10 +118,8 @@ namespace Sample
 				renderHUD ();
 				drawTimeWarning ();
 				renderAndUpdateScoreNotifications ();
-				if (gameMode == 1) {	// helpers are Treasure Hunt's (only its levels load them)
-					drawHelpersOnScreen (false);
-					drawHelpersOnScreen (true);
-				}
+				drawHelpersOnScreen (false);
+				drawHelpersOnScreen (true);
 
 				doCheck (21);
 				renderFreeplayOverlays ();
