@@ -134,7 +134,7 @@ namespace Sample
 				sum += animahjong_levels[level].animalCount[j];
 			}
 			
-			if(sum==0 || sum < 0 || sum > ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5) return false;
+			if(sum==0 || sum < 0 || sum > ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH) return false;
 			
 			return true;
 		}
@@ -160,9 +160,9 @@ namespace Sample
 				animahjong_thisLevelAnimalCount[j] = animahjong_levels[level].animalCount[j];
 			}
 			
-			for(j=0;j < ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5;j++)
+			for(j=0;j < ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH;j++)
 			{
-				int r1 = animahjong_grids[j+level*ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5];
+				int r1 = animahjong_grids[j+level*ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH];
 				
 				if(r1==ANIMAHJONG_ERASER) animahjong_currentGrid[j] = (short)r1;
 				else
