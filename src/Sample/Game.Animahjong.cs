@@ -104,7 +104,7 @@ namespace Sample
 				{
 					switchGameState(1);
 					
-					CurrentTask = 4;
+					CurrentTask = TASK_MAINMENU;
 					targetFade = 1.0f;
 					showAnimals();
 					preloadAssets(0);
@@ -315,7 +315,7 @@ namespace Sample
 						{
 							nextAction = 0;
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							preloadAssets(0);
 							showAnimals();
@@ -451,7 +451,7 @@ namespace Sample
 						{
 							nextAction = 0;
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							showAnimals();
 							preloadAssets(0);
@@ -561,7 +561,7 @@ namespace Sample
 						{
 						case 9:
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;	// AnimahjongLevelSelect
+							CurrentTask = TASK_MAINMENU;
 							gamePaused = 0;
 							targetFade = 1.0f;
 							nextAction = 0;
@@ -575,7 +575,7 @@ namespace Sample
 							break;
 						case 13:
 							nextAction = 0;
-							CurrentTask = 2;
+							CurrentTask = TASK_MAIN;
 							currentFade = 0.0f;
 							targetFade = 1.0f;
 							gameMode = 2;

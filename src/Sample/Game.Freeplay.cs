@@ -239,7 +239,7 @@ namespace Sample
 						targetCurrency += gainedTreasures[2];
 						switchGameState (levelOutcome);
 						if (levelOutcome == 1) {
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							preloadAssets (0);
 							reminderCnt = (reminderCnt + 1) % 4;
 						}

@@ -184,7 +184,7 @@ namespace Sample
                     if (gameState == 1)
                     {
                         switchGameState(1);
-                        CurrentTask = 4;
+                        CurrentTask = TASK_MAINMENU;
                         targetFade = 1.0f;
                         gamePaused = 0;
                         showAnimals();
@@ -194,7 +194,7 @@ namespace Sample
                     {
                         currentFade = 0;
                         targetFade = 1;
-                        CurrentTask = 12;
+                        CurrentTask = TASK_VISITTHEZOO;
                     }
                 }
 
