@@ -74,7 +74,7 @@ namespace Sample
 				if (gameState == 21 && gamePaused == 0)
 				if (limeKeys.ButtonsDown == GamePadButtons.L || drawBigButton(2, 895, 237, 0, 0))
 				{
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					gamePaused = 1;
 					targetFade = 0.0f;
 				}
@@ -88,7 +88,7 @@ namespace Sample
 				
 				if (drawQuitToMainMenuButton(ref(color)) && currentFade == targetFade && animahjong_levelselectTimeout <= 0.0f)
 				{
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					b = 9;
 				}
 				
@@ -138,7 +138,7 @@ namespace Sample
 						soundsInd++;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[43]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_ZOO]), 1.0f, 1.0f, 0);
 						}
 					}
 					timer = animahjong_introduceTimeout - 100;
@@ -155,7 +155,7 @@ namespace Sample
 						soundsInd++;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[43]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_ZOO]), 1.0f, 1.0f, 0);
 						}
 					}
 					timer = animahjong_introduceTimeout - 50;
@@ -172,8 +172,8 @@ namespace Sample
 						soundsInd = 0;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[16]), 1.0f, 1.0f, 0);
-							limePlaySound(ref(sfxs[44]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_MONKEY]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_GO]), 1.0f, 1.0f, 0);
 						}
 					}
 					timer = animahjong_introduceTimeout;
@@ -254,7 +254,7 @@ namespace Sample
 					if (drawBigButtonWithColor(1, limeScreenWidth / 2 - 64, 380, 0, ref(color), 0))
 					{
 						b = 25;
-						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 						if (isShopShowing())
 						{
 							hideShop();
@@ -265,7 +265,7 @@ namespace Sample
 					if (drawBigButtonWithColor(4, limeScreenWidth / 2 + 64, 380, 0, ref(color), 0))
 					{
 						b = 9;
-						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 						if (isShopShowing())
 						{
 							hideShop();
@@ -399,7 +399,7 @@ namespace Sample
 				if (drawBigButtonWithColor(5, limeScreenWidth / 2 - 64, 364, 0, ref(color), 0))
 				{
 					b = 18;
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					if (isShopShowing())
 					{
 						hideShop();
@@ -410,7 +410,7 @@ namespace Sample
 				if (drawBigButtonWithColor(4, limeScreenWidth / 2 + 64, 364, 0, ref(color), 0))
 				{
 					b = 9;
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					if (isShopShowing())
 					{
 						hideShop();
@@ -501,26 +501,26 @@ namespace Sample
 					{
 						if (isCircleTouched(limeScreenWidth / 2 - 64 - 64, 264, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							b = 10;
 							System.Console.WriteLine("RESUME PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2 + 64 + 64, 264, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							popupCtrl.show(2,
 								"WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 0, 1);
 							System.Console.WriteLine("QUIT PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2, 392, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							b = 12;
 							System.Console.WriteLine("HELP PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2, 136, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							popupCtrl.show(2,
 								"WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 1, 1);
 							System.Console.WriteLine("LEVEL SELECT PRESSED");

@@ -280,7 +280,7 @@ namespace Sample
 
 			if (gamePaused == 0) if ((int)cnt == 0 && gameState == 21 || animahjong_winLevel != 0) {
 				limeStopTune ();
-				if (!settings.soundsDisabled) limePlaySound (ref sfxs [41], 1, 1, 0);
+				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
 				animahjong_winLevel = 0;
 				switchGameState(22);
 				if (animahjong_currentLevel + 1 <= 19)

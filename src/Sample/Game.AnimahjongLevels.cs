@@ -389,7 +389,7 @@ namespace Sample
 			if(currentFade==targetFade && currentFade>0f)
 			{
 				if(!settings.soundsDisabled)
-					limePlaySound(ref sfxs[40],1f,1f,0);
+					limePlaySound(ref sfxs[SFX_TRAINHOOT],1f,1f,0);
 
 				animahjong_currentLevel = touchedLevel;
 				animahjong_clearGrid();

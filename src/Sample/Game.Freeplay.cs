@@ -35,7 +35,7 @@ namespace Sample
 				levelOutcome = 4;
 				gameWon = 0;
 				limeStopTune ();
-				if (!settings.soundsDisabled) limePlaySound (ref sfxs [41], 1, 1, 0);
+				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
 			}
 
 			limeEnableAlphaBlending_Basic();
@@ -253,14 +253,14 @@ namespace Sample
 									string str = "OH BAD LUCK!";
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 105f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (pick3BonusOutcome == 1)
 								{
 									limeDrawSprite (ref helpscreensTexture, limeScreenWidth / 2 - 264, 55f, NEWLEVELDESCRW, NEWLEVELDESCRH, 528f / 1024, 800f / 1024, NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH, ref fadeCol);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 
@@ -268,7 +268,7 @@ namespace Sample
 								{
 									limeDrawSprite (ref helpscreens2Texture, limeScreenWidth / 2 - 264, 55f, NEWLEVELDESCRW, NEWLEVELDESCRH, 528f / 1024, 0 / 1024, NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH, ref fadeCol);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 
@@ -280,7 +280,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (minesweeperOutcome == 1) {
@@ -288,7 +288,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (minesweeperOutcome == 2) {
@@ -296,7 +296,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								}
@@ -305,7 +305,7 @@ namespace Sample
 								string str = "WELL DONE!";
 								DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 170f, 1, 1, ref col);
 								if (drawBigButton (1, limeScreenWidth / 2, 475f, 0, 0)) {
-									if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+									if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 									levelOutcomeConfirmed = 1;
 								}
 							}

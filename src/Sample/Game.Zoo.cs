@@ -152,13 +152,13 @@ namespace Sample
             if (drawQuitToMainMenuButton(ref fadeCol))
             {
                 action = BUTTON_QUITTOMAIN;
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                 zooAnimalTouched = 0;
             }
             if (zooAnimalTouched != 0)
             {
                 action = BUTTON_VISITTHEZOO;
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
             }
             switch (action)
             {
@@ -244,7 +244,7 @@ namespace Sample
             switch (touchedButton)
             {
                 case 1:
-                    if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                    if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                     shopNextPage = 0;
                     hideShop();
                     if (shopNextPage == 0) gamePaused = 0;
@@ -252,7 +252,7 @@ namespace Sample
                     break;
                 case 2:
                     {
-                        if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                        if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                         shopNextPage = 0;
                         hideShop();
                         if (shopNextPage == 0) gamePaused = 0;
