@@ -21,7 +21,7 @@ namespace Sample
 
 			animahjong_backgroundProgress += 3.0f / limeFPSScaleFactor;
 			animahjong_treeProgress += 4.0f / limeFPSScaleFactor;
-			if (animahjong_treeProgress > 69) animahjong_treeProgress = -128 - (random.Next() % MONEYEY);
+			if (animahjong_treeProgress > 69) animahjong_treeProgress = -128 - (random.Next() % 100);
 
 			if (animahjong_backgroundProgress > 256) animahjong_backgroundProgress -= 256;
 
@@ -74,7 +74,7 @@ namespace Sample
 				if (gameState == 21 && gamePaused == 0)
 				if (limeKeys.ButtonsDown == GamePadButtons.L || drawBigButton(2, 895, 237, 0, 0))
 				{
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					gamePaused = 1;
 					targetFade = 0.0f;
 				}
@@ -88,7 +88,7 @@ namespace Sample
 				
 				if (drawQuitToMainMenuButton(ref(color)) && currentFade == targetFade && animahjong_levelselectTimeout <= 0.0f)
 				{
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					b = 9;
 				}
 				
@@ -104,7 +104,7 @@ namespace Sample
 				{
 					switchGameState(1);
 					
-					CurrentTask = 4;
+					CurrentTask = TASK_MAINMENU;
 					targetFade = 1.0f;
 					showAnimals();
 					preloadAssets(0);
@@ -131,17 +131,17 @@ namespace Sample
 				if (animahjong_introduceTimeout / GO_MESSAGE_DELAY > 0.8f) scale = 1.0f - (animahjong_introduceTimeout / GO_MESSAGE_DELAY - 0.8f) * 5; else scale = 1.0f;
 				drawAnimahjongTiles(fadeCol.w * scale, animahjong_screenOX, animahjong_screenOY);
 				goMsgCol.z = goMsgCol.y = goMsgCol.x = 1.0f;
-				if (animahjong_introduceTimeout > SMALL_GRID_DELAY)
+				if (animahjong_introduceTimeout > 100)
 				{
 					if (soundsInd == 0)
 					{
 						soundsInd++;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[43]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_ZOO]), 1.0f, 1.0f, 0);
 						}
 					}
-					timer = animahjong_introduceTimeout - SMALL_GRID_DELAY;
+					timer = animahjong_introduceTimeout - 100;
 					scale = 1 + (1.5f * (1.0f - timer / 50.0f));
 					float w = scale * 256;
 					float h = scale * 128;
@@ -155,7 +155,7 @@ namespace Sample
 						soundsInd++;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[43]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_ZOO]), 1.0f, 1.0f, 0);
 						}
 					}
 					timer = animahjong_introduceTimeout - 50;
@@ -172,8 +172,8 @@ namespace Sample
 						soundsInd = 0;
 						if (!settings.soundsDisabled)
 						{
-							limePlaySound(ref(sfxs[16]), 1.0f, 1.0f, 0);
-							limePlaySound(ref(sfxs[44]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_MONKEY]), 1.0f, 1.0f, 0);
+							limePlaySound(ref(sfxs[SFX_GO]), 1.0f, 1.0f, 0);
 						}
 					}
 					timer = animahjong_introduceTimeout;
@@ -254,7 +254,7 @@ namespace Sample
 					if (drawBigButtonWithColor(1, limeScreenWidth / 2 - 64, 380, 0, ref(color), 0))
 					{
 						b = 25;
-						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 						if (isShopShowing())
 						{
 							hideShop();
@@ -265,7 +265,7 @@ namespace Sample
 					if (drawBigButtonWithColor(4, limeScreenWidth / 2 + 64, 380, 0, ref(color), 0))
 					{
 						b = 9;
-						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+						if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 						if (isShopShowing())
 						{
 							hideShop();
@@ -315,7 +315,7 @@ namespace Sample
 						{
 							nextAction = 0;
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							preloadAssets(0);
 							showAnimals();
@@ -399,7 +399,7 @@ namespace Sample
 				if (drawBigButtonWithColor(5, limeScreenWidth / 2 - 64, 364, 0, ref(color), 0))
 				{
 					b = 18;
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					if (isShopShowing())
 					{
 						hideShop();
@@ -410,7 +410,7 @@ namespace Sample
 				if (drawBigButtonWithColor(4, limeScreenWidth / 2 + 64, 364, 0, ref(color), 0))
 				{
 					b = 9;
-					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 					if (isShopShowing())
 					{
 						hideShop();
@@ -451,7 +451,7 @@ namespace Sample
 						{
 							nextAction = 0;
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							showAnimals();
 							preloadAssets(0);
@@ -501,26 +501,26 @@ namespace Sample
 					{
 						if (isCircleTouched(limeScreenWidth / 2 - 64 - 64, 264, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							b = 10;
 							System.Console.WriteLine("RESUME PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2 + 64 + 64, 264, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							popupCtrl.show(2,
 								"WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 0, 1);
 							System.Console.WriteLine("QUIT PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2, 392, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							b = 12;
 							System.Console.WriteLine("HELP PRESSED");
 						}
 						if (isCircleTouched(limeScreenWidth / 2, 136, 64))
 						{
-							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[31]), 1.0f, 1.0f, 0);
+							if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
 							popupCtrl.show(2,
 								"WARNING", "", "YOUR PROGRESS ON THIS", "LEVEL WILL BE LOST!", "", "ARE YOU SURE?", 1, 1);
 							System.Console.WriteLine("LEVEL SELECT PRESSED");
@@ -561,7 +561,7 @@ namespace Sample
 						{
 						case 9:
 							switchGameState(1);	// Animal Mahjong Level Select
-							CurrentTask = 4;	// AnimahjongLevelSelect
+							CurrentTask = TASK_MAINMENU;
 							gamePaused = 0;
 							targetFade = 1.0f;
 							nextAction = 0;
@@ -575,7 +575,7 @@ namespace Sample
 							break;
 						case 13:
 							nextAction = 0;
-							CurrentTask = 2;
+							CurrentTask = TASK_MAIN;
 							currentFade = 0.0f;
 							targetFade = 1.0f;
 							gameMode = 2;
@@ -710,7 +710,7 @@ namespace Sample
 				delay = 10;
 				if (gameMode == 0)
 				{
-					currentScore = currentWidth * currentHeight * MONEYEY * 10 * (currentMaxTime - (int)currentTime) / currentMaxTime;
+					currentScore = currentWidth * currentHeight * 100 * 10 * (currentMaxTime - (int)currentTime) / currentMaxTime;
 					if (currentScore < 0) currentScore = 0;
 					levelLocks[currentLevel].unlocked = 1;
 				}
@@ -971,7 +971,7 @@ namespace Sample
 			int validAnimalFound = 0;
 			int chameleonLimit = 0;
 			
-			LEVEL_DEF[] limeLevelsInWorld = worlds[currentWorld].levelDefs;
+			LEVEL_DEF[] levelDefs = worlds[currentWorld].levelDefs;
 			
 			if (isEggstatic()) eggstatic = 1;
 
@@ -1023,7 +1023,7 @@ namespace Sample
 							validAnimalFound = 1;
 							maxDinoMatchingParts--;
 						}
-						else if ((random.Next() % 100 < 10 && countBlocksOfType(12) < limeLevelsInWorld[currentStage].maxEggs) || eggstatic != 0)
+						else if ((random.Next() % 100 < 10 && countBlocksOfType(BLOCK_EGG) < levelDefs[currentStage].maxEggs) || eggstatic != 0)
 						{
 							fallingBuffer[b].type = 12;
 							fallingBuffer[b].frame = 0;
@@ -1031,18 +1031,18 @@ namespace Sample
 							fallingBuffer[b].data = (short)animalPick;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(11) < limeLevelsInWorld[currentStage].maxKeys)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_KEY) < levelDefs[currentStage].maxKeys)
 						{
 							fallingBuffer[b].type = 11;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(30) < limeLevelsInWorld[currentStage].maxDynamites)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_DYNAMITE) < levelDefs[currentStage].maxDynamites)
 						{
 							fallingBuffer[b].type = 30;
 							fallingBuffer[b].data = DYNAMITE_TIMER;
 							validAnimalFound = 1;
 						}
-						else if (random.Next() % 100 < 10 && countBlocksOfType(10) < limeLevelsInWorld[currentStage].maxRocks)
+						else if (random.Next() % 100 < 10 && countBlocksOfType(BLOCK_ROCK) < levelDefs[currentStage].maxRocks)
 						{
 							if (savegame.hintsDisplayed[21] == 0)
 							{
@@ -1057,7 +1057,7 @@ namespace Sample
 						}
 						else
 						{
-							if (random.Next() % 100 < 10 && countCaged() < limeLevelsInWorld[currentStage].maxCages) fallingBuffer[b].caged = 1;
+							if (random.Next() % 100 < 10 && countCaged() < levelDefs[currentStage].maxCages) fallingBuffer[b].caged = 1;
 							fallingBuffer[b].type = (short)animalPick;
 							validAnimalFound = 1;
 						}

@@ -26,10 +26,10 @@ namespace Sample
 					animahjong_FallingObjects[i].vy += animahjong_FallingObjects[i].g/limeFPSScaleFactor;
 
 					if(animahjong_FallingObjects[i].type==2)
-						animahjong_FallingObjects[i].progress -= LEVELSELECT_SCROLLSPEED/limeFPSScaleFactor;
+						animahjong_FallingObjects[i].progress -= 0.02f/limeFPSScaleFactor;
 					else
 					if(animahjong_FallingObjects[i].type==3)
-						animahjong_FallingObjects[i].progress -= LEVELSELECT_SCROLLSPEED/limeFPSScaleFactor;
+						animahjong_FallingObjects[i].progress -= 0.02f/limeFPSScaleFactor;
 					else
 					animahjong_FallingObjects[i].progress -= 0.015f/limeFPSScaleFactor;
 
@@ -134,7 +134,7 @@ namespace Sample
 				sum += animahjong_levels[level].animalCount[j];
 			}
 			
-			if(sum==0 || sum < 0 || sum > ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5) return false;
+			if(sum==0 || sum < 0 || sum > ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH) return false;
 			
 			return true;
 		}
@@ -160,9 +160,9 @@ namespace Sample
 				animahjong_thisLevelAnimalCount[j] = animahjong_levels[level].animalCount[j];
 			}
 			
-			for(j=0;j < ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5;j++)
+			for(j=0;j < ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH;j++)
 			{
-				int r1 = animahjong_grids[j+level*ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*5];
+				int r1 = animahjong_grids[j+level*ANIMAHJONG_GRIDW*ANIMAHJONG_GRIDH*ANIMAHJONG_MAXDEPTH];
 				
 				if(r1==ANIMAHJONG_ERASER) animahjong_currentGrid[j] = (short)r1;
 				else
@@ -205,7 +205,7 @@ namespace Sample
 				num = i % 16;
 				uv_x = (num % 4)*64f/(float)256;
 				uv_y = (num / 4)*64f/(float)256;
-				uv_w = uv_h = TRAILDIV1;
+				uv_w = uv_h = 0.25f;
 
 				if(justNumbers)
 				limeDrawSprite(ref th,posx + cx - step/2,cy - step/2,step,step,
@@ -245,7 +245,7 @@ namespace Sample
 
 		void animahjong_levelSelect()
 		{
-			int prioset=-1;
+			int touchedLevel=-1;
 			int DIFF = 134;
 			limeVECTOR4 c = new limeVECTOR4(1f,1f,1f,1f);
 			
@@ -281,7 +281,7 @@ namespace Sample
 
 			}
 			
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,-40,160,160,
+			limeDrawSprite(ref carriageTexture,400,-40,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
@@ -301,27 +301,27 @@ namespace Sample
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400-DIFF,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400-DIFF,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400-DIFF*2,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400-DIFF*2,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400+DIFF,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400+DIFF,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,400+DIFF*2,SMALL_GRID_DELAY,160,160,
+			limeDrawSprite(ref carriageTexture,400+DIFF*2,100,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,240,160,160,
+			limeDrawSprite(ref carriageTexture,400,240,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
@@ -341,7 +341,7 @@ namespace Sample
 			               0f,0f,
 			               1f,1f,
 			               ref c);
-			limeDrawSprite(ref carriageTexture,NEWLEVELDESCRH,380,160,160,
+			limeDrawSprite(ref carriageTexture,400,380,160,160,
 			               0f,0f,
 			               1f,1f,
 			               ref c);
@@ -380,18 +380,18 @@ namespace Sample
 			               512f/512f,64f/64f,
 			               ref c);
 
-			prioset = animahjong_processLevelSelectKeys(0,0);
+			touchedLevel = animahjong_processLevelSelectKeys(0,0);
 			
 			if(limeLastTouchScreenX[0]==-1 && limeTouchScreenX[0]!=-1)
-			if(prioset != -1)
+			if(touchedLevel != -1)
 			if(isShopShowing()==false)
 			if(animahjong_levelselectTimeout==0f)
 			if(currentFade==targetFade && currentFade>0f)
 			{
 				if(!settings.soundsDisabled)
-					limePlaySound(ref sfxs[40],1f,1f,0);
+					limePlaySound(ref sfxs[SFX_TRAINHOOT],1f,1f,0);
 
-				animahjong_currentLevel = prioset;
+				animahjong_currentLevel = touchedLevel;
 				animahjong_clearGrid();
 				animahjong_initLevel(animahjong_currentLevel);
 				animahjong_levelselectTimeout=60f;

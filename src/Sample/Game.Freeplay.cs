@@ -35,7 +35,7 @@ namespace Sample
 				levelOutcome = 4;
 				gameWon = 0;
 				limeStopTune ();
-				if (!settings.soundsDisabled) limePlaySound (ref sfxs [41], 1, 1, 0);
+				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
 			}
 
 			limeEnableAlphaBlending_Basic();
@@ -92,7 +92,7 @@ namespace Sample
 				doCheck (1);
 
 				if (explosionDelay > 0) {
-					limeDrawSprite (ref level_images [0], explosionX - 135, explosionY - 135, 270, 270, 383f / 512, 0.5f, 127f / 512, TRAILDIV1, ref fadeCol);
+					limeDrawSprite (ref level_images [0], explosionX - 135, explosionY - 135, 270, 270, 383f / 512, 0.5f, 127f / 512, 0.25f, ref fadeCol);
 					explosionDelay -= 1f / limeFPSScaleFactor;
 					if (explosionDelay < 0) explosionDelay = 0;
 				}
@@ -118,10 +118,8 @@ namespace Sample
 				renderHUD ();
 				drawTimeWarning ();
 				renderAndUpdateScoreNotifications ();
-				if (gameMode == 1) {	// helpers are Treasure Hunt's (only its levels load them)
-					drawHelpersOnScreen (false);
-					drawHelpersOnScreen (true);
-				}
+				drawHelpersOnScreen (false);
+				drawHelpersOnScreen (true);
 
 				doCheck (21);
 				renderFreeplayOverlays ();
@@ -241,7 +239,7 @@ namespace Sample
 						targetCurrency += gainedTreasures[2];
 						switchGameState (levelOutcome);
 						if (levelOutcome == 1) {
-							CurrentTask = 4;
+							CurrentTask = TASK_MAINMENU;
 							preloadAssets (0);
 							reminderCnt = (reminderCnt + 1) % 4;
 						}
@@ -255,14 +253,14 @@ namespace Sample
 									string str = "OH BAD LUCK!";
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 105f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (pick3BonusOutcome == 1)
 								{
 									limeDrawSprite (ref helpscreensTexture, limeScreenWidth / 2 - 264, 55f, NEWLEVELDESCRW, NEWLEVELDESCRH, 528f / 1024, 800f / 1024, NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH, ref fadeCol);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 
@@ -270,7 +268,7 @@ namespace Sample
 								{
 									limeDrawSprite (ref helpscreens2Texture, limeScreenWidth / 2 - 264, 55f, NEWLEVELDESCRW, NEWLEVELDESCRH, 528f / 1024, 0 / 1024, NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH, ref fadeCol);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 
@@ -282,7 +280,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (minesweeperOutcome == 1) {
@@ -290,7 +288,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								} else if (minesweeperOutcome == 2) {
@@ -298,7 +296,7 @@ namespace Sample
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
 									DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 196f, 1, 1, ref col);
 									if (drawBigButton (1, limeScreenWidth / 2, 445f, 0, 0)) {
-										if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+										if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 										levelOutcomeConfirmed = 1;
 									}
 								}
@@ -307,7 +305,7 @@ namespace Sample
 								string str = "WELL DONE!";
 								DrawFONTOutline (ref Font54, ref str, limeScreenWidth / 2, 170f, 1, 1, ref col);
 								if (drawBigButton (1, limeScreenWidth / 2, 475f, 0, 0)) {
-									if (!settings.soundsDisabled) limePlaySound (ref sfxs [31], 1, 1, 0);
+									if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_MENU_CONFIRM], 1, 1, 0);
 									levelOutcomeConfirmed = 1;
 								}
 							}
@@ -378,11 +376,11 @@ namespace Sample
 			drawFlyingCurrency ();
 			doCheck (64);
 			updateFlyingCurrency ();
-			doCheck (PAGE_CONGRATULATIONS_AM);
+			doCheck (63);
 			drawParticles ();
-			doCheck (PAGE_CONGRATULATIONS_PQ);
+			doCheck (62);
 			updateParticles ();
-			doCheck (PAGE_CONGRATULATIONS_TH);
+			doCheck (61);
 			shootFireWorks ();
 			doCheck (6);
 

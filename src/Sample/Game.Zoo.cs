@@ -12,14 +12,14 @@ namespace Sample
     {
         void Task_Zoo()
         {
-            int thestate = 0;
+            int action = 0;
             int ww = 0;
 
             limeEnableAlphaBlending_Basic();
             zooAnimalTouched = 0;
             drawBackground();
 
-            thestate = 0;
+            action = 0;
 
             if ((limeTouchScreenX[0] == -1) && (limeTouchScreenY[0] == -1)) doubleTapProtection = false;
 
@@ -151,16 +151,16 @@ namespace Sample
 
             if (drawQuitToMainMenuButton(ref fadeCol))
             {
-                thestate = 9;
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                action = BUTTON_QUITTOMAIN;
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                 zooAnimalTouched = 0;
             }
             if (zooAnimalTouched != 0)
             {
-                thestate = 27;
-                if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                action = BUTTON_VISITTHEZOO;
+                if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
             }
-            switch (thestate)
+            switch (action)
             {
                 case 9:
                     hideShop();
@@ -184,7 +184,7 @@ namespace Sample
                     if (gameState == 1)
                     {
                         switchGameState(1);
-                        CurrentTask = 4;
+                        CurrentTask = TASK_MAINMENU;
                         targetFade = 1.0f;
                         gamePaused = 0;
                         showAnimals();
@@ -194,7 +194,7 @@ namespace Sample
                     {
                         currentFade = 0;
                         targetFade = 1;
-                        CurrentTask = 12;
+                        CurrentTask = TASK_VISITTHEZOO;
                     }
                 }
 
@@ -244,7 +244,7 @@ namespace Sample
             switch (touchedButton)
             {
                 case 1:
-                    if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                    if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                     shopNextPage = 0;
                     hideShop();
                     if (shopNextPage == 0) gamePaused = 0;
@@ -252,7 +252,7 @@ namespace Sample
                     break;
                 case 2:
                     {
-                        if (!settings.soundsDisabled) limePlaySound(ref sfxs[31], 1, 1, 0);
+                        if (!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1, 1, 0);
                         shopNextPage = 0;
                         hideShop();
                         if (shopNextPage == 0) gamePaused = 0;
@@ -261,7 +261,7 @@ namespace Sample
                         animahjong_clearGrid();
                         animahjong_initLevel(animahjong_currentLevel);
                         animahjong_introduceTimeout = GO_MESSAGE_DELAY;
-                        if (!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3", MONEYEY, 1);
+                        if (!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
                         break;
                     }
             }
