@@ -59,7 +59,7 @@ namespace Sample
 						if (texX > 9)
 							texX = 9;
 						x = 0f + 1f / 16f * (texX % 8);
-						y = TRAILDIV3 + 1f / 8f * (texX / 8);
+						y = 0.75f + 1f / 8f * (texX / 8);
 						width = 1f / 16f;
 						height = 1f / 8f;
 						float _x;
@@ -148,7 +148,7 @@ namespace Sample
 						_y = lerp(fallingObjects[i].sy, fallingObjects[i].ey, smoothstep(fallingObjects[i].progress));
 						_width = 48f * fallingObjects[i].data1;
 						_rot = fallingObjects[i].data * fallingObjects[i].progress;
-						limeDrawRotSprite(ref blocks2Texture, _x, _y, _width, _width, TRAILDIV3, 7f / TILESPERBLOCKS2, 1f / 8f - PIXELW, 1f / TILESPERBLOCKS2 - PIXELW, _rot, ref c);
+						limeDrawRotSprite(ref blocks2Texture, _x, _y, _width, _width, 0.75f, 7f / TILESPERBLOCKS2, 1f / 8f - PIXELW, 1f / TILESPERBLOCKS2 - PIXELW, _rot, ref c);
 					}
 					else
 					if (fallingObjects[i].type == 14)
@@ -220,7 +220,7 @@ namespace Sample
 						}
 						if (dat == 4)
 						{
-							tx = TRAILDIV3;
+							tx = 0.75f;
 							ty = 3f / 8f;
 						}
 						if (dat == 2)
@@ -230,7 +230,7 @@ namespace Sample
 						}
 						if (dat == 16)
 						{
-							tx = TRAILDIV3;
+							tx = 0.75f;
 							ty = 1f / 2f;
 						}
 						if (dat == 8)
@@ -485,7 +485,7 @@ namespace Sample
 						}
 						if (j == 41)
 						{
-							x = TRAILDIV3;
+							x = 0.75f;
 							y = 5f / 8f;
 							width = 8f / 128f;
 							height = 16f / 128f;
@@ -589,14 +589,14 @@ namespace Sample
 			if(!settings.musicDisabled)
 			if(limeCheckForUserMusic())
 			{
-				limePlayTune("Puzzle_Zoo_4a.mp3", MONEYEY, 1);
+				limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 			}
 			
 		}
 		private void Task_LoadSplashScreen()
 		{
 			loadEverything(loadingCounter);
-			if (loadingCounter == MONEYEY)
+			if (loadingCounter == 100)
 			{
 				resetData();
 				preloadIntroAssets();
@@ -620,13 +620,13 @@ namespace Sample
 		{
 			int firstX = getStartX(1f) + 22;
 			int firstY = getStartY(1f) + -7;
-			insertFlyingCurrency(2, 0, (int) (firstX + j * 90), (int) (firstY + i * 90), 725f, SMALL_GRID_DELAY, amount);
+			insertFlyingCurrency(TREASURE_CURRENCY, 0, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, MONEYEX, MONEYEY, amount);
 		}
 		private void  addItemAt(int j, int i, int item, int amount, int delay)
 		{
 			int firstX = getStartX(1f) + 22;
 			int firstY = getStartY(1f) + -7;
-			insertFlyingCurrency(item, delay, (int) (firstX + j * 90), (int) (firstY + i * 90), 725f, SMALL_GRID_DELAY, amount);
+			insertFlyingCurrency(item, delay, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, MONEYEX, MONEYEY, amount);
 		}
 		private void  removeMoney(int type, int j, int i, int amount)
 		{
@@ -634,20 +634,20 @@ namespace Sample
 			int firstY = getStartY(1f) + -7;
 			if (isUFOLevel() && spawnUFO == 2)
 			{
-				insertFlyingCurrency(type, 0, 725f, SMALL_GRID_DELAY, limeScreenWidth + 50, 20f, amount);
+				insertFlyingCurrency(type, 0, MONEYEX, MONEYEY, limeScreenWidth + 50, 20f, amount);
 			}
 			else
-				insertFlyingCurrency(type, 0, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), amount);
+				insertFlyingCurrency(type, 0, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, amount);
 		}
 		private void  removeMoneyAndStuff(int j, int i, int amount)
 		{
 			int firstX = getStartX(1f) + 22;
 			int firstY = getStartY(1f) + -7;
-			insertFlyingCurrency(2, 0, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), amount);
-			insertFlyingCurrency((0), 10, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
-			insertFlyingCurrency((1), 20, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
-			insertFlyingCurrency((3), 30, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
-			insertFlyingCurrency((4), 40, 725f, SMALL_GRID_DELAY, (int) (firstX + j * 90), (int) (firstY + i * 90), 1);
+			insertFlyingCurrency(TREASURE_CURRENCY, 0, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, amount);
+			insertFlyingCurrency(TREASURE_GREENGEM, 10, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, 1);
+			insertFlyingCurrency(TREASURE_BLUEGEM, 20, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, 1);
+			insertFlyingCurrency(TREASURE_REDGEM, 30, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, 1);
+			insertFlyingCurrency(TREASURE_WHITEGEM, 40, MONEYEX, MONEYEY, firstX + j * SCREEN_BLOCK_W, firstY + i * SCREEN_BLOCK_H, 1);
 			
 			if(savegame.treasures[TREASURE_GREENGEM] != 0)
 				savegame.treasures[TREASURE_GREENGEM] -= 1;
@@ -675,8 +675,8 @@ namespace Sample
 		{
 			if (elephant.currentProgress == 0.0f)
 			{
-				elephant.delay = cat.delay = chick.delay = toTheZooSign.delay = SMALL_GRID_DELAY;
-				frog.delay = monkey.delay = GO_MESSAGE_DELAY;
+				elephant.delay = cat.delay = chick.delay = toTheZooSign.delay = 100.0f;
+				frog.delay = monkey.delay = 150.0f;
 				keeper.delay = 200.0f;
 			}
 			elephant.currentProgress = cat.currentProgress = chick.currentProgress = frog.currentProgress = monkey.currentProgress = keeper.currentProgress = toTheZooSign.currentProgress = 0.0f;
@@ -704,10 +704,10 @@ namespace Sample
 				case ANIMAL_KEEPER:
 					if (animal.currentProgress == 0.0f)
 					{
-						animal.delay = 30 + (random.Next() % ANIMAHJONG_MAXINTRODUCETIMEOUT);
+						animal.delay = 30 + (random.Next() % 150);
 					}
 					else
-						animal.delay = 30 + (random.Next() % ANIMAHJONG_MAXINTRODUCETIMEOUT);
+						animal.delay = 30 + (random.Next() % 150);
 					break;
 
 			}

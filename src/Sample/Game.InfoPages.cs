@@ -96,7 +96,7 @@ namespace Sample
 						int h2 = currentHelpers[i];
 						int tmp = ( int )( cy + offSet + ( i * sep ) );
 						drawArticle( cx - ( w / 2 ) + 32, tmp, h2, 3,
-									 TRAILDIV3 );
+									 0.75f );
 						switch( h2 ) {
 							case 5: //pick up
 								txt = "- TAP ANY TILE TO";
@@ -175,14 +175,14 @@ namespace Sample
 					txt = "ITEM SELECT HELP";
 					DrawFONTOutline( ref Font26, ref txt,
 									 cx, cy - ( h / 2 ) + 5, 1f, 1f, ref fadeCol ); //header
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut, 0, 3,
-								   TRAILDIV3 );
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut, AMITEM_HIGHLIGHT_PAIR, 3,
+								   0.75f );
 					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 58,
-								   1, 3, TRAILDIV3 );
+								   AMITEM_ADDTIME, 3, 0.75f );
 					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 116,
-								   2, 3, TRAILDIV3 );
+								   AMITEM_RESHUFFLE_BOARD, 3, 0.75f );
 					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 174,
-								   3, 3, TRAILDIV3 );
+								   AMITEM_REMOVE_ANY, 3, 0.75f );
 					break;
 				case 9:                   //draw help for Medals and Coins
 					txt = "HELP";
@@ -471,7 +471,7 @@ namespace Sample
 			//-----------SHOP------------------//
 			if( descr == 50 ) {
 				limeDrawSprite( ref shopTexture,
-								cx - (NEWLEVELDESCRW /4f), cy - SMALL_GRID_DELAY + 5f,
+								cx - (NEWLEVELDESCRW /4f), cy - 100f + 5f,
 								NEWLEVELDESCRW/2f,NEWLEVELDESCRH/2f,
 								0.5625f, 0.78125f,
 								NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH,
@@ -499,7 +499,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.875f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -526,7 +526,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.875f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -553,9 +553,9 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
-								TRAILDIV3, ( 7f / TILESPERBLOCKS2 ),
+								0.75f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
 								ref fadeCol );
 				hint = -1;
@@ -580,7 +580,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx -( 64 /2)),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.625f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -607,7 +607,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.625f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -698,11 +698,11 @@ namespace Sample
 			if( pageDismissDelay == 0f ) {
 				if( buttons == 1 ) {
 					bool flag = false;
-					if( drawBigButton( 5, cx - SMALL_GRID_DELAY,
+					if( drawBigButton( BT_AGAIN, cx - 100f,
 									   cy + 200f + 30f, 0, 0 ) ) {
 						flag = true;
 					}
-					if( drawBigButton( 0, cx + SMALL_GRID_DELAY,
+					if( drawBigButton( BT_TICK, cx + 100f,
 									   cy + 200f + 30f, 0, 0 ) ) {
 						flag = true;
 						int index = -1;

@@ -117,7 +117,7 @@ namespace Sample
 					limeDrawSprite(ref catTexture, posx, posy, frameWidth, frameHeight, 0.0f, 0.0f, 0.5f, 1.0f, ref col);
 					break;
 				case ANIMAL_FROG:
-					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol*1.0f/4, texRow*1.0f/4, TRAILDIV1, TRAILDIV1, ref col);
+					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol*1.0f/4, texRow*1.0f/4, 0.25f, 0.25f, ref col);
 					break;
 				case ANIMAL_KEEPER:
 					posx += 64;
@@ -140,10 +140,10 @@ namespace Sample
 					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol, texRow, 0.125f, 0.125f, ref col);
 					break;
 				case ANIMAL_SIGN:
-					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth, frameHeight, TRAILDIV1, 0.0f, 0.5f, 0.5f, ref col);
+					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth, frameHeight, 0.25f, 0.0f, 0.5f, 0.5f, ref col);
 					break;
 				case ANIMAL_POLE:
-					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth*3.0f/4, frameHeight*3.0f/4, TRAILDIV1, 0.5f, 0.375f, 0.375f, ref col);
+					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth*3.0f/4, frameHeight*3.0f/4, 0.25f, 0.5f, 0.375f, 0.375f, ref col);
 					break;
 
 			}			
@@ -553,9 +553,9 @@ namespace Sample
 
 			drawBackground();
 
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, TRAILDIV1, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.0f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128+300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.5f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.25f, 0.75f, 0.25f, 0.25f, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.0f, 0.75f, 0.25f, 0.25f, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128+300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.5f, 0.75f, 0.25f, 0.25f, ref tcol); 			
 			
 			drawBigButtonWithColor(1, limeScreenWidth/2-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN, 0, ref tcol, 0);
 
@@ -837,7 +837,7 @@ namespace Sample
 							
 							if(gameState == GAMESTATE_LEVELSELECT)
 							{
-								hintIndex = isNewLevelDescription(MODE_FREEPLAY);
+								hintIndex = isNewLevelDescription(1);
 								if(hintIndex != 0 && savegame.hintsDisplayed[hintIndex] == 0)
 								{
 									savegame.hintsDisplayed[hintIndex] = 1;
@@ -1061,10 +1061,10 @@ namespace Sample
 				showBack = 1;
 			}
 				
-			drawMedButtonWithColor(BT_FACEBOOK, cx-w/2+80, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_FACEBOOK, cx-w/2+80, cy - h/2 + 30+100f, showBack, ref tc, 1);
 			s = "FACEBOOK";
-			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
-			if(isBoxClicked(cx-w/2, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
+			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+100f, 0, 1, ref tc);
+			if(isBoxClicked(cx-w/2, cy - h/2 + 30+100f-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
 					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
@@ -1087,10 +1087,10 @@ namespace Sample
 				gamePaused = 0;
 			}
 			
-			drawMedButtonWithColor(BT_HISCORES, cx+50, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_HISCORES, cx+50, cy - h/2 + 30+100f, showBack, ref tc, 1);
 			s = "HIGH SCORES";
-			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
-			if(isBoxClicked(cx, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
+			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+100f, 0, 1, ref tc);
+			if(isBoxClicked(cx, cy - h/2 + 30+100f-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
 						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);

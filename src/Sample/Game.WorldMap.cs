@@ -36,7 +36,7 @@ namespace Sample
 					pqLevelOutcomeConfirmed = true;
 					targetFade = 0;
 				
-	                if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",MONEYEY,1);
+	                if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",100,1);
 				}
 				
 				text = "SCORE: "+totalScore;
@@ -97,10 +97,10 @@ namespace Sample
 			}
 			
 			bool drawScore = false;
-			if(currentScore>MONEYEY)
+			if(currentScore>100)
 			{
-				totalScore+=MONEYEY;
-				currentScore-=MONEYEY;
+				totalScore+=100;
+				currentScore-=100;
 			}
 			else if(currentScore>10)
 			{
@@ -189,7 +189,7 @@ namespace Sample
 							switchGameState(7);		
 							targetFade = 1;
 							
-				            if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",MONEYEY,1);
+				            if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",100,1);
 							break;
 						case 9:
 							if(currentFade == 0 && targetFade == 0)
@@ -199,7 +199,7 @@ namespace Sample
 								CurrentTask = 4;
 								targetFade = 1;
 								preloadAssets(0);
-								if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",MONEYEY,1);
+								if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",100,1);
 							}
 							break;
 						}
