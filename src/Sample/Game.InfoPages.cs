@@ -10,10 +10,10 @@ namespace Sample
 		private void drawInfo( float cx, float cy, float w, float h,
 							   int page )
 		{
-			int spacing = 5;
+			int buttonImage = BT_AGAIN;
 			int offSet = -( int )( ( h / 2f ) - 5f - 50f );
 			int sep = 85;
-			const int bugOut = -50;
+			const int firstRowOffsetY = -50;
 			int i;
 			string txt = "BACK";
 			string[] stgs;
@@ -49,7 +49,7 @@ namespace Sample
 					break;
 
 				case 7:
-					spacing = 0;
+					buttonImage = BT_TICK;
 					string[] find =
 						{ "ITEM SELECT HELP", "THESE ITEMS OFFER YOU SOME HELP", "AT TIMES IT'S ESSENTIAL YOU USE",
 						  "THEM, BUT BEWARE YOU CAN ONLY", "HAVE TWO ACTIVE AT ONCE AND", "ONCE USED THEY TAKE SOME TIME",
@@ -87,17 +87,17 @@ namespace Sample
 									 ref fadeCol );                                 //CENTER last
 					break;
 				case 8:
-					spacing = 5;
+					buttonImage = BT_AGAIN;
 					txt = "ITEM SELECT HELP";
 					DrawFONTOutline( ref Font26, ref txt,
 									 cx, cy - ( h / 2 ) + 5, 1f, 1f, ref fadeCol ); //header
 					i = 0;
 					while( i < currentMaxHelpers ) {
-						int h2 = currentHelpers[i];
+						int helper = currentHelpers[i];
 						int tmp = ( int )( cy + offSet + ( i * sep ) );
-						drawArticle( cx - ( w / 2 ) + 32, tmp, h2, 3,
+						drawArticle( cx - ( w / 2 ) + 32, tmp, helper, 3,
 									 0.75f );
-						switch( h2 ) {
+						switch( helper ) {
 							case 5: //pick up
 								txt = "- TAP ANY TILE TO";
 								DrawFONTOutline( ref Font26, ref txt,
@@ -171,17 +171,17 @@ namespace Sample
 					}
 					break;
 				case 23:
-					spacing = 5;
+					buttonImage = BT_AGAIN;
 					txt = "ITEM SELECT HELP";
 					DrawFONTOutline( ref Font26, ref txt,
 									 cx, cy - ( h / 2 ) + 5, 1f, 1f, ref fadeCol ); //header
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut, AMITEM_HIGHLIGHT_PAIR, 3,
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY, AMITEM_HIGHLIGHT_PAIR, 3,
 								   0.75f );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 58,
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 58,
 								   AMITEM_ADDTIME, 3, 0.75f );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 116,
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 116,
 								   AMITEM_RESHUFFLE_BOARD, 3, 0.75f );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 174,
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 174,
 								   AMITEM_REMOVE_ANY, 3, 0.75f );
 					break;
 				case 9:                   //draw help for Medals and Coins
@@ -218,7 +218,7 @@ namespace Sample
 
 
 			}
-			if( drawBigButton( spacing, cx, cy + ( h / 2 ) + 30,
+			if( drawBigButton( buttonImage, cx, cy + ( h / 2 ) + 30,
 							   0, 0 ) ) {
 				if( !settings.soundsDisabled ) {
 					limePlaySound( ref sfxs[31], 1f, 1f,

@@ -207,18 +207,18 @@ namespace Sample
 			
 			// draw clouds
 			for (i = 0; i < 5; i++) {
-				float cloudTexCoordX = 0;
+				float cloudTexCoordY = 0;
 			
 				int type = clouds[i].type;
 				switch (type) {
 				case CLOUD_TYPE1:
 					
-					cloudTexCoordX = 0;
-					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 250, 128, 0.0f, (cloudTexCoordX), 1250.0f * 2.0f / 2560.0f, 1280.0f * 1.0f / 2560.0f, ref col);
+					cloudTexCoordY = 0;
+					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 250, 128, 0.0f, (cloudTexCoordY), 1250.0f * 2.0f / 2560.0f, 1280.0f * 1.0f / 2560.0f, ref col);
 					break;
 				case CLOUD_TYPE2:
-					cloudTexCoordX = 0.5f;
-					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 128, 128, 0.0f, cloudTexCoordX, 0.5f, 0.5f, ref col);
+					cloudTexCoordY = 0.5f;
+					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 128, 128, 0.0f, cloudTexCoordY, 0.5f, 0.5f, ref col);
 					break;
 				}
 										
@@ -933,7 +933,7 @@ namespace Sample
 		
 		private void renderHelp(float cx, float cy, float w, float h, int page, ref limeVECTOR4 c, int currentShopPage)
 		{
-			int cycy = 4;
+			int buttonImage = BT_EXIT;
 			
 			int showBack = 0;
 			
@@ -945,7 +945,7 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BT_AGAIN;
+			buttonImage = BT_AGAIN;
 			string s;
 			if(page == 0)
 			{
@@ -977,20 +977,20 @@ namespace Sample
 			{
 				s = "CREDITS";
 				DrawFONTOutline(ref Font26, ref s, cx, cy-(h/2)+5, 1, 1, ref tc);
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				renderText(ref helpCredits, cx, cy-(h/2) + 32, ref tc);
 			}
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
 
 			thisCol.x = thisCol.y = thisCol.z = thisCol.w = 1;
-			if(drawBigButton(cycy, (int)cx, (int)(cy+(h)/2+30), showBack, 0))
+			if(drawBigButton(buttonImage, (int)cx, (int)(cy+(h)/2+30), showBack, 0))
 			{
 				
 				if (!settings.soundsDisabled)
@@ -1039,7 +1039,7 @@ namespace Sample
 		
 		private void renderSubmenu(float cx, float cy, float w, float h, int page, ref limeVECTOR4 c, int currentSubmenu)
 		{
-			int cycy = 4;
+			int buttonImage = BT_EXIT;
 			int showBack = 0;
 			
 			tc.z =tc.y = tc.x = 1;
@@ -1050,13 +1050,13 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BT_EXIT;
+			buttonImage = BT_EXIT;
 			string s;
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
@@ -1120,7 +1120,7 @@ namespace Sample
 
 			
 			
-			if(drawBigButton(cycy, cx + w/2, (cy + h/2), showBack, 0))
+			if(drawBigButton(buttonImage, cx + w/2, (cy + h/2), showBack, 0))
 			{
 				
 				if (!settings.soundsDisabled)

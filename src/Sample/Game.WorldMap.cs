@@ -457,13 +457,13 @@ namespace Sample
 			}
 		}
 		
-		void drawArrow(int x,int y,int size)
+		void drawArrow(int x,int y,int column)
 		{
 			float yOfs = 20*(float)Math.Abs(System.Math.Sin(arrowProgress*2*PI));
 			
 
-			int solal = 128;
-			limeDrawSprite(ref scaledTexture,x-solal/2,y-solal/2 - yOfs,solal,solal,128*size/(float)1024,0.5f,0.125f,1/6.0f,ref fadeColRGB);
+			int spriteSize = 128;
+			limeDrawSprite(ref scaledTexture,x-spriteSize/2,y-spriteSize/2 - yOfs,spriteSize,spriteSize,128*column/1024f,0.5f,0.125f,1/6.0f,ref fadeColRGB);
 		}
 		
 		void showMapFreeplay()
