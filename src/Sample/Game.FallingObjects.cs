@@ -601,7 +601,7 @@ namespace Sample
 				resetData();
 				preloadIntroAssets();
 				preloadAssets(0);
-				CurrentTask = 1;
+				CurrentTask = TASK_LOADGENERALDATA;
 			}
 			loadingCounter++;
 		}

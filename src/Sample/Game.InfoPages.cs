@@ -221,7 +221,7 @@ namespace Sample
 			if( drawBigButton( buttonImage, cx, cy + ( h / 2 ) + 30,
 							   0, 0 ) ) {
 				if( !settings.soundsDisabled ) {
-					limePlaySound( ref sfxs[31], 1f, 1f,
+					limePlaySound( ref sfxs[SFX_MENU_CONFIRM], 1f, 1f,
 								   0 );
 				}
 				hideShop();
@@ -292,7 +292,7 @@ namespace Sample
 					limeLastTouchScreenY[0] == -1 ) {
 					if( limeTouchScreenX[0] != -1 ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						hideShop();
@@ -306,7 +306,7 @@ namespace Sample
 									   cx,
 									   cy + h / 2f + 30f, 0, 0 ) ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						hideShop();
@@ -745,7 +745,7 @@ namespace Sample
 					}
 					if( flag ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						if( hint >= 0 ) {
@@ -757,7 +757,7 @@ namespace Sample
 					}
 				}else if( drawBigButton( 1, cx, cy + 200f + 30f, 0, 0 ) ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1f, 1f, 0 );
 					}
 					if( hint >= 0 ) {
@@ -801,7 +801,7 @@ namespace Sample
 			if( limeLastTouchScreenX[0] == -1 && limeLastTouchScreenY[0] == -1 ) {
 				if( limeTouchScreenX[0] != -1 ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1.0f, 1.0f, 0 );
 					}
 					hideShop();
@@ -833,7 +833,7 @@ namespace Sample
 				limeLastTouchScreenY[0] == -1 ) {
 				if( limeTouchScreenX[0] != -1 ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1.0f, 1.0f, 0 );
 					}
 					hideShop();

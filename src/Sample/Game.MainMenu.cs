@@ -55,7 +55,7 @@ namespace Sample
 						limePlaySound(ref sfxs[SFX_ELEPHANT], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_FROG:
-						limePlaySound(ref sfxs[6], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_CHICK], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_KEEPER:
 						limePlaySound(ref sfxs[SFX_ZOO], 1.0f, 1.0f, 0);
@@ -313,7 +313,7 @@ namespace Sample
 
 			delay = SPLASHDELAY;
 			
-			switchGameState(0);
+			switchGameState(GAMESTATE_INITSHUFFLE);
 			
 			loadSounds();
 		}
@@ -833,7 +833,7 @@ namespace Sample
 							initLevel ();
 							targetFade = 1;
 							currentFade = 0;
-							CurrentTask = 2;
+							CurrentTask = TASK_MAIN;
 							
 							if(gameState == GAMESTATE_LEVELSELECT)
 							{

@@ -32,7 +32,7 @@ namespace Sample
 				
 				if(drawBigButton(1,limeScreenWidth/2,445,0,0))
 				{
-					if(!settings.soundsDisabled) limePlaySound(ref sfxs[31],1.0f,1.0f,0);
+					if(!settings.soundsDisabled) limePlaySound(ref sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					pqLevelOutcomeConfirmed = true;
 					targetFade = 0;
 				
@@ -152,7 +152,7 @@ namespace Sample
 	                     				for(i=0;i<20;i++) levelLocks[i+currentLevel].unlocked = 1;
 	                     			}
 	                     			currentLevel--;
-	                     			switchGameState(9);
+	                     			switchGameState(GAMESTATE_LEVELSELECT);
 	                     			CurrentTask = TASK_MAIN;
 	                     			reminderCnt = (reminderCnt+1)%4;
 	                     		
@@ -163,7 +163,7 @@ namespace Sample
 	                    	if(levelLocks[currentLevel].score != 0)
 	                    	{
 								currentLevel--;
-								switchGameState(9);
+								switchGameState(GAMESTATE_LEVELSELECT);
 								CurrentTask = TASK_MAIN;
 								
 								reminderCnt = (reminderCnt+1)%4;
@@ -174,7 +174,7 @@ namespace Sample
 	                    	}
                      	}
                    
-						switchGameState(7);
+						switchGameState(GAMESTATE_GRIDS_SLIDEIN);
 							targetFade = 1;		
 
                     }
@@ -186,7 +186,7 @@ namespace Sample
                         {
 							case 18:
 							nextAction = 0;
-							switchGameState(7);		
+							switchGameState(GAMESTATE_GRIDS_SLIDEIN);		
 							targetFade = 1;
 							
 				            if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",100,1);
@@ -195,8 +195,8 @@ namespace Sample
 							if(currentFade == 0 && targetFade == 0)
 							{
 								nextAction = 0;
-								switchGameState(1);		
-								CurrentTask = 4;
+								switchGameState(GAMESTATE_MAINMENU);		
+								CurrentTask = TASK_MAINMENU;
 								targetFade = 1;
 								preloadAssets(0);
 								if(!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3",100,1);
@@ -476,7 +476,7 @@ namespace Sample
 			
 			int ax = limeScreenWidth/2 - 160;
 				
-			if(limeIsPlaying(ref sfxs[45])) limeStopSound(ref sfxs[45]);
+			if(limeIsPlaying(ref sfxs[SFX_COINS])) limeStopSound(ref sfxs[SFX_COINS]);
 			
 			mapCloudsProgress+=0.05f/limeFPSScaleFactor;
 			mapCloudsProgress2+=0.05f/limeFPSScaleFactor;
@@ -663,16 +663,16 @@ namespace Sample
 				if(limeLastTouchScreenX[0]==-1 && limeTouchScreenX[0]>limeScreenWidth-64 && 
 						limeTouchScreenY[0]>limeScreenHeight-64)
 				{
-					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[31],1.0f,1,0);
+					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[SFX_MENU_CONFIRM],1.0f,1,0);
 					targetFade = 0;
-					mapNextState = 13;
+					mapNextState = GAMESTATE_MODESELECT;
 				}
 				else if(isBoxClicked(35,395,470,150))
 				{
-					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[37],1.0f,1,0);
+					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[SFX_PADLOCK1],1.0f,1,0);
 					purchased = true;
 					
-					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[31],1.0f,1.0f,0);
+					if(!settings.soundsDisabled) limePlaySound(ref 	sfxs[SFX_MENU_CONFIRM],1.0f,1.0f,0);
 					
 					
 					
@@ -823,13 +823,13 @@ namespace Sample
 				if(cntfix==3)
 				{
 					cntfix = 0;
-					if(mapNextState == 7)
+					if(mapNextState == GAMESTATE_GRIDS_SLIDEIN)
 					{
 						preloadLevelAssets();
-						switchGameState(7);		
+						switchGameState(GAMESTATE_GRIDS_SLIDEIN);		
 						targetFade = 1;	
 						currentFade = 0;
-						CurrentTask = 2;
+						CurrentTask = TASK_MAIN;
 								int i;
 							i = isNewLevelDescription(1);		if(i!=0 && savegame.hintsDisplayed[i]==0) 
 							{
@@ -849,8 +849,8 @@ namespace Sample
 					}
 					else
 					{
-						switchGameState(13);		
-						CurrentTask = 4;
+						switchGameState(GAMESTATE_MODESELECT);		
+						CurrentTask = TASK_MAINMENU;
 						targetFade = 1;	
 						currentFade = 0;
 						preloadAssets(0);
