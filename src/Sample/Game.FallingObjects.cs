@@ -37,7 +37,7 @@ namespace Sample
 						float wdata;
 						_x = lerp(fallingObjects[i].sx, fallingObjects[i].ex, smoothstep(fallingObjects[i].progress));
 						_y = lerp(fallingObjects[i].sy, fallingObjects[i].ey, smoothstep(fallingObjects[i].progress));
-						wdata = 90f + 32f * (float)System.Math.Sin((double)(fallingObjects[i].progress * 3.1415f / 2f));
+						wdata = 90f + 32f * (float)System.Math.Sin(fallingObjects[i].progress * 3.1415f / 2f);
 						limeDrawSprite(ref blocks2Texture, _x - wdata / 2f, _y - wdata / 2f, wdata, wdata, 7f / 56f, 6f / TILESPERBLOCKS2, 1f / 8f, 1f / TILESPERBLOCKS2, ref c);
 					}
 					else
