@@ -10,10 +10,10 @@ namespace Sample
 		private void drawInfo( float cx, float cy, float w, float h,
 							   int page )
 		{
-			int spacing = 5;
+			int buttonImage = BT_AGAIN;
 			int offSet = -( int )( ( h / 2f ) - 5f - 50f );
 			int sep = 85;
-			const int bugOut = -50;
+			const int firstRowOffsetY = -50;
 			int i;
 			string txt = "BACK";
 			string[] stgs;
@@ -49,7 +49,7 @@ namespace Sample
 					break;
 
 				case 7:
-					spacing = 0;
+					buttonImage = BT_TICK;
 					string[] find =
 						{ "ITEM SELECT HELP", "THESE ITEMS OFFER YOU SOME HELP", "AT TIMES IT'S ESSENTIAL YOU USE",
 						  "THEM, BUT BEWARE YOU CAN ONLY", "HAVE TWO ACTIVE AT ONCE AND", "ONCE USED THEY TAKE SOME TIME",
@@ -87,17 +87,17 @@ namespace Sample
 									 ref fadeCol );                                 //CENTER last
 					break;
 				case 8:
-					spacing = 5;
+					buttonImage = BT_AGAIN;
 					txt = "ITEM SELECT HELP";
 					DrawFONTOutline( ref Font26, ref txt,
 									 cx, cy - ( h / 2 ) + 5, 1f, 1f, ref fadeCol ); //header
 					i = 0;
 					while( i < currentMaxHelpers ) {
-						int h2 = currentHelpers[i];
+						int helper = currentHelpers[i];
 						int tmp = ( int )( cy + offSet + ( i * sep ) );
-						drawArticle( cx - ( w / 2 ) + 32, tmp, h2, 3,
-									 TRAILDIV3 );
-						switch( h2 ) {
+						drawArticle( cx - ( w / 2 ) + 32, tmp, helper, 3,
+									 0.75f );
+						switch( helper ) {
 							case 5: //pick up
 								txt = "- TAP ANY TILE TO";
 								DrawFONTOutline( ref Font26, ref txt,
@@ -171,18 +171,18 @@ namespace Sample
 					}
 					break;
 				case 23:
-					spacing = 5;
+					buttonImage = BT_AGAIN;
 					txt = "ITEM SELECT HELP";
 					DrawFONTOutline( ref Font26, ref txt,
 									 cx, cy - ( h / 2 ) + 5, 1f, 1f, ref fadeCol ); //header
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut, 0, 3,
-								   TRAILDIV3 );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 58,
-								   1, 3, TRAILDIV3 );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 116,
-								   2, 3, TRAILDIV3 );
-					drawArticleAM( cx - ( w / 2 ) + 32, cy + bugOut + 174,
-								   3, 3, TRAILDIV3 );
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY, AMITEM_HIGHLIGHT_PAIR, 3,
+								   0.75f );
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 58,
+								   AMITEM_ADDTIME, 3, 0.75f );
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 116,
+								   AMITEM_RESHUFFLE_BOARD, 3, 0.75f );
+					drawArticleAM( cx - ( w / 2 ) + 32, cy + firstRowOffsetY + 174,
+								   AMITEM_REMOVE_ANY, 3, 0.75f );
 					break;
 				case 9:                   //draw help for Medals and Coins
 					txt = "HELP";
@@ -218,10 +218,10 @@ namespace Sample
 
 
 			}
-			if( drawBigButton( spacing, cx, cy + ( h / 2 ) + 30,
+			if( drawBigButton( buttonImage, cx, cy + ( h / 2 ) + 30,
 							   0, 0 ) ) {
 				if( !settings.soundsDisabled ) {
-					limePlaySound( ref sfxs[31], 1f, 1f,
+					limePlaySound( ref sfxs[SFX_MENU_CONFIRM], 1f, 1f,
 								   0 );
 				}
 				hideShop();
@@ -292,7 +292,7 @@ namespace Sample
 					limeLastTouchScreenY[0] == -1 ) {
 					if( limeTouchScreenX[0] != -1 ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						hideShop();
@@ -306,7 +306,7 @@ namespace Sample
 									   cx,
 									   cy + h / 2f + 30f, 0, 0 ) ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						hideShop();
@@ -471,7 +471,7 @@ namespace Sample
 			//-----------SHOP------------------//
 			if( descr == 50 ) {
 				limeDrawSprite( ref shopTexture,
-								cx - (NEWLEVELDESCRW /4f), cy - SMALL_GRID_DELAY + 5f,
+								cx - (NEWLEVELDESCRW /4f), cy - 100f + 5f,
 								NEWLEVELDESCRW/2f,NEWLEVELDESCRH/2f,
 								0.5625f, 0.78125f,
 								NEWLEVELDESCRGRIDW, NEWLEVELDESCRGRIDH,
@@ -499,7 +499,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.875f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -526,7 +526,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.875f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -553,9 +553,9 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
-								TRAILDIV3, ( 7f / TILESPERBLOCKS2 ),
+								0.75f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
 								ref fadeCol );
 				hint = -1;
@@ -580,7 +580,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx -( 64 /2)),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.625f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -607,7 +607,7 @@ namespace Sample
 								 ref fadeCol );
 				limeDrawSprite( ref blocks2Texture,
 								( cx - 32 ),
-								( cy + SMALL_GRID_DELAY ),
+								( cy + 100f ),
 								64, 64,
 								0.625f, ( 7f / TILESPERBLOCKS2 ),
 								0.125f,1f / TILESPERBLOCKS2,
@@ -698,11 +698,11 @@ namespace Sample
 			if( pageDismissDelay == 0f ) {
 				if( buttons == 1 ) {
 					bool flag = false;
-					if( drawBigButton( 5, cx - SMALL_GRID_DELAY,
+					if( drawBigButton( BT_AGAIN, cx - 100f,
 									   cy + 200f + 30f, 0, 0 ) ) {
 						flag = true;
 					}
-					if( drawBigButton( 0, cx + SMALL_GRID_DELAY,
+					if( drawBigButton( BT_TICK, cx + 100f,
 									   cy + 200f + 30f, 0, 0 ) ) {
 						flag = true;
 						int index = -1;
@@ -745,7 +745,7 @@ namespace Sample
 					}
 					if( flag ) {
 						if( !settings.soundsDisabled ) {
-							limePlaySound( ref sfxs[31],
+							limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 										   1.0f, 1.0f, 0 );
 						}
 						if( hint >= 0 ) {
@@ -757,7 +757,7 @@ namespace Sample
 					}
 				}else if( drawBigButton( 1, cx, cy + 200f + 30f, 0, 0 ) ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1f, 1f, 0 );
 					}
 					if( hint >= 0 ) {
@@ -801,7 +801,7 @@ namespace Sample
 			if( limeLastTouchScreenX[0] == -1 && limeLastTouchScreenY[0] == -1 ) {
 				if( limeTouchScreenX[0] != -1 ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1.0f, 1.0f, 0 );
 					}
 					hideShop();
@@ -833,7 +833,7 @@ namespace Sample
 				limeLastTouchScreenY[0] == -1 ) {
 				if( limeTouchScreenX[0] != -1 ) {
 					if( !settings.soundsDisabled ) {
-						limePlaySound( ref sfxs[31],
+						limePlaySound( ref sfxs[SFX_MENU_CONFIRM],
 									   1.0f, 1.0f, 0 );
 					}
 					hideShop();

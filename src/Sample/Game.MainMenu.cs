@@ -55,7 +55,7 @@ namespace Sample
 						limePlaySound(ref sfxs[SFX_ELEPHANT], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_FROG:
-						limePlaySound(ref sfxs[6], 1.0f, 1.0f, 0);
+						limePlaySound(ref sfxs[SFX_CHICK], 1.0f, 1.0f, 0);
 						break;
 					case ANIMAL_KEEPER:
 						limePlaySound(ref sfxs[SFX_ZOO], 1.0f, 1.0f, 0);
@@ -117,7 +117,7 @@ namespace Sample
 					limeDrawSprite(ref catTexture, posx, posy, frameWidth, frameHeight, 0.0f, 0.0f, 0.5f, 1.0f, ref col);
 					break;
 				case ANIMAL_FROG:
-					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol*1.0f/4, texRow*1.0f/4, TRAILDIV1, TRAILDIV1, ref col);
+					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol*1.0f/4, texRow*1.0f/4, 0.25f, 0.25f, ref col);
 					break;
 				case ANIMAL_KEEPER:
 					posx += 64;
@@ -140,10 +140,10 @@ namespace Sample
 					limeDrawSprite(ref splashChickMonkeyTexture, posx, posy, frameWidth, frameHeight, texCol, texRow, 0.125f, 0.125f, ref col);
 					break;
 				case ANIMAL_SIGN:
-					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth, frameHeight, TRAILDIV1, 0.0f, 0.5f, 0.5f, ref col);
+					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth, frameHeight, 0.25f, 0.0f, 0.5f, 0.5f, ref col);
 					break;
 				case ANIMAL_POLE:
-					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth*3.0f/4, frameHeight*3.0f/4, TRAILDIV1, 0.5f, 0.375f, 0.375f, ref col);
+					limeDrawSprite(ref splashBackgroundTexture, posx, posy, frameWidth*3.0f/4, frameHeight*3.0f/4, 0.25f, 0.5f, 0.375f, 0.375f, ref col);
 					break;
 
 			}			
@@ -207,18 +207,18 @@ namespace Sample
 			
 			// draw clouds
 			for (i = 0; i < 5; i++) {
-				float cloudTexCoordX = 0;
+				float cloudTexCoordY = 0;
 			
 				int type = clouds[i].type;
 				switch (type) {
 				case CLOUD_TYPE1:
 					
-					cloudTexCoordX = 0;
-					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 250, 128, 0.0f, (cloudTexCoordX), 1250.0f * 2.0f / 2560.0f, 1280.0f * 1.0f / 2560.0f, ref col);
+					cloudTexCoordY = 0;
+					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 250, 128, 0.0f, (cloudTexCoordY), 1250.0f * 2.0f / 2560.0f, 1280.0f * 1.0f / 2560.0f, ref col);
 					break;
 				case CLOUD_TYPE2:
-					cloudTexCoordX = 0.5f;
-					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 128, 128, 0.0f, cloudTexCoordX, 0.5f, 0.5f, ref col);
+					cloudTexCoordY = 0.5f;
+					limeDrawSprite (ref splashCloudsTexture, clouds[i].x, clouds[i].cy, 128, 128, 0.0f, cloudTexCoordY, 0.5f, 0.5f, ref col);
 					break;
 				}
 										
@@ -313,7 +313,7 @@ namespace Sample
 
 			delay = SPLASHDELAY;
 			
-			switchGameState(0);
+			switchGameState(GAMESTATE_INITSHUFFLE);
 			
 			loadSounds();
 		}
@@ -553,9 +553,9 @@ namespace Sample
 
 			drawBackground();
 
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, TRAILDIV1, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.0f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
-			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128+300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.5f, TRAILDIV3, TRAILDIV1, TRAILDIV1, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.25f, 0.75f, 0.25f, 0.25f, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.0f, 0.75f, 0.25f, 0.25f, ref tcol); 			
+			limeDrawSprite(ref splashChickMonkeyTexture, limeScreenWidth/2-128+300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN-128, 256, 256, 0.5f, 0.75f, 0.25f, 0.25f, ref tcol); 			
 			
 			drawBigButtonWithColor(1, limeScreenWidth/2-300, MODESELECT_CENTERY-MODESELECT_DISTBETWEEN, 0, ref tcol, 0);
 
@@ -833,11 +833,11 @@ namespace Sample
 							initLevel ();
 							targetFade = 1;
 							currentFade = 0;
-							CurrentTask = 2;
+							CurrentTask = TASK_MAIN;
 							
 							if(gameState == GAMESTATE_LEVELSELECT)
 							{
-								hintIndex = isNewLevelDescription(MODE_FREEPLAY);
+								hintIndex = isNewLevelDescription(1);
 								if(hintIndex != 0 && savegame.hintsDisplayed[hintIndex] == 0)
 								{
 									savegame.hintsDisplayed[hintIndex] = 1;
@@ -933,7 +933,7 @@ namespace Sample
 		
 		private void renderHelp(float cx, float cy, float w, float h, int page, ref limeVECTOR4 c, int currentShopPage)
 		{
-			int cycy = 4;
+			int buttonImage = BT_EXIT;
 			
 			int showBack = 0;
 			
@@ -945,7 +945,7 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BT_AGAIN;
+			buttonImage = BT_AGAIN;
 			string s;
 			if(page == 0)
 			{
@@ -977,20 +977,20 @@ namespace Sample
 			{
 				s = "CREDITS";
 				DrawFONTOutline(ref Font26, ref s, cx, cy-(h/2)+5, 1, 1, ref tc);
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				renderText(ref helpCredits, cx, cy-(h/2) + 32, ref tc);
 			}
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
 
 			thisCol.x = thisCol.y = thisCol.z = thisCol.w = 1;
-			if(drawBigButton(cycy, (int)cx, (int)(cy+(h)/2+30), showBack, 0))
+			if(drawBigButton(buttonImage, (int)cx, (int)(cy+(h)/2+30), showBack, 0))
 			{
 				
 				if (!settings.soundsDisabled)
@@ -1039,7 +1039,7 @@ namespace Sample
 		
 		private void renderSubmenu(float cx, float cy, float w, float h, int page, ref limeVECTOR4 c, int currentSubmenu)
 		{
-			int cycy = 4;
+			int buttonImage = BT_EXIT;
 			int showBack = 0;
 			
 			tc.z =tc.y = tc.x = 1;
@@ -1050,21 +1050,21 @@ namespace Sample
 				tc.x = tc.y = tc.z = tc.w = 1;
 			}
 			
-			cycy = BT_EXIT;
+			buttonImage = BT_EXIT;
 			string s;
 			
 			s = "NEXT";
 			if(shopWhilePaused != 0)
 			{
-				cycy = BT_EXIT;
+				buttonImage = BT_EXIT;
 				s = "BACK";
 				showBack = 1;
 			}
 				
-			drawMedButtonWithColor(BT_FACEBOOK, cx-w/2+80, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_FACEBOOK, cx-w/2+80, cy - h/2 + 30+100f, showBack, ref tc, 1);
 			s = "FACEBOOK";
-			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
-			if(isBoxClicked(cx-w/2, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
+			DrawFONTOutline(ref Font26, ref s, cx-w/2+110, cy- h/2+15+100f, 0, 1, ref tc);
+			if(isBoxClicked(cx-w/2, cy - h/2 + 30+100f-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
 					limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
@@ -1087,10 +1087,10 @@ namespace Sample
 				gamePaused = 0;
 			}
 			
-			drawMedButtonWithColor(BT_HISCORES, cx+50, cy - h/2 + 30+SMALL_GRID_DELAY, showBack, ref tc, 1);
+			drawMedButtonWithColor(BT_HISCORES, cx+50, cy - h/2 + 30+100f, showBack, ref tc, 1);
 			s = "HIGH SCORES";
-			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+SMALL_GRID_DELAY, 0, 1, ref tc);
-			if(isBoxClicked(cx, cy - h/2 + 30+SMALL_GRID_DELAY-30, w/2, 60))
+			DrawFONTOutline(ref Font26, ref s, cx+80, cy- h/2+15+100f, 0, 1, ref tc);
+			if(isBoxClicked(cx, cy - h/2 + 30+100f-30, w/2, 60))
 			{
 				if (!settings.soundsDisabled)
 						limePlaySound(ref sfxs[SFX_MENU_CONFIRM], 1.0f, 1.0f, 0);
@@ -1120,7 +1120,7 @@ namespace Sample
 
 			
 			
-			if(drawBigButton(cycy, cx + w/2, (cy + h/2), showBack, 0))
+			if(drawBigButton(buttonImage, cx + w/2, (cy + h/2), showBack, 0))
 			{
 				
 				if (!settings.soundsDisabled)
