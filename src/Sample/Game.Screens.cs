@@ -58,10 +58,10 @@ namespace Sample
 					continue;
 
 				animalId = mtaAnimalsReorganizeArray[animalId];
-				uvx = TRAILDIV1 * (animalId % 4);
-				uvy = TRAILDIV1 * ((animalId / 4) % 4);
-				sx = TRAILDIV1;
-				sy = TRAILDIV1;
+				uvx = 0.25f * (animalId % 4);
+				uvy = 0.25f * ((animalId / 4) % 4);
+				sx = 0.25f;
+				sy = 0.25f;
 				if (extras.unlockedAnimals[animalId] != 0)
 				{
 					if(animalId < 16)
@@ -82,7 +82,7 @@ namespace Sample
 			drawBackground();
 			drawVisitAnimals();
 			limeEnableAlphaBlending_PreMultiply();
-			limeDrawSprite(ref meetTheAnimalsTextTexture, (limeScreenWidth - MAXPARTICLES) >> 1, -20, 256, 128, 0, 0, 1, 1, ref fadeCol);
+			limeDrawSprite(ref meetTheAnimalsTextTexture, (limeScreenWidth - 256) >> 1, -20, 256, 128, 0, 0, 1, 1, ref fadeCol);
 			limeEnableAlphaBlending_Basic();
 
 			/////////////////////////////////////////////////////////////////////////////////////////////////
@@ -144,7 +144,7 @@ namespace Sample
 			{
 				case 0: break;
 				case 2:
-					limeDrawSprite(ref splashTexture, (limeScreenWidth - MAXPARTICLES) / 2, (limeScreenHeight - MAXPARTICLES) / 2, 256, 256, 0, 0, 1, 1, ref fade);
+					limeDrawSprite(ref splashTexture, (limeScreenWidth - 256) / 2, (limeScreenHeight - 256) / 2, 256, 256, 0, 0, 1, 1, ref fade);
 					break;
 				case 1:
 					if(isGameUnlocked())
