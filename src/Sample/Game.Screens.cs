@@ -336,12 +336,12 @@ namespace Sample
 					///////////////////////////////////////////////////////////////////////////////////////////////////
 					//FEATURED ANIMALS
 					///////////////////////////////////////////////////////////////////////////////////////////////////
-					int theColour = 0;
+					int tier = 0;
 					{
-						theColour = (int)(currentLevel / (20));
-						if (theColour >= 3) theColour = 0;
+						tier = (int)(currentLevel / LEVELS_PER_TIER);
+						if (tier >= 3) tier = 0;
 
-						if (theColour == 2)
+						if (tier == 2)
 						{
 							targetSnowflakes = 1f;
 						}
