@@ -106,8 +106,8 @@ namespace Sample
 			if (currentFade == 0 && currentFade == targetFade)
 			{
 				doubleTapProtection = true;
-				switchGameState(28); //Exit Zoo
-				CurrentTask = 13;
+				switchGameState(GAMESTATE_ZOO); //Exit Zoo
+				CurrentTask = TASK_ZOO;
 				targetFade = 1f;
 			}
 		}
@@ -166,8 +166,8 @@ namespace Sample
 					{
 						currentFade = 0;
 						targetFade = 1f;
-						CurrentTask = 4; //4->play classic, 7->select level
-						switchGameState(1);
+						CurrentTask = TASK_MAINMENU; //4->play classic, 7->select level
+						switchGameState(GAMESTATE_MAINMENU);
 						showAnimals();	// the menu's animals and the "to the zoo" sign come up
 						limeDeleteTexture(ref splashTexture);
 						limeDeleteTexture(ref titleTexture);
@@ -411,7 +411,7 @@ namespace Sample
 							switchGameState(levelOutcome);
 							if (levelOutcome == GAMESTATE_MAINMENU)
 							{	//we will later change game state to SWITCH_MENUTASK so, let's preload this one too
-								CurrentTask = 4;
+								CurrentTask = TASK_MAINMENU;
 								preloadAssets(0);
 								reminderCnt = (reminderCnt + 1) % 4;
 							}
