@@ -35,7 +35,7 @@ namespace Sample
 			for (index = 0; index < 1; index++)
 			{
 				int animalId = mta_currentAnimal+index;
-				textureX = (172) + ((float)0 * mta_getX() * (40));
+				textureX = (172) + (0 * mta_getX() * (40));
 				if (textureX > 352-32)
 					continue;
 
@@ -338,7 +338,7 @@ namespace Sample
 					///////////////////////////////////////////////////////////////////////////////////////////////////
 					int tier = 0;
 					{
-						tier = (int)(currentLevel / LEVELS_PER_TIER);
+						tier = currentLevel / LEVELS_PER_TIER;
 						if (tier >= 3) tier = 0;
 
 						if (tier == 2)
