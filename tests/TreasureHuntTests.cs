@@ -128,7 +128,7 @@ namespace PuzzleZoo.Tests
 			}
 		}
 
-		// job 1: the map; a locked world opens for coins (here bought through the shop) and stays open; back to the menu
+		// the map; a locked world opens for coins (here bought through the shop) and stays open; back to the menu
 		[Fact]
 		public void MapOpensALockedWorldForCoinsAndKeepsItOpen()
 		{
@@ -158,7 +158,7 @@ namespace PuzzleZoo.Tests
 			Play.Until(() => I("CurrentTask") == 4 && Play.Get<float>("currentFade") == 1, 300, "menu");
 		}
 
-		// job 2: a drag that matches nothing snaps back; a match explodes with score and coins; pause, resume, quit to the map
+		// a drag that matches nothing snaps back; a match explodes with score and coins; pause, resume, quit to the map
 		[Fact]
 		public void DraggingARowOrColumnMatchesOrSnapsBack()
 		{
@@ -190,7 +190,7 @@ namespace PuzzleZoo.Tests
 			Play.Until(() => I("gameState") == 27, 300, "map");
 		}
 
-		// job 3: the target reached wins; the stage is recorded and saved; NEXT opens the next stage, also after a restart
+		// the target reached wins; the stage is recorded and saved; NEXT opens the next stage, also after a restart
 		[Fact]
 		public void ReachingTheTargetWinsAndNextOpensTheNextStage()
 		{
@@ -217,7 +217,7 @@ namespace PuzzleZoo.Tests
 			Assert.Equal(1, I("currentStage"));
 		}
 
-		// job 4: the clock runs out: the stage is lost, a life goes and stays gone; retry plays the stage again
+		// the clock runs out: the stage is lost, a life goes and stays gone; retry plays the stage again
 		[Fact]
 		public void WhenTheClockRunsOutALifeIsLost()
 		{
@@ -237,7 +237,7 @@ namespace PuzzleZoo.Tests
 			Assert.Equal(4, I("lives"));
 		}
 
-		// job 5: world 1 ends with a pick-3 bonus: an egg without an eagle costs a try, an eagle gives treasure and coins
+		// world 1 ends with a pick-3 bonus: an egg without an eagle costs a try, an eagle gives treasure and coins
 		[Fact]
 		public void WorldOneEndsWithAPick3Bonus()
 		{
@@ -288,7 +288,7 @@ namespace PuzzleZoo.Tests
 			Play.Tap(580, 490, 1);
 		}
 
-		// job 6: a helper button opens the items page when none is held, and uses one held: STOP THE CLOCK (25 seconds more), CLEAR THE TABLE,
+		// a helper button opens the items page when none is held, and uses one held: STOP THE CLOCK (25 seconds more), CLEAR THE TABLE,
 		// NO SNAP-BACK, AUTO HELP, no more than two at once
 		[Fact]
 		public void HelperButtonsUseTheItemsThePlayerHolds()
