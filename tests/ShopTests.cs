@@ -1,4 +1,3 @@
-using System.IO;
 using Sample;
 using Sce.PlayStation.Core.Services;
 using Xunit;
@@ -24,10 +23,7 @@ namespace PuzzleZoo.Tests
 
 		static void ToMenu(bool fresh)
 		{
-			// /Documents may be a mount point (tests run in a private tmpfs), so it is emptied rather than removed
-			if (fresh && Directory.Exists("/Documents"))
-				foreach (string f in Directory.GetFiles("/Documents")) File.Delete(f);
-			Play.Start(false);
+			Play.Start(fresh);
 			Play.Until(() => Play.Get<int>("CurrentTask") == 4 && Play.Get<int>("gameState") == 1, 1200, "main menu");
 		}
 

@@ -257,7 +257,7 @@ namespace PuzzleZoo.Tests
 			for (int i = 0; i < 32; i++)
 				if (i % 8 < 4) { if (Convert.ToInt32(Play.Get(grid.GetValue(i), "data")) == 17) eagle = i; else empty = i; }
 			uint[] treasures = (uint[])Play.Get(Play.Get<object>("savegame"), "treasures");
-			uint monkeys = treasures[0];
+			uint greenGems = treasures[0];
 			Play.Tap(159 + 90 * (empty % 8), 150 + 90 * (empty / 8));
 			Play.Until(() => I("pick3BonusTries") == 2, 300, "a try used");
 			Play.Frames(60);
@@ -265,7 +265,7 @@ namespace PuzzleZoo.Tests
 			Play.Tap(159 + 90 * (eagle % 8), 150 + 90 * (eagle / 8));
 			Play.Until(() => I("gameState") == 8, 300, "the eagle");
 			Assert.Equal(2, I("pick3BonusOutcome"));
-			Assert.Equal(monkeys + 3, treasures[0]);
+			Assert.Equal(greenGems + 3, treasures[0]);
 			TapOutcome(480, 445);
 			Play.Until(() => I("gameState") == 6, 300, "score screen");
 			Assert.Equal(500, ((int[])Play.Get<object>("gainedTreasures"))[2]);
