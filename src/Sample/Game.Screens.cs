@@ -35,7 +35,7 @@ namespace Sample
 			for (index = 0; index < 1; index++)
 			{
 				int animalId = mta_currentAnimal+index;
-				textureX = (172) + ((float)0 * mta_getX() * (40));
+				textureX = (172) + (0 * mta_getX() * (40));
 				if (textureX > 352-32)
 					continue;
 
@@ -58,10 +58,10 @@ namespace Sample
 					continue;
 
 				animalId = mtaAnimalsReorganizeArray[animalId];
-				uvx = TRAILDIV1 * (animalId % 4);
-				uvy = TRAILDIV1 * ((animalId / 4) % 4);
-				sx = TRAILDIV1;
-				sy = TRAILDIV1;
+				uvx = 0.25f * (animalId % 4);
+				uvy = 0.25f * ((animalId / 4) % 4);
+				sx = 0.25f;
+				sy = 0.25f;
 				if (extras.unlockedAnimals[animalId] != 0)
 				{
 					if(animalId < 16)
@@ -82,7 +82,7 @@ namespace Sample
 			drawBackground();
 			drawVisitAnimals();
 			limeEnableAlphaBlending_PreMultiply();
-			limeDrawSprite(ref meetTheAnimalsTextTexture, (limeScreenWidth - MAXPARTICLES) >> 1, -20, 256, 128, 0, 0, 1, 1, ref fadeCol);
+			limeDrawSprite(ref meetTheAnimalsTextTexture, (limeScreenWidth - 256) >> 1, -20, 256, 128, 0, 0, 1, 1, ref fadeCol);
 			limeEnableAlphaBlending_Basic();
 
 			/////////////////////////////////////////////////////////////////////////////////////////////////
@@ -106,8 +106,8 @@ namespace Sample
 			if (currentFade == 0 && currentFade == targetFade)
 			{
 				doubleTapProtection = true;
-				switchGameState(28); //Exit Zoo
-				CurrentTask = 13;
+				switchGameState(GAMESTATE_ZOO); //Exit Zoo
+				CurrentTask = TASK_ZOO;
 				targetFade = 1f;
 			}
 		}
@@ -144,7 +144,7 @@ namespace Sample
 			{
 				case 0: break;
 				case 2:
-					limeDrawSprite(ref splashTexture, (limeScreenWidth - MAXPARTICLES) / 2, (limeScreenHeight - MAXPARTICLES) / 2, 256, 256, 0, 0, 1, 1, ref fade);
+					limeDrawSprite(ref splashTexture, (limeScreenWidth - 256) / 2, (limeScreenHeight - 256) / 2, 256, 256, 0, 0, 1, 1, ref fade);
 					break;
 				case 1:
 					if(isGameUnlocked())
@@ -166,8 +166,8 @@ namespace Sample
 					{
 						currentFade = 0;
 						targetFade = 1f;
-						CurrentTask = 4; //4->play classic, 7->select level
-						switchGameState(1);
+						CurrentTask = TASK_MAINMENU; //4->play classic, 7->select level
+						switchGameState(GAMESTATE_MAINMENU);
 						showAnimals();	// the menu's animals and the "to the zoo" sign come up
 						limeDeleteTexture(ref splashTexture);
 						limeDeleteTexture(ref titleTexture);
@@ -336,12 +336,12 @@ namespace Sample
 					///////////////////////////////////////////////////////////////////////////////////////////////////
 					//FEATURED ANIMALS
 					///////////////////////////////////////////////////////////////////////////////////////////////////
-					int theColour = 0;
+					int tier = 0;
 					{
-						theColour = (int)(currentLevel / (20));
-						if (theColour >= 3) theColour = 0;
+						tier = currentLevel / LEVELS_PER_TIER;
+						if (tier >= 3) tier = 0;
 
-						if (theColour == 2)
+						if (tier == 2)
 						{
 							targetSnowflakes = 1f;
 						}
@@ -411,7 +411,7 @@ namespace Sample
 							switchGameState(levelOutcome);
 							if (levelOutcome == GAMESTATE_MAINMENU)
 							{	//we will later change game state to SWITCH_MENUTASK so, let's preload this one too
-								CurrentTask = 4;
+								CurrentTask = TASK_MAINMENU;
 								preloadAssets(0);
 								reminderCnt = (reminderCnt + 1) % 4;
 							}
