@@ -1434,5 +1434,7 @@ namespace Sample
 		private const int TASK_GOTOPUZZLESELECT = 2;
 		private const int TASK_GOTOANIMAHJONGSELECT = 3;
 		private const int NEXTGAME_COMING_SOON = 1;
+		// the fade out of the menu before the Animahjong level select, which then takes GAMESTATE_ANIMAHJONG_LEVEL_SELECT
+		private const int GAMESTATE_ANIMAHJONGLEVELSELECT = 29;
 	}
 }

@@ -731,7 +731,7 @@ namespace Sample
 
 				case TASK_GOTOANIMAHJONGSELECT:
 				animahjong_initFallingObjects();
-				switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_SELECT);
+				switchGameState(GAMESTATE_ANIMAHJONGLEVELSELECT);
 				targetFade = 0;
 				hideAnimals();
 				animahjong_initLevel(animahjong_currentLevel);
@@ -805,7 +805,7 @@ namespace Sample
 							preloadPuzzleLevelSelectAssets();
 						}
 						
-						if(gameState == GAMESTATE_ANIMAHJONG_LEVEL_SELECT)
+						if(gameState == GAMESTATE_ANIMAHJONGLEVELSELECT)
 						{
 							 CurrentTask = TASK_MAIN;
 							 currentFade = 0;
