@@ -119,7 +119,7 @@ namespace Sample
 				x+(((w/2))*k)-(h/2*g),y+(h/2*k)+ ((w/2)*g), 0.0f
 				};
 				float[] texcoord=new float[] { u, v, u, v+vh, u+uw, v, u+uw, v+vh };
-				float[] colors=new float[] { ((float)col.x), ((float)col.y), ((float)col.z), ((float)col.w),((float)col.x), ((float)col.y), ((float)col.z), ((float)col.w),((float)col.x), ((float)col.y), ((float)col.z), ((float)col.w),((float)col.x), ((float)col.y), ((float)col.z), ((float)col.w)};
+				float[] colors=new float[] { col.x, col.y, col.z, col.w,col.x, col.y, col.z, col.w,col.x, col.y, col.z, col.w,col.x, col.y, col.z, col.w};
 				ushort[] indic=new ushort[] { 0, 1, 2, 1, 2, 3};
 
 				if (texture==null)return;
@@ -272,8 +272,6 @@ namespace Sample
 			float totalwidth = 0;
 			int i;
 
-			limeVECTOR4 blackCol = col;
-			
 			for (int j=0;j<FT3.MAX_TEXTURE_PER_FT3;j++) font.ImCurrentListPos[j]=0;
 
 			//Justify left
@@ -287,7 +285,7 @@ namespace Sample
 			scale*=font.ScaleMod;
 
 
-			int m = (int)unicode.Length;
+			int m = unicode.Length;
 			int s = 1;
 			for (int part = firstPart; part<2; part++){
 				for (i = 0; i < m; i+=s)	//LP for each character in string
@@ -295,11 +293,11 @@ namespace Sample
 					UInt32 currentChar = 0;
 					UInt32 nextChar = 0;
 
-					currentChar = (char)unicode[i];
+					currentChar = unicode[i];
 
 			
 
-					if (unicodeFlag != 0) nextChar = (char)unicode[i+1];
+					if (unicodeFlag != 0) nextChar = unicode[i+1];
 
 					int pos = -1;
 
@@ -345,23 +343,23 @@ namespace Sample
 
 							int j = font.ImCurrentListPos[tpage]*12;
 
-			     			font.ImVertList[tpage][j + 	0] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale);
-							font.ImVertList[tpage][j + 	1] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale);
+			     			font.ImVertList[tpage][j + 	0] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale;
+							font.ImVertList[tpage][j + 	1] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale;
 
-							font.ImVertList[tpage][j + 	2] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale + font.FontUnicodeW[pos]*scale);
-							font.ImVertList[tpage][j + 	3] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale);
+							font.ImVertList[tpage][j + 	2] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale + font.FontUnicodeW[pos]*scale;
+							font.ImVertList[tpage][j + 	3] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale;
 
-							font.ImVertList[tpage][j + 	4] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale+ font.FontUnicodeW[pos]*scale);
-							font.ImVertList[tpage][j + 	5] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale);
+							font.ImVertList[tpage][j + 	4] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale+ font.FontUnicodeW[pos]*scale;
+							font.ImVertList[tpage][j + 	5] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale;
 
-							font.ImVertList[tpage][j + 	6] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale + font.FontUnicodeW[pos]*scale);
-							font.ImVertList[tpage][j + 	7] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale);
+							font.ImVertList[tpage][j + 	6] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale + font.FontUnicodeW[pos]*scale;
+							font.ImVertList[tpage][j + 	7] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale;
 
-							font.ImVertList[tpage][j + 	8] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale);
-							font.ImVertList[tpage][j + 	9] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale);
+							font.ImVertList[tpage][j + 	8] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale;
+							font.ImVertList[tpage][j + 	9] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale + font.FontUnicodeH[pos]*scale;
 
-							font.ImVertList[tpage][j + 	10] = (float)(x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale);
-							font.ImVertList[tpage][j + 	11] = (float)(y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale);
+							font.ImVertList[tpage][j + 	10] = x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale;
+							font.ImVertList[tpage][j + 	11] = y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale;
 
 
 							//UVs for above verts
@@ -369,24 +367,24 @@ namespace Sample
 							font.ImUVList[tpage][j + 	0] = (font.FontUnicodeTpageStartX[pos]);
 							font.ImUVList[tpage][j + 	1] = (font.FontUnicodeTpageStartY[pos]);
 
-							font.ImUVList[tpage][j + 	2] = (float)(font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage]);
-							font.ImUVList[tpage][j + 	3] = (float)(font.FontUnicodeTpageStartY[pos]);
+							font.ImUVList[tpage][j + 	2] = font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage];
+							font.ImUVList[tpage][j + 	3] = font.FontUnicodeTpageStartY[pos];
 
-							font.ImUVList[tpage][j + 	4] = (float)(font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage]);
-							font.ImUVList[tpage][j + 	5] = (float)(font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage]);
+							font.ImUVList[tpage][j + 	4] = font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage];
+							font.ImUVList[tpage][j + 	5] = font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage];
 
-							font.ImUVList[tpage][j + 	6] = (float)(font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage]);
-							font.ImUVList[tpage][j + 	7] = (float)(font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage]);
+							font.ImUVList[tpage][j + 	6] = font.FontUnicodeTpageStartX[pos]+(float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage];
+							font.ImUVList[tpage][j + 	7] = font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage];
 
-							font.ImUVList[tpage][j + 	8] = (float)(font.FontUnicodeTpageStartX[pos]);
-							font.ImUVList[tpage][j + 	9] = (float)(font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage]);
+							font.ImUVList[tpage][j + 	8] = font.FontUnicodeTpageStartX[pos];
+							font.ImUVList[tpage][j + 	9] = font.FontUnicodeTpageStartY[pos]+(float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage];
 
-							font.ImUVList[tpage][j + 	10] = (float)(font.FontUnicodeTpageStartX[pos]);
-							font.ImUVList[tpage][j + 	11] = (float)(font.FontUnicodeTpageStartY[pos]);
+							font.ImUVList[tpage][j + 	10] = font.FontUnicodeTpageStartX[pos];
+							font.ImUVList[tpage][j + 	11] = font.FontUnicodeTpageStartY[pos];
 
 							if (font.ImCurrentListPos[tpage] < FT3.MAX_FONT_CHARS) font.ImCurrentListPos[tpage]++;
 							
-							limeDrawSprite(ref allFontTexture, x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale, y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale, ((sbyte)font.FontUnicodeW[pos])*scale, ((sbyte)font.FontUnicodeH[pos])*scale, font.FontUnicodeTpageStartX[pos], font.FontUnicodeTpageStartY[pos], (float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage], (float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage], ref blackCol);
+							limeDrawSprite(ref allFontTexture, x + ((sbyte)font.FontUnicodeDrawOffsetX[pos])*scale, y + ((sbyte)font.FontUnicodeDrawOffsetY[pos])*scale, ((sbyte)font.FontUnicodeW[pos])*scale, ((sbyte)font.FontUnicodeH[pos])*scale, font.FontUnicodeTpageStartX[pos], font.FontUnicodeTpageStartY[pos], (float)font.FontUnicodeW[pos]/(float)font.FontTpageW[tpage], (float)font.FontUnicodeH[pos]/(float)font.FontTpageH[tpage], ref col);
 
 						}
 

@@ -155,7 +155,7 @@ namespace Sample
 											pgrid[i].frame =0;
 											pgrid[i].type = (short)pgrid[i].data;
 											//get block and spawn it into fallingblocks buffer
-											insertFallingObject((float)getXForBlock(x), (float)getYForBlock(y), (float)getXForBlock(x), getYForBlock(y)+480.0f, 2, 0, 0);	
+											insertFallingObject(getXForBlock(x), getYForBlock(y), getXForBlock(x), getYForBlock(y)+480.0f, 2, 0, 0);	
 											
 											if(isPick3Bonus()){
 												
@@ -252,12 +252,12 @@ namespace Sample
 					//determine texture
 					if(pgrid[i].type >= 8)pTex = blocks2Texture;
 					u = (float)frame*1.0f/8.0f+PIXELW;
-					v = (float)((pgrid[i].type % 8)*1.0f/8.0f)+PIXELW;
+					v = (pgrid[i].type % 8)*1.0f/8.0f+PIXELW;
 					width = 0.123046875f;
 					height = 0.123046875f;
 					
-					dx = (short)((float)rows[y]/4.0f);
-					dy = (short)((float)cols[x]/4.0f);
+					dx = (short)(rows[y]/4.0f);
+					dy = (short)(cols[x]/4.0f);
 					
 					ufoX = 0; yDisplace = 0;
 					xDisplace = 0;
@@ -606,8 +606,8 @@ namespace Sample
 						xPos = matchMarkers[j].arrowX; yPos = matchMarkers[j].arrowY;
 						direction = matchMarkers[j].horizontal;
 						
-						dx = (short)((float)rows[yPos]/4.0f);
-						dy = (short)((float)cols[xPos]/4.0f);
+						dx = (short)(rows[yPos]/4.0f);
+						dy = (short)(cols[xPos]/4.0f);
 						
 						x = (int)(dx+startX+(xPos*90-45)*scale);
 						y = (int)(dy+startY+(yPos*90-45)*scale);
@@ -849,11 +849,11 @@ namespace Sample
 					
 					limeDrawSprite(ref progressBarTexture,595, 16, 64, 512, 0, 0, 0.5f, 1, ref meterColor);
 					limeDrawSprite(ref progressBarTexture,595,528.0f-pct*512.0f, 64, pct*512.0f, 0.5f,
-						       0,0.5f,(float)(pct*1),
+						       0,0.5f,pct*1,
 						       ref meterColor);
 					
 					limeDrawSprite(ref progressBarTexture,595, 526, 64, 2, 0.5f,
-						       (510.0f/512),0.5f,(float)(2.0f/512),
+						       (510.0f/512),0.5f,2.0f/512,
 						       ref meterColor);
 					
 				}
