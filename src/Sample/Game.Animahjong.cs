@@ -26,7 +26,7 @@ namespace Sample
 			if (animahjong_backgroundProgress > 256) animahjong_backgroundProgress -= 256;
 
 			limeEnableAlphaBlending_PreMultiply();
-			if (gameState == 21 && gamePaused == 0 && !ignoreNoMoreMovesInfo)
+			if (gameState == GAMESTATE_ANIMAHJONG_PLAY && gamePaused == 0 && !ignoreNoMoreMovesInfo)
 			if (!animahjong_isThereValidMove())
 			{
 				shopThisPage = PAGE_NOMOREMOVES;
@@ -46,7 +46,7 @@ namespace Sample
 			}
 			limeFillRect(220, 0, 100, 480, 0.2f * fadeCol.w, 0.8f * fadeCol.w, 0.8f * fadeCol.w, fadeCol.w);
 			
-			if (gameState == 21)
+			if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 			{
 				drawBackgroundAM();
 				drawAnimahjongTiles(fadeCol.w, animahjong_screenOX, animahjong_screenOY);
@@ -71,7 +71,7 @@ namespace Sample
 					}
 				}
 				// Show Pause button
-				if (gameState == 21 && gamePaused == 0)
+				if (gameState == GAMESTATE_ANIMAHJONG_PLAY && gamePaused == 0)
 				if (limeKeys.ButtonsDown == GamePadButtons.L || drawBigButton(2, 895, 237, 0, 0))
 				{
 					if (!settings.soundsDisabled) limePlaySound(ref(sfxs[SFX_MENU_CONFIRM]), 1.0f, 1.0f, 0);
@@ -79,7 +79,7 @@ namespace Sample
 					targetFade = 0.0f;
 				}
 			}
-			else if (gameState == 19)	// Animal Mahjong Level-select
+			else if (gameState == GAMESTATE_ANIMAHJONG_LEVEL_SELECT)	// Animal Mahjong Level-select
 			{
 				color = new limeVECTOR4(1.0f, 1.0f, 1.0f, 1.0f);
 				b = 0;
@@ -102,7 +102,7 @@ namespace Sample
 				if (currentFade == 0.0f)
 				if (currentFade == targetFade)
 				{
-					switchGameState(1);
+					switchGameState(GAMESTATE_MAINMENU);
 					
 					CurrentTask = TASK_MAINMENU;
 					targetFade = 1.0f;
@@ -110,7 +110,7 @@ namespace Sample
 					preloadAssets(0);
 				}
 			}
-			else if (gameState == 20)	// Animahjong new level
+			else if (gameState == GAMESTATE_ANIMAHJONG_INTRODUCE)	// Animahjong new level
 			{
 				color = new limeVECTOR4(1.0f, 1.0f, 1.0f, 1.0f);
 				color.z = color.y = color.x = 1.0f;
@@ -189,13 +189,13 @@ namespace Sample
 					if (animahjong_introduceTimeout <= 0)
 					{
 						animahjong_introduceTimeout = 0;
-						gameState = 21;	// Animahjong ongoing level
+						gameState = GAMESTATE_ANIMAHJONG_PLAY;	// Animahjong ongoing level
 						foundState = 21;
 					}
 				}
 				renderHUD();
 			}
-			else if (gameState == 22)	// Animahjong level completed
+			else if (gameState == GAMESTATE_ANIMAHJONG_LEVEL_WON)	// Animahjong level completed
 			{
 				drawBackgroundAM();
 				if (gamePaused == 0)
@@ -209,7 +209,7 @@ namespace Sample
 					animahjong_levelOutcomeTimeout -= 1.0f / limeFPSScaleFactor;
 					if (animahjong_levelOutcomeTimeout <= 0)
 					{
-						switchGameState(23);
+						switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_WON_SUMMARY);
 						if (animahjong_currentLevel == 18)
 						{
 							shopThisPage = PAGE_CONGRATULATIONS_AM;
@@ -227,7 +227,7 @@ namespace Sample
 					}
 				}
 			}
-			else if (gameState == 23)	// Animahjong Level Outcome
+			else if (gameState == GAMESTATE_ANIMAHJONG_LEVEL_WON_SUMMARY)	// Animahjong Level Outcome
 			{
 				drawBackgroundAM();
 				if (animahjong_playAgainTimeout > 0)
@@ -307,14 +307,14 @@ namespace Sample
 						animahjong_initLevel(animahjong_currentLevel);
 
 						animahjong_introduceTimeout = GO_MESSAGE_DELAY;
-						switchGameState(20);
+						switchGameState(GAMESTATE_ANIMAHJONG_INTRODUCE);
 						if (!settings.musicDisabled) limePlayTune("Puzzle_Zoo_4a.mp3", 100, 1);
 						break;
 					case 9:
 						if (currentFade == 0.0f && targetFade == 0.0f)
 						{
 							nextAction = 0;
-							switchGameState(1);	// Animal Mahjong Level Select
+							switchGameState(GAMESTATE_MAINMENU);
 							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							preloadAssets(0);
@@ -327,7 +327,7 @@ namespace Sample
 					break;
 				}
 			}
-			else if (gameState == 24)	// level failed - game over
+			else if (gameState == GAMESTATE_ANIMAHJONG_LEVEL_LOST)	// level failed - game over
 			{
 				tmp = 0;
 				for (b = 0; b < 3; b++)
@@ -339,7 +339,7 @@ namespace Sample
 						animahjong_gridClearingIndex--;
 						if (animahjong_gridClearingIndex < 0)
 						{
-							switchGameState(25);
+							switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_LOST_SUMMARY);
 							shopThisPage = PAGE_AMSUMMARYLOST;
 							shopNextPage = PAGE_AMSUMMARYLOST;
 							showShop(0);
@@ -370,7 +370,7 @@ namespace Sample
 				{
 				}
 			}
-			else if (gameState == 25)	// Summary, You lost level
+			else if (gameState == GAMESTATE_ANIMAHJONG_LEVEL_LOST_SUMMARY)	// Summary, You lost level
 			{
 				drawBackgroundAM();
 				if (gamePaused == 0)
@@ -440,7 +440,7 @@ namespace Sample
 					case 18:	// Play again the same level
 						nextAction = 0;
 						targetFade = 1.0f;
-						switchGameState(20);
+						switchGameState(GAMESTATE_ANIMAHJONG_INTRODUCE);
 						animahjong_clearGrid();
 						animahjong_initLevel(animahjong_currentLevel);
 						animahjong_introduceTimeout = GO_MESSAGE_DELAY;
@@ -450,7 +450,7 @@ namespace Sample
 						if (currentFade == 0.0f && targetFade == 0.0f)
 						{
 							nextAction = 0;
-							switchGameState(1);	// Animal Mahjong Level Select
+							switchGameState(GAMESTATE_MAINMENU);
 							CurrentTask = TASK_MAINMENU;
 							targetFade = 1.0f;
 							showAnimals();
@@ -560,7 +560,7 @@ namespace Sample
 						switch (nextAction)
 						{
 						case 9:
-							switchGameState(1);	// Animal Mahjong Level Select
+							switchGameState(GAMESTATE_MAINMENU);
 							CurrentTask = TASK_MAINMENU;
 							gamePaused = 0;
 							targetFade = 1.0f;
@@ -579,7 +579,7 @@ namespace Sample
 							currentFade = 0.0f;
 							targetFade = 1.0f;
 							gameMode = 2;
-							gameState = 19;
+							gameState = GAMESTATE_ANIMAHJONG_LEVEL_SELECT;
 							gamePaused = 0;
 							preloadAssets(0);
 							resetTouch();

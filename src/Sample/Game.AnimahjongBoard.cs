@@ -177,7 +177,7 @@ namespace Sample
 						}
 
 						if (isShopShowing () == false)
-						if (gameState == 21)
+						if (gameState == GAMESTATE_ANIMAHJONG_PLAY)
 						if (limeLastTouchScreenX [0] == -1)
 						if (animahjong_isTileFree (k, i, j)) if (gamePaused == 0)
 							if (limeTouchScreenX [0] >= 0f + sx + 0f*tilescale)
@@ -278,11 +278,11 @@ namespace Sample
 				}
 			}
 
-			if (gamePaused == 0) if ((int)cnt == 0 && gameState == 21 || animahjong_winLevel != 0) {
+			if (gamePaused == 0) if ((int)cnt == 0 && gameState == GAMESTATE_ANIMAHJONG_PLAY || animahjong_winLevel != 0) {
 				limeStopTune ();
 				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
 				animahjong_winLevel = 0;
-				switchGameState(22);
+				switchGameState(GAMESTATE_ANIMAHJONG_LEVEL_WON);
 				if (animahjong_currentLevel + 1 <= 19)
 				{
 					animahjong_levelLocks [animahjong_currentLevel + 1].unlocked = 1;

@@ -404,7 +404,7 @@ namespace Sample
 				{
 					preloadAssets(1);
 					animahjong_levelselectTimeout=0;
-					switchGameState(20);
+					switchGameState(GAMESTATE_ANIMAHJONG_INTRODUCE);
 					animahjong_viewIntroduction=1;
 				}
 			}

@@ -28,11 +28,11 @@ namespace Sample
 			} else {
 				staticFrames = 0;
 			}
-			if (staticFrames > 3) if (isProgressFinished () == true) if (gameWon == 1) if (gameState != 8 && gameState != 5 && gameState != 4) {
+			if (staticFrames > 3) if (isProgressFinished () == true) if (gameWon == 1) if (gameState != GAMESTATE_GRIDS_SLIDEOUT && gameState != GAMESTATE_LEVELLOSE && gameState != GAMESTATE_LEVELWON) {
 				fireFireworks ();
 				flashScreen = 1;
-				switchGameState (8);
-				levelOutcome = 4;
+				switchGameState (GAMESTATE_GRIDS_SLIDEOUT);
+				levelOutcome = GAMESTATE_LEVELWON;
 				gameWon = 0;
 				limeStopTune ();
 				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
@@ -42,7 +42,7 @@ namespace Sample
 
 			doCheck (0);
 
-			if (gameState != 9 && gameState != 27) {
+			if (gameState != GAMESTATE_LEVELSELECT && gameState != GAMESTATE_SHOWMAP) {
 				drawBackground ();
 				renderFreeplayBackground ();
 				updateScrolling (1f);
@@ -98,7 +98,7 @@ namespace Sample
 				}
 
 				doCheck (299);
-				if (gameState != 6)
+				if (gameState != GAMESTATE_PRESENTSCORE)
 				{
 					renderFallingObjects ();
 					updateFallingObjects ();
@@ -161,7 +161,7 @@ namespace Sample
 
 				updateAnimSlots ();
 
-				if (gameState == 3) {
+				if (gameState == GAMESTATE_ENDSHUFFLE) {
 					if (spawnUFO != 2) if (gamePaused == 0) {
 						checkIfRemoveAny (ref grid, 0, 0);
 						explodeSameBlocks ();
@@ -176,7 +176,7 @@ namespace Sample
 			switch (gameState) {
 			case 0:
 				currentShuffle = 0;
-				gameState = 2;
+				gameState = GAMESTATE_SHUFFLE;
 				delay = GO_MESSAGE_DELAY;
 				break;
 			case 2:
@@ -214,7 +214,7 @@ namespace Sample
 					smallGridX = (int)(200 * (1 - Math.Cos (((float)delay * 1.57075f / SMALL_GRID_DELAY))));
 				}
 				if (delay <= -10) {
-					if (shopDraw == 0) switchGameState (0);
+					if (shopDraw == 0) switchGameState (GAMESTATE_INITSHUFFLE);
 				}
 				doCheck (511);
 				break;
@@ -238,7 +238,7 @@ namespace Sample
 
 						targetCurrency += gainedTreasures[2];
 						switchGameState (levelOutcome);
-						if (levelOutcome == 1) {
+						if (levelOutcome == GAMESTATE_MAINMENU) {
 							CurrentTask = TASK_MAINMENU;
 							preloadAssets (0);
 							reminderCnt = (reminderCnt + 1) % 4;
@@ -246,7 +246,7 @@ namespace Sample
 						levelOutcomeConfirmed = 0;
 					}
 					if (isProgressFinishedCount () < 6) {
-						if (levelOutcome == 4) {
+						if (levelOutcome == GAMESTATE_LEVELWON) {
 							if (isPick3Bonus () == true) {
 								if (pick3BonusOutcome == 0) {
 									limeDrawSprite (ref popupTexture, limeScreenWidth / 2 - 435, 43f, 870, 424, 0f, 0f, 1f, 1f, ref fadeCol);
@@ -310,7 +310,7 @@ namespace Sample
 								}
 							}
 						}
-						if (levelOutcome == 5) {
+						if (levelOutcome == GAMESTATE_LEVELLOSE) {
 							col2 = new limeVECTOR4 (1, 1, 1, 1);
 							col2.x = 1;
 							col2.y = 1;
@@ -355,14 +355,14 @@ namespace Sample
 				}
 				if (delay == 0)
 				{
-					if (gameState == 4)
+					if (gameState == GAMESTATE_LEVELWON)
 					{
-						switchGameState (6);
+						switchGameState (GAMESTATE_PRESENTSCORE);
 						saveData ();
 					}
 					else {
 						lives--;
-						switchGameState (6);
+						switchGameState (GAMESTATE_PRESENTSCORE);
 						saveData ();
 					}
 				}

@@ -166,13 +166,13 @@ namespace Sample
                     hideShop();
                     targetFade = 0.0f;
                     shopNextPage = 0;
-                    switchGameState(1);
+                    switchGameState(GAMESTATE_MAINMENU);
                     break;
                 case 27:
                     hideShop();
                     targetFade = 0.0f;
                     shopNextPage = 0;
-                    switchGameState(26);
+                    switchGameState(GAMESTATE_VISITTHEZOO);
                     break;
             }
 
@@ -181,16 +181,16 @@ namespace Sample
             {
                 if (currentFade == targetFade)
                 {
-                    if (gameState == 1)
+                    if (gameState == GAMESTATE_MAINMENU)
                     {
-                        switchGameState(1);
+                        switchGameState(GAMESTATE_MAINMENU);
                         CurrentTask = TASK_MAINMENU;
                         targetFade = 1.0f;
                         gamePaused = 0;
                         showAnimals();
                     }
 
-                    if (gameState == 26)
+                    if (gameState == GAMESTATE_VISITTHEZOO)
                     {
                         currentFade = 0;
                         targetFade = 1;
@@ -257,7 +257,7 @@ namespace Sample
                         hideShop();
                         if (shopNextPage == 0) gamePaused = 0;
                         ignoreNoMoreMovesInfo = true;
-                        switchGameState(20);
+                        switchGameState(GAMESTATE_ANIMAHJONG_INTRODUCE);
                         animahjong_clearGrid();
                         animahjong_initLevel(animahjong_currentLevel);
                         animahjong_introduceTimeout = GO_MESSAGE_DELAY;
