@@ -838,7 +838,7 @@ namespace Sample
       if (currentFade==0)
       	if(currentFade==targetFade) 
       	{
-			            switchGameState(1);
+			            switchGameState(GAMESTATE_MAINMENU);
 			            CurrentTask = TASK_MAINMENU;
           targetFade = 1;
           gamePaused = 0;
@@ -855,7 +855,7 @@ namespace Sample
 			if (currentFade==0)
       			if(currentFade==targetFade) 
       			{
-          switchGameState(1);
+          switchGameState(GAMESTATE_MAINMENU);
           CurrentTask = TASK_MAINMENU;
           targetFade = 1.0f;
           preloadAssets(0);
@@ -894,7 +894,7 @@ namespace Sample
       if (currentFade==0)
       	if(currentFade==targetFade) 
       	{
-          switchGameState(15);
+          switchGameState(GAMESTATE_EXTRAS);
           CurrentTask = TASK_EXTRAS;
           targetFade = 1.0f;
 				}      
@@ -913,7 +913,7 @@ namespace Sample
 			{
        targetFade = 1.0f;
        gamePaused = 0;
-			switchGameState(1);
+			switchGameState(GAMESTATE_MAINMENU);
        CurrentTask  = TASK_MAINMENU;
 			showAnimals();
 			}
@@ -1009,7 +1009,7 @@ namespace Sample
 			if (currentFade==0)
 			if(currentFade==targetFade) 
 			{
-				switchGameState(1);
+				switchGameState(GAMESTATE_MAINMENU);
 				CurrentTask = TASK_MAINMENU;
 				 targetFade = 1.0f;
 			}      

@@ -366,7 +366,7 @@ namespace Sample
 			if (shopDraw != 0)
 				return;
 			
-			if (gameState == 6)
+			if (gameState == GAMESTATE_PRESENTSCORE)
 				return;
 			
 			for (int t = 0; t < currentMaxHelpers; t++)
@@ -383,7 +383,7 @@ namespace Sample
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 				}
 
-				if (gameState != 3 || gamePaused != 0)
+				if (gameState != GAMESTATE_ENDSHUFFLE || gamePaused != 0)
 				{
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 					squaredRect = 0;
@@ -566,7 +566,7 @@ namespace Sample
 
 				tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = currentFade;
 
-				if (gameState != 21 || gamePaused != 0 || squaredRect == 0)
+				if (gameState != GAMESTATE_ANIMAHJONG_PLAY || gamePaused != 0 || squaredRect == 0)
 				{
 					tcol.x = tcol.y = tcol.z = 1.0f; tcol.w = 0.3f*currentFade;
 					squaredRect = 0;
