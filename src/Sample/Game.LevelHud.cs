@@ -14,8 +14,8 @@ namespace Sample
 
 			int x, y;
 			short width, height;
-			currentWidth = width = (short)levels[currentLevel].width;
-			currentHeight = height = (short)levels[currentLevel].height;
+			currentWidth = width = levels[currentLevel].width;
+			currentHeight = height = levels[currentLevel].height;
 			if (currentWidth == 0)
 				return;//Uninitialised level
 
@@ -100,7 +100,7 @@ namespace Sample
 						if (isEggstatic())
 						{
 							grid[y * 8 + x].type = 12;
-							grid[y * 8 + x].data = (short)typeToRestore;
+							grid[y * 8 + x].data = typeToRestore;
 						}
 						if(isPick3Bonus())
 						{
@@ -410,7 +410,7 @@ namespace Sample
 			int y, x;
 			for (x = 0; x < currentWidth; x++)
 			{
-				float posx = (int)(getStartX(1) + ((90 * x - 45) * 1));
+				float posx = getStartX(1) + (90 * x - 45);
 				if (Math.Abs(limeScreenWidth * UFOProgress - posx) < 45)
 				{
 					for (y = 0; y < currentHeight; y++)

@@ -787,7 +787,7 @@ namespace Sample
 			{
 				cx = 0.0f;
 				cy = -80.0f;
-				cb = (float)(cx*cx + cy*cy)/(1225.0f);
+				cb = (cx*cx + cy*cy)/(1225.0f);
 				if (!(cb == 0)) rat = 1/cb; else rat = 1 /20.0f;
 				
 				rat = 1.0f/60.0f;
@@ -830,7 +830,7 @@ namespace Sample
 					DrawFONTOutline(ref Font54, ref str, px, py+50*scale, 1, scale, ref col );
 				}
 
-				scoreNotifications[i].progress += (float)(rat) / limeFPSScaleFactor;
+				scoreNotifications[i].progress += rat / limeFPSScaleFactor;
 
 				if (scoreNotifications[i].progress > 1.0f)
 				{
@@ -948,8 +948,8 @@ namespace Sample
     		int  i ;
     		
     		for(i=0;i<20;i++) {
-    			int  x = (int) levelSelectionPositions[i*2];
-    			int  y = (int) levelSelectionPositions[i*2+1];
+    			int  x = levelSelectionPositions[i*2];
+    			int  y = levelSelectionPositions[i*2+1];
     			
     			float  uvx = 0, uvy = 0, uvw = 0, uvh = 0;
     			
