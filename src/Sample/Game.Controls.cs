@@ -337,7 +337,6 @@ namespace Sample
 			{
 				return 0;
 			}
-			int result;
 			for (int i = 0; i < num; i++)
 			{
 				if (buttonsArray[i].enabled != 0f)
@@ -367,8 +366,7 @@ namespace Sample
 										{
 											limePlaySound(ref this.sfxs[SFX_MENU_NAV], 1f, 1f, 0);
 										}
-										result = buttonsArray[i].id;
-										return result;
+										return buttonsArray[i].id;
 									}
 								}
 							}
@@ -376,8 +374,7 @@ namespace Sample
 					}
 				}
 			}
-			result = 0;
-			return result;
+			return 0;
 		}
 		private int renderButtons(TEXTURE_HANDLE texture, ref BUTTON[] buttonsArray, int num, int useGlobalFade)
 		{
