@@ -145,7 +145,7 @@ namespace Sample
 					scale = 1 + (1.5f * (1.0f - timer / 50.0f));
 					float w = scale * 256;
 					float h = scale * 128;
-					goMsgCol.w = (float)timer / 50.0f;
+					goMsgCol.w = timer / 50.0f;
 					limeDrawSprite(ref(treasureChestBlackedOutTexture), 480 - w / 2, 250 - h / 2, w, h, 0.5f, 0.75f, 0.25f, 0.25f, ref(goMsgCol));
 				}
 				else if (animahjong_introduceTimeout > 50)
@@ -162,7 +162,7 @@ namespace Sample
 					scale = 1 + (1.5f * (1.0f - timer / 50.0f));
 					float w = scale * 256;
 					float h = scale * 128;
-					goMsgCol.w = (float)timer / 50.0f;
+					goMsgCol.w = timer / 50.0f;
 					limeDrawSprite(ref(treasureChestBlackedOutTexture), 480 - w / 2, 250 - h / 2, w, h, 0.5f, 0.75f, 0.25f, 0.25f, ref(goMsgCol));
 				}
 				else if (animahjong_introduceTimeout > 0)
@@ -180,7 +180,7 @@ namespace Sample
 					scale = 1 + (1.5f * (1.0f - timer / 50.0f));
 					float w = scale * 256;
 					float h = scale * 192;
-					goMsgCol.w = (float)timer / 50.0f;
+					goMsgCol.w = timer / 50.0f;
 					limeDrawSprite(ref(goTexture), 480 - w / 2, 250 - h / 2, w, h, 0.0f, 0.0f, 1.0f, 1.0f, ref(goMsgCol));
 				}
 				if (animahjong_introduceTimeout > 0 && gamePaused == 0)
@@ -292,7 +292,7 @@ namespace Sample
 				
 				switch (gameState)
 				{
-				case 23:	// BELOW: Animahjong Level Outcome
+				case GAMESTATE_ANIMAHJONG_LEVEL_WON_SUMMARY:	// BELOW: Animahjong Level Outcome
 					switch (nextAction)
 					{
 					case 25:	// Play Next Level
@@ -434,7 +434,7 @@ namespace Sample
 				
 				switch (gameState)
 				{
-				case 25:	// BELOW: Animahjong Level Failed
+				case GAMESTATE_ANIMAHJONG_LEVEL_LOST_SUMMARY:	// BELOW: Animahjong Level Failed
 					switch (nextAction)
 					{
 					case 18:	// Play again the same level

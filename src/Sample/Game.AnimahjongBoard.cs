@@ -278,7 +278,7 @@ namespace Sample
 				}
 			}
 
-			if (gamePaused == 0) if ((int)cnt == 0 && gameState == GAMESTATE_ANIMAHJONG_PLAY || animahjong_winLevel != 0) {
+			if (gamePaused == 0) if (cnt == 0 && gameState == GAMESTATE_ANIMAHJONG_PLAY || animahjong_winLevel != 0) {
 				limeStopTune ();
 				if (!settings.soundsDisabled) limePlaySound (ref sfxs [SFX_STAGECOMPLETE], 1, 1, 0);
 				animahjong_winLevel = 0;

@@ -203,8 +203,8 @@ namespace Sample
 
 				if(i > 15) th = level_numbers[1];
 				num = i % 16;
-				uv_x = (num % 4)*64f/(float)256;
-				uv_y = (num / 4)*64f/(float)256;
+				uv_x = (num % 4)*64f/256;
+				uv_y = (num / 4)*64f/256;
 				uv_w = uv_h = 0.25f;
 
 				if(justNumbers)

@@ -174,28 +174,28 @@ namespace Sample
 			doCheck (4);
 
 			switch (gameState) {
-			case 0:
+			case GAMESTATE_INITSHUFFLE:
 				currentShuffle = 0;
 				gameState = GAMESTATE_SHUFFLE;
 				delay = GO_MESSAGE_DELAY;
 				break;
-			case 2:
+			case GAMESTATE_SHUFFLE:
 				shuffle ();
 				doCheck (533);
 				break;
-			case 3:
+			case GAMESTATE_ENDSHUFFLE:
 				break;
-			case 9:
+			case GAMESTATE_LEVELSELECT:
 				selectLevel ();
 				break;
-			case 6:
+			case GAMESTATE_PRESENTSCORE:
 				presentScoreFreeplay ();
 				break;
-			case 27:
+			case GAMESTATE_SHOWMAP:
 				showMapFreeplay ();
 				doCheck (522);
 				break;
-			case 7:
+			case GAMESTATE_GRIDS_SLIDEIN:
 				float yshift;
 
 				yshift = 1 - (SMALL_GRID_DELAY - delay) / SMALL_GRID_DELAY;
@@ -211,7 +211,7 @@ namespace Sample
 					delay -= 1f / limeFPSScaleFactor;
 				}
 				if (delay >= 0) {
-					smallGridX = (int)(200 * (1 - Math.Cos (((float)delay * 1.57075f / SMALL_GRID_DELAY))));
+					smallGridX = (int)(200 * (1 - Math.Cos ((delay * 1.57075f / SMALL_GRID_DELAY))));
 				}
 				if (delay <= -10) {
 					if (shopDraw == 0) switchGameState (GAMESTATE_INITSHUFFLE);
@@ -219,7 +219,7 @@ namespace Sample
 				doCheck (511);
 				break;
 
-			case 8:
+			case GAMESTATE_GRIDS_SLIDEOUT:
 				if (delay > -10) {
 					delay -= 1;
 				} else {
@@ -227,7 +227,7 @@ namespace Sample
 				}
 					
 				if (delay >= 0) {
-					smallGridX = (int)(200 * (1 - Math.Cos (((float)(SMALL_GRID_DELAY - delay) * 1.57075f / SMALL_GRID_DELAY))));
+					smallGridX = (int)(200 * (1 - Math.Cos (((SMALL_GRID_DELAY - delay) * 1.57075f / SMALL_GRID_DELAY))));
 				}
 				if (delay <= -10 && safetydelay <= 0) {
 					resetActiveItems ();
@@ -348,8 +348,8 @@ namespace Sample
 					}
 				}
 				break;
-			case 4:
-			case 5:
+			case GAMESTATE_LEVELWON:
+			case GAMESTATE_LEVELLOSE:
 				if (delay > 0) {
 					delay--;
 				}
@@ -367,7 +367,7 @@ namespace Sample
 					}
 				}
 				break;
-			case 1:
+			case GAMESTATE_MAINMENU:
 				break;
 			default:
 				break;
