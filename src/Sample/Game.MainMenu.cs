@@ -202,7 +202,7 @@ namespace Sample
 			
 			
 			limeDrawSprite(ref splashBackgroundTexture, x, y, 320, 544, 0, 0,  0.125f, 0.9375f, ref col);     
-			limeDrawSprite(ref splashBackgroundTexture, x+SCREENOFFSETX, y, 320, 544, 0, 0,  0.125f, 0.9375f, ref col);     
+			limeDrawSprite(ref splashBackgroundTexture, x+320, y, 320, 544, 0, 0,  0.125f, 0.9375f, ref col);     
 			limeDrawSprite(ref splashBackgroundTexture, x+320+320, y, 320, 544, 0, 0,  0.125f, 0.9375f, ref col);     
 			
 			// draw clouds
